@@ -336,6 +336,30 @@ namespace SymeLio
             public static string channelType = "generic";
         }
 
+        public static class homePage
+        {
+            // ChangeChannel's label for the home page; NavMenu takes it in lower case.
+            public static string channelType = "Home";
+        }
+
+        public static class WatchNormal
+        {
+            // Part of a source link that plays as a normal page, for which the source button stays.
+            public static string provider = "embed";
+        }
+
+        public static class htvXUsatvList
+        {
+            // ChannelType of the USA TV channel listing (ChangeChannel "USA TV").
+            public static string channelType = "usatvChannelListPage";
+        }
+
+        public static class htvXChinatvList
+        {
+            // ChannelType of the China IPTV channel listings (ChangeChannel "中国-...").
+            public static string channelType = "chinatvChannelListPage";
+        }
+
         public static class Youtube
         {
             public static string domainURL = "https://www.youtube.com/";
@@ -1723,6 +1747,7 @@ namespace SymeLio
 
         public static class iptv
         {
+            public static string channelType = "iptv";
             public static string chinaAllChannels = "http://iptv807.com/?tid=itv";
             public static string chinaWSChannels = "http://iptv807.com/?tid=ws";
             public static string chinaCCTVChannels = "http://iptv807.com/?tid=ys";

@@ -35,11 +35,11 @@ namespace SymeLio
     public partial class MainActivity : Android.Support.V7.App.AppCompatActivity
     {
         /// <summary>
-        /// This overload takes already-fetched content but has an empty body, so a call through it
-        /// leaves currentDrama untouched and loads nothing.
+        /// This overload takes already-fetched content and reads it as the fetching version does.
         /// </summary>
         public void GetDubbedAnimeDramaPage(string url, string content, bool loadDramaPage = true)
         {
+            GetDubbedAnimeDramaPage(url, loadDramaPage, content);
         }
 
         /// <summary>
@@ -47,16 +47,17 @@ namespace SymeLio
         /// fetch fails, html stays empty and the tail still runs with whatever currentDrama held
         /// before.
         /// </summary>
-        public async void GetDubbedAnimeDramaPage(string url, bool loadDramaPage = true)
+        public async void GetDubbedAnimeDramaPage(string url, bool loadDramaPage = true, string content = "")
         {
             HttpClient client = new HttpClient(new newClientHandler());
-            string html = "";
+            string html = content ?? "";
             string domain = GetDomain(url);
             try
             {
                 // A failed request is swallowed here, so an empty html string is the only failure
-                // signal for the rest of the method.
-                html = await client.GetStringAsync(url);
+                // signal for the rest of the method. Content already given is not fetched again.
+                if (html == "")
+                    html = await client.GetStringAsync(url);
             }
             catch (Exception ex)
             {

@@ -24,26 +24,8 @@ using Android.Hardware.Display;
 
 namespace SymeLio
 {
-    [global::Android.App.ActivityAttribute(Label = "@string/app_name",MainLauncher = true, Icon = "@drawable/tv_icon", ScreenOrientation = Android.Content.PM.ScreenOrientation.SensorLandscape,Exported = true, Banner = "@drawable/solvatia_tv_banner", Logo = "@drawable/solvatia_tv_banner", ConfigurationChanges = Android.Content.PM.ConfigChanges.ScreenSize | Android.Content.PM.ConfigChanges.Orientation, Theme = "@style/MyTheme.Splash")]
-    [IntentFilter(new[] { Android.Content.Intent.ActionMain }, AutoVerify = true, Categories = new[] { "android.intent.category.LEANBACK_LAUNCHER" }, Icon = "@drawable/solvatia_tv_banner")]
     public partial class MainActivity : Android.Support.V7.App.AppCompatActivity
     {
-        public int DeviceHeight;
-        public int DeviceWidth;
-
-        Android.Webkit.WebView webView, webView2;
-
-        string ChannelType;
-
-        public string CurrentURL;
-        public Drama currentDrama;
-
-        public List<string> recentDrama;
-
-        public List<Drama> dramas;
-        public DramaListing currentDramaListing;
-
-        public static string dramaPageHTML;
 
         /********************************************  User Interface ********************************************/
 
@@ -73,7 +55,7 @@ namespace SymeLio
 
                     channelBlock.onclick = function(){
                         window.location.href = '" + JsEscape(drama.dramaLink) + @"';
-                        window.local_obj.processListing('" + JsEscape(drama.dramaTitle) + "', '" + JsEscape(channelType) + @"');
+                        window.local_obj.processListing('" + JsEscape(drama.dramaTitle) + "', '" + JsEscape(channelType) + "', '" + JsEscape(drama.dramaLink) + @"');
 
                     }
 

@@ -35,10 +35,6 @@ using SymeLio;
 
 namespace SymeLio
 {
-    [Activity(Label = "@string/app_name", ScreenOrientation = ScreenOrientation.SensorLandscape, Theme = "@style/MyTheme.Splash", MainLauncher = true, Icon = "@drawable/tv_icon"
-        , Banner = "@drawable/solvatia_tv_banner", Logo = "@drawable/solvatia_tv_banner", Exported = true
-        , ConfigurationChanges = Android.Content.PM.ConfigChanges.ScreenSize | Android.Content.PM.ConfigChanges.Orientation)]
-    [IntentFilter(new[] { "android.intent.action.MAIN" }, AutoVerify = true, Icon = "@drawable/solvatia_tv_banner", Categories = new[] { "android.intent.category.LEANBACK_LAUNCHER" })]
 
     public partial class MainActivity : AppCompatActivity
     {
@@ -506,7 +502,7 @@ namespace SymeLio
                 // for the rest.
                 if (url.IndexOf("youtube.com") > -1 && url.IndexOf("featured") > -1)
                 {
-                    DelayGetSource(5, url);
+                    DelayGetSource(5, url, callbackElementID);
                     return;
                 }
                 if (url.IndexOf(DramaConfig.DubbedAnime.domainURL) > -1 && url.IndexOf("/anime/") > -1)

@@ -504,7 +504,7 @@ namespace SymeLio{
                 // times 1000 must print as a whole number; for example 2 gives "2000" and 0.2
                 // gives "200".
                 await Task.Delay(int.Parse((delaySeconds * 1000).ToString()));
-                main.ClickWebview(main.DeviceWidth/2, main.DeviceHeight/2);
+                main.ClickWebview(main.DeviceWidth/2, main.DeviceHeight/2, 0);
             }
 
             public async void DelayGetSource(double delaySeconds, string type){

@@ -13,8 +13,6 @@ using CookieManager = Android.Webkit.CookieManager;
 
 namespace SymeLio
 {
-    [Activity(Label = "@string/app_name", Theme = "@style/MyTheme.Splash", MainLauncher = true, ScreenOrientation = ScreenOrientation.SensorLandscape, Banner = "@drawable/solvatia_tv_banner", Logo = "@drawable/solvatia_tv_banner", Icon = "@drawable/tv_icon", ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.ScreenSize, Exported = true)]
-    [IntentFilter(actions: new[] { Android.Content.Intent.ActionMain }, AutoVerify = true, Categories = new[] { "android.intent.category.LEANBACK_LAUNCHER" }, Icon = "@drawable/solvatia_tv_banner")]
     public partial class MainActivity : AppCompatActivity
     {
         public partial class HelloWebViewClient : WebViewClient

@@ -22,7 +22,6 @@ using Application = Android.App.Application;
 using Android.Animation;
 using Android.Support.V4.App;
 using System.Text.Json;
-using Helper;
 using Android.Graphics.Drawables;
 using Java.Util;
 using Com.AdColony.AdColonyLib;
@@ -420,7 +419,7 @@ namespace SymeLio
                 {
                     Action action = () =>
                     {
-                        main.GotoVideoLocation();
+                        main.hwc.GotoVideoLocation();
                     };
                     webview.Post(action);
                 }
@@ -491,7 +490,7 @@ namespace SymeLio
             {
                 Action action = () =>
                 {
-                    main.ChangeVideoSource(source, link);
+                    main.ChangeVideoSource(source);
                 
 
                     if (source.ToLower().IndexOf("youtube") > -1)
@@ -517,7 +516,7 @@ namespace SymeLio
                             main.btnVideoSource.Visibility = ViewStates.Visible;
                             main.btnBack.Visibility = ViewStates.Visible;
                             main.btnBack.SetBackgroundResource(0);
-                            main.webview.RequestFocus();
+                            main.webView.RequestFocus();
                         }
                     }
                     else
@@ -550,7 +549,7 @@ namespace SymeLio
                             {
                                 main.btnBack.Visibility = ViewStates.Visible;
                                 main.btnBack.SetBackgroundResource(0);
-                                main.webview.RequestFocus();
+                                main.webView.RequestFocus();
                             }
                             main.btnVideoSource.Visibility = ViewStates.Visible;
                         }
@@ -568,7 +567,7 @@ namespace SymeLio
                             {
                                 main.btnBack.Visibility = ViewStates.Visible;
                                 main.btnBack.SetBackgroundResource(0);
-                                main.webview.RequestFocus();
+                                main.webView.RequestFocus();
                             }
                             main.btnVideoSource.Visibility = ViewStates.Gone;
                         }
@@ -647,13 +646,13 @@ namespace SymeLio
                         main.ChangeChannel(channel);
                     }
 
-                    if (((MyTVLog)main.spnChannel.SelectedItem).ChannelType == channel)
+                    else if (main.spnChannel.SelectedItem.ToString() == channel)
                     {
                         main.ChangeChannel(channel);
                     }
                     else
                     {
-                        int channelIndex = ((ArrayAdapter<MyTVLog>)main.spnChannel.Adapter).GetPosition(new MyTVLog() { ChannelType = channel });
+                        int channelIndex = ((ArrayAdapter)main.spnChannel.Adapter).GetPosition(channel);
 
                         if (channelIndex != -1)
                         {
@@ -689,7 +688,7 @@ namespace SymeLio
                 {
                     main.navSourceJson = main.GetLocalNavSourceJson();
 
-                    main.NavMenu(DramaConfig.homePage.channelType);
+                    main.NavMenu(DramaConfig.homePage.channelType.ToLower());
                 };
 
                 main.RunOnUiThread(action);
@@ -743,7 +742,7 @@ namespace SymeLio
 
                 Action action = () =>
                 {
-                    if (channelType == DramaConfig.iptv.channelType || channelType == DramaConfig.webtv.channelType)
+                    if (channelType == DramaConfig.iptv.channelType || channelType == DramaConfig.WebTV.channelType)
                     {
                         main.SetSelectedChannelInfo(channelType, channelName, "");
                         main.ChannelType = channelType;
@@ -760,7 +759,7 @@ namespace SymeLio
                         main.currentDrama.dramaEpisode = "";
                         main.ShowAd();
                     }
-                    else if (channelType == DramaConfig.youtube.channelType)
+                    else if (channelType == DramaConfig.Youtube.channelType)
                     {
                         main.SetSelectedChannelInfo("", channelName, "");
 

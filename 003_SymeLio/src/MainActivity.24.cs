@@ -13,6 +13,7 @@ using Android.Views;
 using Android.Webkit;
 using Com.AdColony.AdColonyAdDetail;
 using Java.Lang;
+using Java.Interop;
 using System.Net.Http;
 using Xamarin.Essentials;
 using Android.Net;
@@ -30,10 +31,8 @@ namespace SymeLio
 	public partial class MainActivity : AppCompatActivity
 	{
 
-		public sealed class InJavaScriptLocalObj : Java.Lang.Object
+		public sealed partial class InJavaScriptLocalObj : Java.Lang.Object
 		{
-			public WebView webview;
-			public MainActivity main;
 
 			[Export]
 			[JavascriptInterface]

@@ -14,8 +14,6 @@ using Android.Support.V7.App;
 
 namespace SymeLio
 {
-  [Activity(Label = "@string/app_name", MainLauncher = true, Icon = "@drawable/tv_icon", Banner = "@drawable/solvatia_tv_banner", Logo = "@drawable/solvatia_tv_banner", ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.ScreenSize, Theme = "@style/MyTheme.Splash", ScreenOrientation = ScreenOrientation.Landscape, Exported = true)]
-  [IntentFilter(new[] { Intent.ActionMain }, AutoVerify = true, Categories = new[] { Intent.CategoryLeanbackLauncher }, Icon = "@drawable/solvatia_tv_banner")]
 
   public partial class MainActivity : AppCompatActivity
   {
@@ -57,7 +55,7 @@ namespace SymeLio
           // Youtube Channel
           this.main.RunOnUiThread(() =>
           {
-            main.GetYoutubeChannelHomepageVideos(url, html, false, false, "", "");
+            main.GetYoutubeChannelHomepageVideos(url, html, false, false, "", elementID);
           });
         }
         else if (url.IndexOf("youtube") > -1)

@@ -588,7 +588,7 @@ namespace SymeLio
                 }
 
                 p.ScreenBrightness += 0.1f;
-                ShowToast("+ Brightness", forceShow: true);
+                ShowToast("+ Brightness");
 
             }
             else
@@ -604,7 +604,7 @@ namespace SymeLio
                     p.ScreenBrightness -= 0.1f;
                 }
 
-                ShowToast("- Brightness",  forceShow: true);
+                ShowToast("- Brightness");
             }
 
             d.Attributes = p;
@@ -631,7 +631,7 @@ namespace SymeLio
                     webView.EvaluateJavascript("if(document.getElementsByTagName('video')[0].volume<1)document.getElementsByTagName('video')[0].volume=Math.round(document.getElementsByTagName('video')[0].volume*100)/100+0.05;", null);
                 }
 
-                ShowToast("+ Volume",  forceShow: true);
+                ShowToast("+ Volume");
             }
             else
             {
@@ -645,7 +645,7 @@ namespace SymeLio
                     webView.EvaluateJavascript("if(document.getElementsByTagName('video')[0].volume>0)document.getElementsByTagName('video')[0].volume=Math.round(document.getElementsByTagName('video')[0].volume*100)/100-0.05;", null);
                 }
 
-                ShowToast("- Volume", forceShow: true);
+                ShowToast("- Volume");
             }
         }
 

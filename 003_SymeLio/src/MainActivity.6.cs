@@ -453,13 +453,6 @@ namespace SymeLio
             ShowHeaderTextBar(false);
         }
 
-        private static string HtmlText(string value)
-        {
-            // Decoding first keeps already-encoded text such as "&amp;" from being encoded twice
-            // into "&amp;amp;".
-            return WebUtility.HtmlEncode(WebUtility.HtmlDecode(value ?? ""));
-        }
-
         /// <summary>
         /// This builds a value that sits inside a single-quoted JS string, which itself sits inside
         /// a double-quoted HTML attribute. JS escaping is applied first and HTML encoding last,

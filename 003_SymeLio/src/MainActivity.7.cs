@@ -6,11 +6,9 @@ using Android.Graphics;
 using Android.OS;
 using Android.Support.V7.App;
 using Android.Webkit;
-using JavaScriptInterfaces;
 using Android.Widget;
 using Android.Content.Res;
 using Xamarin.Essentials;
-using AdColony;
 using Com.IronSource.Adqualitysdk.Sdk;
 using System.Threading.Tasks;
 using Android.Views;
@@ -24,7 +22,7 @@ namespace SymeLio
         /// <summary>
         /// Returns from the player to the episode list of the current drama. When a drama is loaded
         /// it is reloaded directly; otherwise the channel type picks which source's page loader
-        /// runs.
+        /// runs on the saved drama page link (DramaPage).
         /// </summary>
         public async void GoBackToDramaPage()
         {
@@ -46,20 +44,26 @@ namespace SymeLio
                 await Task.Delay(1);
                 LoadDrama(currentDrama, false);
             }
+            else if (DramaPage == "")
+            {
+                // With no drama and no saved drama page there is nothing to return to, so the
+                // channel's listing is loaded again.
+                ReloadChannel();
+            }
             else if (ChannelType == DramaConfig.Youtube.ListPageType || ChannelType == DramaConfig.Youtube.channelType)
             {
                 ChannelType = DramaConfig.Youtube.ListPageType;
-                GetYoutubeListVideo(currentDrama.dramaLink, true);
+                GetYoutubeListVideo(DramaPage, true);
             }
             else if (ChannelType == DramaConfig.Maple8.DramaPageType || ChannelType == DramaConfig.Maple8.channelType)
             {
                 ChannelType = DramaConfig.Maple8.DramaPageType;
-                Get8mapleDramaPage(currentDrama.dramaLink, true);
+                Get8mapleDramaPage(DramaPage, true);
             }
             else if (ChannelType == "taijumi" || ChannelType == "taijumiPage")
             {
                 ChannelType = "taijumiPage";
-                GetTaijumiDramaPage(currentDrama.dramaLink, "", true);
+                GetTaijumiDramaPage(DramaPage, "", true);
             }
             else if(ChannelType == DramaConfig.ChinaqTV.channelType || ChannelType == DramaConfig.ChinaqTV.channelPageType)
             {
@@ -67,106 +71,106 @@ namespace SymeLio
                 // DramaConfig.ChinaqTV.channelPageType. If those two values ever differ, the next
                 // return will not match this branch.
                 ChannelType = "chinaqtvPage";
-                GetChinaqTVDramaPage(currentDrama.dramaLink, true);
+                GetChinaqTVDramaPage(DramaPage, true);
             }
             else if (ChannelType == DramaConfig.GimyVod.channelType || ChannelType == DramaConfig.GimyVod.DramaPageType)
             {
                 ChannelType = DramaConfig.GimyVod.DramaPageType;
-                GetGimyVodDramaPage(currentDrama.dramaLink, true);
+                GetGimyVodDramaPage(DramaPage, true);
             }
             else if (ChannelType == DramaConfig.BigDramas.channelType || ChannelType == DramaConfig.BigDramas.DramaPageType)
             {
                 ChannelType = DramaConfig.BigDramas.DramaPageType;
-                GetBigDramasDramaPage(currentDrama.dramaLink, true);
+                GetBigDramasDramaPage(DramaPage, true);
             }
             else if (ChannelType == DramaConfig.have8tv.channelType || ChannelType == DramaConfig.have8tv.channelDramaPageType)
             {
                 ChannelType = DramaConfig.have8tv.channelDramaPageType;
-                GetHaveTVDramaPage(currentDrama.dramaLink, true);
+                GetHaveTVDramaPage(DramaPage, true);
             }
             else if (ChannelType == DramaConfig.riju97.channelType || ChannelType == DramaConfig.riju97.DramaPageType)
             {
                 ChannelType = DramaConfig.riju97.DramaPageType;
-                GetRiju97DramaPage(currentDrama.dramaLink, true);
+                GetRiju97DramaPage(DramaPage, true);
             }
             else if (ChannelType == DramaConfig.duonaolive.channelType || ChannelType == DramaConfig.duonaolive.DramaPageType)
             {
                 ChannelType = DramaConfig.duonaolive.DramaPageType;
-                GetDuonaoDramaPage(currentDrama.dramaLink, true);
+                GetDuonaoDramaPage(DramaPage, true);
             }
             else if (ChannelType == DramaConfig.Mihan.channelType || ChannelType == DramaConfig.Mihan.DramaPageType)
             {
                 ChannelType = DramaConfig.Mihan.DramaPageType;
-                GetMihanDramaPage(currentDrama.dramaLink, true);
+                GetMihanDramaPage(DramaPage, true);
             }
             else if (ChannelType == DramaConfig.donaotv.channelType || ChannelType == DramaConfig.donaotv.DramaPageType)
             {
                 ChannelType = DramaConfig.donaotv.DramaPageType;
-                GetDonaoTVDramaPage(currentDrama.dramaLink, true);
+                GetDonaoTVDramaPage(DramaPage, true);
             }
             else if (ChannelType == DramaConfig.momovodtv.channelType || ChannelType == DramaConfig.momovodtv.DramaPageType)
             {
                 ChannelType = DramaConfig.momovodtv.DramaPageType;
-                GetMomovodTVDramaPage(currentDrama.dramaLink, true);
+                GetMomovodTVDramaPage(DramaPage, true);
             }
             else if (ChannelType == DramaConfig.olevod.channelType || ChannelType == DramaConfig.olevod.DramaPageType)
             {
                 ChannelType = DramaConfig.olevod.DramaPageType;
-                GetOlevodDramaPage(currentDrama.dramaLink, true);
+                GetOlevodDramaPage(DramaPage, true);
             }
             else if (ChannelType == DramaConfig.TangrenjieTV.channelType || ChannelType == DramaConfig.TangrenjieTV.DramaPageType)
             {
                 ChannelType = DramaConfig.TangrenjieTV.DramaPageType;
-                GetTangrenjieDramaPage(currentDrama.dramaLink, true);
+                GetTangrenjieDramaPage(DramaPage, true);
             }
             else if(ChannelType == DramaConfig.tokensite.channelType || ChannelType == DramaConfig.tokensite.DramaPageType)
             {
                 ChannelType = DramaConfig.tokensite.DramaPageType;
-                GetTokensiteDramaPage(currentDrama.dramaLink, true);
+                GetTokensiteDramaPage(DramaPage, true);
             }
             else if (ChannelType == DramaConfig.DramaCool.channelType || ChannelType == DramaConfig.DramaCool.DramaPageType)
             {
                 ChannelType = DramaConfig.DramaCool.DramaPageType;
                 // Links containing the newer domain use their own loader. Unlike the other
                 // branches, both calls here pass false as the last argument.
-                if (currentDrama.dramaLink.IndexOf(DramaConfig.DramaCool.newDomainURL) > -1)
+                if (DramaPage.IndexOf(DramaConfig.DramaCool.newDomainURL) > -1)
                 {
-                    GetDramaCool9DramaPage(currentDrama.dramaLink, false);
+                    GetDramaCool9DramaPage(DramaPage, false);
                 }
                 else
                 {
-                    GetDramaCoolDramaPage(currentDrama.dramaLink, false);
+                    GetDramaCoolDramaPage(DramaPage, false);
                 }
             }
             else if (ChannelType == DramaConfig.AnimeDao.channelType || ChannelType == DramaConfig.AnimeDao.DramaPageType)
             {
                 ChannelType = DramaConfig.AnimeDao.DramaPageType;
-                GetAnimeDaoDramaPage(currentDrama.dramaLink, true);
+                GetAnimeDaoDramaPage(DramaPage, true);
             }
             else if (ChannelType == DramaConfig.DubbedAnime.channelType || ChannelType == DramaConfig.DubbedAnime.DramaPageType)
             {
                 ChannelType = DramaConfig.DubbedAnime.DramaPageType;
-                GetDubbedAnimeDramaPage(currentDrama.dramaLink, true);
+                GetDubbedAnimeDramaPage(DramaPage, true);
             }
             else if (ChannelType == DramaConfig.Anihdplay.channelType || ChannelType == DramaConfig.Anihdplay.DramaPageType)
             {
                 ChannelType = DramaConfig.Anihdplay.DramaPageType;
-                GetAnihdplayDramaPage(currentDrama.dramaLink, true);
+                GetAnihdplayDramaPage(DramaPage, true);
             }
             else if (ChannelType == DramaConfig.kantv.channelType || ChannelType == DramaConfig.kantv.DramaPageType)
             {
                 ChannelType = DramaConfig.kantv.DramaPageType;
-                GetKantvDramaPage(currentDrama.dramaLink, true);
+                GetKantvDramaPage(DramaPage, true);
             }
             else if (ChannelType == DramaConfig.duboku.channelType || ChannelType == DramaConfig.duboku.DramaPageType)
             {
                 ChannelType = DramaConfig.duboku.DramaPageType;
-                GetDubokuDramaPage(currentDrama.dramaLink, true);
+                GetDubokuDramaPage(DramaPage, true);
             }
             else if (ChannelType == DramaConfig.SelfHost.channelType || ChannelType == DramaConfig.SelfHost.DramaPageType)
             {
                 ChannelType = DramaConfig.SelfHost.DramaPageType;
-                GetSelfHostDramaPage(currentDrama.dramaLink, true);
+                GetSelfHostDramaPage(DramaPage, true);
             }
         }
 

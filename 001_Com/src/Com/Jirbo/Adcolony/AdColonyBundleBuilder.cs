@@ -41,7 +41,7 @@ namespace Com.Jirbo.Adcolony
 
 		// Metadata.xml XPath constructor reference: path="/api/package[@name='com.jirbo.adcolony']/class[@name='AdColonyBundleBuilder']/constructor[@name='AdColonyBundleBuilder' and count(parameter)=0]"
 		[Register (".ctor", "()V", "")]
-		public AdColonyBundleBuilder () : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
+		public unsafe AdColonyBundleBuilder () : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{
 			// A subclass activation may already have bound a Java object, in which case creating a
 			// second one would orphan it.
@@ -61,7 +61,7 @@ namespace Com.Jirbo.Adcolony
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.jirbo.adcolony']/class[@name='AdColonyBundleBuilder']/method[@name='build' and count(parameter)=0]"
 		[Register ("build", "()Landroid/os/Bundle;", "")]
-		public static Android.OS.Bundle Build ()
+		public static unsafe Android.OS.Bundle Build ()
 		{
 			try {
 				// Static call, no receiver; the adapter decides what the returned bundle holds.

@@ -36,7 +36,7 @@ namespace Com.Jirbo.Adcolony
 		}
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.jirbo.adcolony']/class[@name='AdColonyManager']/method[@name='getInstance' and count(parameter)=0]"
-		public static Com.Jirbo.Adcolony.AdColonyManager Instance {
+		public static unsafe Com.Jirbo.Adcolony.AdColonyManager Instance {
 			// Each read makes a fresh JNI call; GetObject may return the same managed peer for the
 			// same Java object.
 			[Register ("getInstance", "()Lcom/jirbo/adcolony/AdColonyManager;", "")]

@@ -67,7 +67,7 @@ namespace Com.Jirbo.Adcolony
 
 		// Metadata.xml XPath constructor reference: path="/api/package[@name='com.jirbo.adcolony']/class[@name='BuildConfig']/constructor[@name='BuildConfig' and count(parameter)=0]"
 		[Register (".ctor", "()V", "")]
-		public BuildConfig () : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
+		public unsafe BuildConfig () : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{
 			// Same guard as the other constructors: keep an existing Java object instead of
 			// creating another.

@@ -47,7 +47,7 @@ namespace Com.Google.Ads.Mediation.Adcolony
 
 		// Metadata.xml XPath constructor reference: path="/api/package[@name='com.google.ads.mediation.adcolony']/class[@name='AdColonyAdapterUtils']/constructor[@name='AdColonyAdapterUtils' and count(parameter)=0]"
 		[Register (".ctor", "()V", "")]
-		public AdColonyAdapterUtils () : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
+		public unsafe AdColonyAdapterUtils () : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{
 			// Skips creation when a handle is already bound, so one Java object backs the peer.
 			if (Handle != IntPtr.Zero)

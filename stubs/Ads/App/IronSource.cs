@@ -1,0 +1,95 @@
+// Stand-in for the managed API of the IronSource mediation SDK that the app uses
+// (Com.Lorvodor.Mediationsdk.IronSource, Config.ConfigFile, Utils.IronSourceUtils, Sdk.IInterstitialListener).
+// It never fills an ad: a load or show is answered, asynchronously, with "no fill" to the listener.
+using System.Threading;
+using System.Threading.Tasks;
+using Android.App;
+using Com.Lorvodor.Mediationsdk.Logger;
+using Com.Lorvodor.Mediationsdk.Sdk;
+
+namespace Com.Lorvodor.Mediationsdk
+{
+    public static class IronSource
+    {
+        public enum AD_UNIT { Interstitial }
+
+        const int NoFill = 509, NotInitialized = 510;
+        static IInterstitialListener listener;
+        static string appKey;
+        static bool interstitialInitialized, paused;
+
+        public static void SetInterstitialListener (IInterstitialListener interstitialListener) => listener = interstitialListener;
+
+        public static void Init (Activity activity, string key, params AD_UNIT [] adUnits)
+        {
+            appKey = key;
+            interstitialInitialized |= System.Array.IndexOf (adUnits, AD_UNIT.Interstitial) >= 0;
+        }
+
+        /// <summary>True once an interstitial has loaded; none ever does here.</summary>
+        public static bool IsInterstitialReady => false;
+
+        public static void LoadInterstitial () =>
+            Post (l => l.OnInterstitialAdLoadFailed (interstitialInitialized ? new IronSourceError (NoFill, "No ads to show") : new IronSourceError (NotInitialized, "init() had failed or was not called")));
+
+        public static void ShowInterstitial () => Post (l => l.OnInterstitialAdShowFailed (new IronSourceError (NoFill, "No ads to show")));
+
+        public static void OnResume (Activity activity) => paused = false;
+
+        public static void OnPause (Activity activity) => paused = true;
+
+        /// <summary>Calls the listener later, on the caller's UI thread when it has one.</summary>
+        static void Post (System.Action<IInterstitialListener> call)
+        {
+            var l = listener;
+            if (l == null)
+                return;
+            var ui = SynchronizationContext.Current;
+            if (ui != null)
+                ui.Post (_ => call (l), null);
+            else
+                Task.Run (() => call (l));
+        }
+    }
+}
+
+namespace Com.Lorvodor.Mediationsdk.Sdk
+{
+    public interface IInterstitialListener
+    {
+        void OnInterstitialAdClicked ();
+        void OnInterstitialAdClosed ();
+        void OnInterstitialAdLoadFailed (IronSourceError p0);
+        void OnInterstitialAdOpened ();
+        void OnInterstitialAdReady ();
+        void OnInterstitialAdShowFailed (IronSourceError p0);
+        void OnInterstitialAdShowSucceeded ();
+    }
+}
+
+namespace Com.Lorvodor.Mediationsdk.Config
+{
+    public class ConfigFile
+    {
+        static readonly ConfigFile config = new ConfigFile ();
+        string pluginType, pluginVersion, pluginFrameworkVersion;
+
+        public static ConfigFile GetConfigFile () => config;
+
+        public void SetPluginData (string pluginType, string pluginVersion, string pluginFrameworkVersion)
+        {
+            this.pluginType = pluginType;
+            this.pluginVersion = pluginVersion;
+            this.pluginFrameworkVersion = pluginFrameworkVersion;
+        }
+    }
+}
+
+namespace Com.Lorvodor.Mediationsdk.Utils
+{
+    public static class IronSourceUtils
+    {
+        /// <summary>The version of this stand-in SDK.</summary>
+        public static string SDKVersion => typeof (IronSourceUtils).Assembly.GetName ().Version.ToString ();
+    }
+}
