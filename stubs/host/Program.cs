@@ -21,7 +21,7 @@ using Android.Widget;
 static class Program
 {
     static Activity activity;
-    static List<string> shown = new List<string>();
+    static readonly List<string> shown = new List<string>();
     static int screens;
 
     static int Main(string[] args)
@@ -35,6 +35,8 @@ static class Program
         }
         activity = ActivityThread.Launch(typeof(SymeLio.MainActivity).Assembly);
         Settle();
+        // Changes that come later (pages loaded, timers) are printed once the app is idle again.
+        new Thread(() => { for (;;) { Thread.Sleep(250); if (ActivityThread.Looper.IsIdle) Print(); } }) { IsBackground = true }.Start();
         string line;
         while (!activity.IsFinishing && (line = Console.ReadLine()) != null)
         {
@@ -128,14 +130,24 @@ static class Program
         return result;
     }
 
-    // Waits for the app to be idle, then prints the lines of the screen that went (-) and came (+).
+    // Waits for the app to be idle, then prints what changed.
     static void Settle()
     {
         ActivityThread.WaitIdle();
-        var now = Get(Describe);
-        foreach (var gone in shown.Except(now)) Console.WriteLine("- " + gone);
-        foreach (var came in now.Except(shown)) Console.WriteLine("+ " + came);
-        shown = now;
+        Print();
+    }
+
+    // Prints the lines of the screen that went (-) and came (+).
+    static void Print()
+    {
+        lock (shown)
+        {
+            var now = Get(Describe);
+            foreach (var gone in shown.Except(now)) Console.WriteLine("- " + gone);
+            foreach (var came in now.Except(shown)) Console.WriteLine("+ " + came);
+            shown.Clear();
+            shown.AddRange(now);
+        }
     }
 
     // The views that show (those with an id), the popups and dialogs, the focus and each WebView's page.
@@ -150,10 +162,12 @@ static class Program
             if (v is ListView l && l.Adapter != null) line += " " + string.Join(" | ", l.Adapter.Items.Select((x, i) => i + ":" + x));
             if (v is WebView w) line += " \"" + w.Title + "\" " + w.Url;
             if (v.Alpha != 1f) line += " alpha " + v.Alpha;
+            if (v.LayoutParameters is ViewGroup.MarginLayoutParams m && (m.Width > 0 || m.Height > 0 || m.LeftMargin != 0 || m.TopMargin != 0))
+                line += " " + m.Width + "x" + m.Height + " at " + m.LeftMargin + "," + m.TopMargin;
             lines.Add(line);
         }
         foreach (var p in PopupWindow.Showing) lines.Add("[popup] " + p.ContentView.Layout);
-        foreach (var d in AlertDialog.Showing) lines.Add(d.Describe());
+        foreach (var d in AlertDialog.Showing) lines.Add(d.Describe().Split('\n')[0]);
         if (activity.CurrentFocus != null) lines.Add("[focus] " + (Name(activity.CurrentFocus) ?? activity.CurrentFocus.GetType().Name));
         return lines;
     }

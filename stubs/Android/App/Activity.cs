@@ -40,9 +40,14 @@ namespace Android.App
         internal void PerformResume()
         {
             OnResume();
-            // Out of touch mode (a TV's remote) the first focusable view takes the focus.
-            if (CurrentFocus == null && DeviceProfile.Current.Television)
-                Views().FirstOrDefault(v => v.Focusable && v.IsShown)?.RequestFocus();
+            if (CurrentFocus == null) FocusFirst();
+        }
+
+        // Out of touch mode (a TV's remote) the first focusable view that shows takes the focus; else none.
+        internal void FocusFirst()
+        {
+            MoveFocus(null);
+            if (DeviceProfile.Current.Television) Views().FirstOrDefault(v => v.Focusable && v.IsShown)?.RequestFocus();
         }
         internal void PerformPause() => OnPause();
         internal void PerformStop() => OnStop();

@@ -45,13 +45,6 @@ namespace Android.OS
             queue.Add(action);
         }
 
-        internal void PostDelayed(Action action, long delayMillis)
-        {
-            if (delayMillis <= 0) { Post(action); return; }
-            Timer timer = null;
-            timer = new Timer(_ => { timer.Dispose(); Post(action); }, null, delayMillis, Timeout.Infinite);
-        }
-
         // Runs the action on the UI thread and waits for it; an exception comes back to the caller.
         internal void Send(Action action)
         {

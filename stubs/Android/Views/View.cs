@@ -1,5 +1,6 @@
-// Stand-in for Android.Views.View of Mono.Android: a view's state (id, text holders below, visibility,
-// alpha, layout parameters, focus) and its events. Nothing is drawn; the host reads the state.
+// Stand-in for Android.Views.View and ViewGroup of Mono.Android: a view's state (id, visibility,
+// background, alpha, layout parameters, focus), its events and its children. Nothing is drawn; the host
+// reads the state.
 using System;
 using System.Collections.Generic;
 using Android.App;
@@ -19,7 +20,19 @@ namespace Android.Views
 
         public Context Context { get; }
         public int Id { get; set; }
-        public virtual ViewStates Visibility { get; set; }
+        ViewStates visibility;
+
+        // A view that hides gives up the focus held inside it.
+        public virtual ViewStates Visibility
+        {
+            get => visibility;
+            set
+            {
+                visibility = value;
+                for (var f = Activity?.CurrentFocus; f != null && value != ViewStates.Visible; f = f.Parent)
+                    if (f == this) { Activity.FocusFirst(); break; }
+            }
+        }
         public float Alpha { get; set; } = 1f;
         public ViewGroup.LayoutParams LayoutParameters { get; set; }
         internal ViewGroup Parent { get; set; }

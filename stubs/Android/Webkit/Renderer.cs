@@ -82,9 +82,9 @@ namespace Android.Webkit
         void ICancellable.Cancel () { }
     }
 
-    /// <summary>Fetches for the view: the client's ShouldInterceptRequest first, then the app's assets for
-    /// file:///android_asset/ (the output's Assets folder), other files from disk, and the web through HttpClient (so through the
-    /// standard proxy and certificate settings). Redirects and cookies are AngleSharp's loader's.</summary>
+    /// <summary>Fetches for the view: the client's ShouldInterceptRequest first, then the output's Assets
+    /// folder for file:///android_asset/, other files from disk, and the web through HttpClient (so through
+    /// the standard proxy and certificate settings). Redirects and cookies are AngleSharp's loader's.</summary>
     sealed class Requester : BaseRequester
     {
         static readonly HttpClient http = new HttpClient (new HttpClientHandler { AllowAutoRedirect = false, UseCookies = false });
@@ -97,8 +97,8 @@ namespace Android.Webkit
         protected override async Task<IResponse> PerformRequestAsync (Request request, CancellationToken cancel)
         {
             var url = request.Address.Href;
-            var intercepted = view.client?.ShouldInterceptRequest (view, new WebResourceRequest (url));
-            view.Ui (() => view.client?.OnLoadResource (view, url));
+            var intercepted = view.client.ShouldInterceptRequest (view, new WebResourceRequest (url));
+            view.Ui (() => view.client.OnLoadResource (view, url));
             var response = new DefaultResponse { Address = request.Address, StatusCode = HttpStatusCode.OK };
             if (intercepted != null) {
                 response.Content = intercepted.Data;
@@ -125,7 +125,7 @@ namespace Android.Webkit
                     answer = await http.SendAsync (message, HttpCompletionOption.ResponseHeadersRead, cancel);
                 } catch (HttpRequestException e) when (e.InnerException is AuthenticationException) {
                     WebView.Log (url + ": " + e.InnerException.Message);
-                    view.Ui (() => view.client?.OnReceivedSslError (view, new SslErrorHandler (), new SslError ()));
+                    view.Ui (() => view.client.OnReceivedSslError (view, new SslErrorHandler (), new SslError ()));
                     return null;
                 } catch (HttpRequestException e) {
                     WebView.Log (url + ": " + e.Message);
@@ -170,7 +170,7 @@ namespace Android.Webkit
                 using (var response = await frame.GetService<IDocumentLoader> ().FetchAsync (request).Task)
                     return response == null ? null : await frame.OpenAsync (response, cancel);
             }
-            if (!await view.OnUi (() => view.client != null && view.client.ShouldOverrideUrlLoading (view, new WebResourceRequest (url))))
+            if (!await view.OnUi (() => view.client.ShouldOverrideUrlLoading (view, new WebResourceRequest (url))))
                 view.LoadUrl (url);
             return null;
         }

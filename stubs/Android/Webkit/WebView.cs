@@ -64,7 +64,7 @@ namespace Android.Webkit
 
         public static void SetWebContentsDebuggingEnabled (bool enabled) { }
 
-        public virtual void SetWebViewClient (WebViewClient client) => this.client = client;
+        public virtual void SetWebViewClient (WebViewClient client) => this.client = client ?? new WebViewClient ();
 
         /// <summary>The object's [JavascriptInterface]/[Export] methods are window.name to the pages loaded from now on.</summary>
         public virtual void AddJavascriptInterface (Java.Lang.Object obj, string name) => renderer.Run (() => interfaces [name] = obj);
@@ -84,7 +84,8 @@ namespace Android.Webkit
         /// <summary>Opens the HTML at the base URL; the view's URL (and the client's) is the history URL, or about:blank.</summary>
         public virtual void LoadDataWithBaseURL (string baseUrl, string data, string mimeType, string encoding, string historyUrl)
         {
-            var response = VirtualResponse.Create (r => r.Address (baseUrl ?? "about:blank").Content (data).Header (HeaderNames.ContentType, mimeType + ";charset=" + encoding));
+            var response = VirtualResponse.Create (r => r.Address (baseUrl ?? "about:blank").Content (data)
+                .Header (HeaderNames.ContentType, mimeType + ";charset=" + encoding));
             Navigate (historyUrl ?? "about:blank", false, c => Task.FromResult (response));
         }
 
@@ -146,9 +147,10 @@ namespace Android.Webkit
             if (js == null || document == null)
                 return "null";
             try {
-                return js.EvaluateScript (document, "JSON.stringify((0,eval)(" + System.Text.Json.JsonSerializer.Serialize (script) + "))", "text/javascript", null) as string ?? "null";
+                var source = "JSON.stringify((0,eval)(" + System.Text.Json.JsonSerializer.Serialize (script) + ")) ?? 'null'";
+                return js.EvaluateScript (document, source, "text/javascript", null) as string ?? "null";
             } catch (Exception e) {
-                Log ("Uncaught " + e.Message + " in " + script);
+                Log ("Uncaught " + e.Message + " in " + (script.Length > 160 ? script.Substring (0, 160) + "..." : script));
                 return "null";
             }
         }
@@ -172,9 +174,10 @@ namespace Android.Webkit
                         return;
                     var document = await browsing.OpenAsync (response ?? VirtualResponse.Create (r => r.Address (url)));
                     Url = fetched ? document.Url : url;
-                    // AngleSharp leaves a media element's <source> children to the page; a browser loads the first.
-                    foreach (var media in document.QuerySelectorAll ("video, audio").OfType<IHtmlMediaElement> ().Where (m => m.Controller == null && !string.IsNullOrEmpty (m.CurrentSource)))
-                        media.Load ();
+                    // AngleSharp leaves a media element's <source> children alone; a browser loads the first.
+                    foreach (var media in document.QuerySelectorAll ("video:not([src]), audio:not([src])").OfType<IHtmlMediaElement> ())
+                        if (!string.IsNullOrEmpty (media.CurrentSource))
+                            media.Load ();
                 }
             } catch (Exception e) {
                 Log (url + ": " + e.Message);
@@ -192,8 +195,8 @@ namespace Android.Webkit
                 // WithJs gives one scripting service together with the observer that runs inline onclick/onload.
                 var config = scripting ? Configuration.Default.WithCss ().WithJs () : Configuration.Default.WithCss ();
                 js = config.Services.OfType<JsScriptingService> ().FirstOrDefault ();
-                context = BrowsingContext.New (config.WithEventLoop (renderer).With (new Requester (this)).With (new MediaSources ()).With (new VideoPlayer (this)).With (CookieManager.Instance)
-                    .WithDefaultLoader (new LoaderOptions { IsResourceLoadingEnabled = true }).With (new Navigator (this)));
+                context = BrowsingContext.New (config.WithEventLoop (renderer).With (new Requester (this)).With (new MediaSources ())
+                    .With (CookieManager.Instance).WithDefaultLoader (new LoaderOptions { IsResourceLoadingEnabled = true }).With (new Navigator (this)));
                 context.AddEventListener (EventNames.Error, (s, e) => Log (context.Active?.Url + ": " + (e as TrackEvent)?.Error?.Message));
             }
             foreach (var i in interfaces)
@@ -206,10 +209,12 @@ namespace Android.Webkit
         Dictionary<string, object> Bridge (object target)
         {
             var calls = new Dictionary<string, object> ();
-            var methods = target.GetType ().GetMethods ().Where (m => m.IsDefined (typeof (JavascriptInterfaceAttribute)) || m.IsDefined (typeof (ExportAttribute)));
+            var methods = target.GetType ().GetMethods ()
+                .Where (m => m.IsDefined (typeof (JavascriptInterfaceAttribute)) || m.IsDefined (typeof (ExportAttribute)));
             foreach (var named in methods.GroupBy (m => m.GetCustomAttribute<ExportAttribute> ()?.Name ?? m.Name))
                 calls [named.Key] = (JsCall) ((params JsValue [] args) => {
-                    var method = named.FirstOrDefault (m => m.GetParameters ().Length == args.Length) ?? throw new JavaScriptException (new JsString ("Error: Method not found"));
+                    var method = named.FirstOrDefault (m => m.GetParameters ().Length == args.Length)
+                        ?? throw new JavaScriptException (new JsString ("Error: Method not found"));
                     title = context?.Active?.Title;
                     try {
                         var result = method.Invoke (target, method.GetParameters ().Select ((p, i) => ToClr (args [i], p.ParameterType)).ToArray ());
@@ -229,7 +234,9 @@ namespace Android.Webkit
             if (type == typeof (bool))
                 return TypeConverter.ToBoolean (value);
             var number = TypeConverter.ToNumber (value);
-            return type == typeof (double) || type == typeof (float) ? Convert.ChangeType (number, type) : Convert.ChangeType (double.IsNaN (number) ? 0 : Math.Truncate (number), type);
+            if (type == typeof (double) || type == typeof (float))
+                return Convert.ChangeType (number, type);
+            return Convert.ChangeType (double.IsNaN (number) ? 0 : Math.Truncate (number), type);
         }
     }
 }
