@@ -3,7 +3,7 @@
 // (one a line) and after each prints what changed on the screen.
 //   Host [--device tv|tablet|phone] [--data <folder>]
 // Commands: click <viewId> | key <Keycode> | back | select <viewId> <position> | type <viewId> <text>
-//   | tap <css selector> | js <object>.<method> <args> | open <url> | dialog <button text|item|cancel>
+//   | tap <css selector> | js <object>.<method> <args> or (<args>) | open <url> | dialog <button text|item|cancel>
 //   | screen | wait <seconds> | quit
 using System;
 using System.Collections.Generic;
@@ -95,8 +95,11 @@ static class Program
                 if (!WebView().TapAsync(arg).Result) Console.WriteLine("! no element " + arg);
                 return true;
             case "js":
-                var call = arg.Split(' ', 2);
-                Console.WriteLine("= " + WebView().EvaluateAsync("window." + call[0] + "(" + (call.Length > 1 ? call[1] : "") + ")").Result);
+                // The call's name runs up to the first character that can't be in it; its arguments may come in
+                // parentheses, as a page writes them, or bare after it.
+                var name = new string(arg.TakeWhile(c => char.IsLetterOrDigit(c) || c == '_' || c == '.' || c == '$').ToArray());
+                var rest = arg.Substring(name.Length).Trim();
+                Console.WriteLine("= " + WebView().EvaluateAsync("window." + name + (rest.StartsWith("(") ? rest : "(" + rest + ")")).Result);
                 return true;
             case "open":
                 WebView().EvaluateAsync("window.location.href = " + System.Text.Json.JsonSerializer.Serialize(arg)).Wait();

@@ -20,13 +20,14 @@ namespace SymeLio.Tests
             return activity;
         }
 
-        public static void Settle()
+        public static void Settle() => ActivityThread.WaitIdle();
+
+        // Settles until the condition holds (network answers come back without the UI loop knowing), at most 15 s.
+        public static bool WaitFor(Func<bool> condition)
         {
-            for (int i = 0; i < 3; i++)
-            {
-                ActivityThread.WaitIdle();
-                while (!WebView.IsIdle) System.Threading.Thread.Sleep(50);
-            }
+            var until = DateTime.Now.AddSeconds(15);
+            while (!condition() && DateTime.Now < until) { System.Threading.Thread.Sleep(100); Settle(); }
+            return condition();
         }
 
         public static WebView Web(Activity activity) => activity.FindViewById<WebView>(Resource.Id.webView);
@@ -46,7 +47,7 @@ namespace SymeLio.Tests
         public void StartShowsTheHomePage()
         {
             var activity = App.Start();
-            Assert.Equal("Home", App.Web(activity).Title);
+            Assert.True(App.WaitFor(() => App.Web(activity)?.Title == "Home"));
             Assert.Equal("true", App.Js(activity, "document.getElementById('nav-home') != null"));
             ActivityThread.Stop(activity);
         }

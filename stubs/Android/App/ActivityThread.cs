@@ -33,7 +33,7 @@ namespace Android.App
         // OnPause then OnStop, as when the user leaves the app.
         internal static void Stop(Activity activity) => Looper.Send(() => { activity.PerformPause(); activity.PerformStop(); });
 
-        // Waits until the UI loop has had nothing to do for `quiet` ms (at most `max` ms in all).
+        // Waits until the UI loop and the WebViews have had nothing to do for `quiet` ms (at most `max` ms in all).
         internal static void WaitIdle(int quiet = 300, int max = 15000)
         {
             var total = Stopwatch.StartNew();
@@ -41,7 +41,7 @@ namespace Android.App
             while (idle.ElapsedMilliseconds < quiet && total.ElapsedMilliseconds < max)
             {
                 Thread.Sleep(20);
-                if (!Looper.IsIdle) idle.Restart();
+                if (!Looper.IsIdle || !Android.Webkit.WebView.IsIdle) idle.Restart();
             }
         }
 

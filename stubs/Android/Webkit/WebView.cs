@@ -195,7 +195,7 @@ namespace Android.Webkit
                 // WithJs gives one scripting service together with the observer that runs inline onclick/onload.
                 var config = scripting ? Configuration.Default.WithCss ().WithJs () : Configuration.Default.WithCss ();
                 js = config.Services.OfType<JsScriptingService> ().FirstOrDefault ();
-                context = BrowsingContext.New (config.WithEventLoop (renderer).With (new Requester (this)).With (new MediaSources ())
+                context = BrowsingContext.New (config.WithEventLoop (renderer).With (new Requester (this)).With (new MediaSources ()).With (new MediaPlayer (this))
                     .With (CookieManager.Instance).WithDefaultLoader (new LoaderOptions { IsResourceLoadingEnabled = true }).With (new Navigator (this)));
                 context.AddEventListener (EventNames.Error, (s, e) => Log (context.Active?.Url + ": " + (e as TrackEvent)?.Error?.Message));
             }

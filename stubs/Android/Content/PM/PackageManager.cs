@@ -1,5 +1,5 @@
 // Stand-in for Android.Content.PM (PackageManager, PackageInfo, Permission, ScreenOrientation,
-// ConfigChanges) of Mono.Android. The one installed package is the app, with its assembly's version.
+// ConfigChanges) of Mono.Android. The one installed package is the app, with its manifest's version.
 using System;
 using Android.App;
 
@@ -24,8 +24,8 @@ namespace Android.Content.PM
         {
             var app = Application.Context;
             if (packageName != app.PackageName) throw new NameNotFoundException(packageName);
-            var v = app.Resources.Table.Version;
-            return new PackageInfo { VersionName = v.ToString(3), VersionCode = v.Major * 10000 + v.Minor * 100 + v.Build };
+            var table = app.Resources.Table;
+            return new PackageInfo { VersionName = table.VersionName, VersionCode = table.VersionCode };
         }
 
         public class NameNotFoundException : Exception

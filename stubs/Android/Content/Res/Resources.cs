@@ -32,7 +32,8 @@ namespace Android.Content.Res
     {
         internal readonly string Folder = AppContext.BaseDirectory;
         internal readonly string PackageName;
-        internal readonly Version Version;
+        internal readonly string VersionName;
+        internal readonly int VersionCode;
         readonly Dictionary<int, (string Kind, string Name)> names = new Dictionary<int, (string, string)>();
         readonly Dictionary<string, int> ids = new Dictionary<string, int>();
         readonly Dictionary<string, string> strings = new Dictionary<string, string>();
@@ -40,8 +41,11 @@ namespace Android.Content.Res
 
         internal ResourceTable(Assembly app)
         {
-            PackageName = app.GetName().Name.ToLowerInvariant();
-            Version = app.GetName().Version;
+            XNamespace android = "http://schemas.android.com/apk/res/android";
+            var manifest = XDocument.Load(Path.Combine(Folder, "Properties", "AndroidManifest.xml")).Root;
+            PackageName = (string)manifest.Attribute("package");
+            VersionCode = (int)manifest.Attribute(android + "versionCode");
+            VersionName = (string)manifest.Attribute(android + "versionName");
             var resource = app.GetTypes().FirstOrDefault(t => t.Name == "Resource" && !t.IsNested);
             foreach (var kind in resource?.GetNestedTypes() ?? Type.EmptyTypes)
                 foreach (var field in kind.GetFields(BindingFlags.Public | BindingFlags.Static).Where(f => f.FieldType == typeof(int)))
