@@ -3,8 +3,8 @@
 // (one a line) and after each prints what changed on the screen.
 //   Host [--device tv|tablet|phone] [--data <folder>]
 // Commands: click <viewId> | key <Keycode> | back | select <viewId> <position> | type <viewId> <text>
-//   | tap <css selector> | js <object>.<method> <args> or (<args>) | open <url> | dialog <button text|item|cancel>
-//   | screen | wait <seconds> | quit
+//   | tap <css selector> | fill <css selector> <text> (a field or a select of the page) | open <url>
+//   | js <object>.<method> <args> or (<args>) | dialog <button text|item|cancel> | screen | wait <seconds> | quit
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -48,7 +48,7 @@ static class Program
             try
             {
                 if (cmd[0] == "wait") Thread.Sleep((int)(double.Parse(arg) * 1000));
-                else if (!Run(cmd[0], arg)) Console.WriteLine("? commands: click key back select type tap js open dialog screen wait quit");
+                else if (!Run(cmd[0], arg)) Console.WriteLine("? commands: click key back select type tap fill js open dialog screen wait quit");
             }
             catch (Exception e) { Console.WriteLine("! " + e.Message); }
             Settle();
@@ -100,6 +100,11 @@ static class Program
                 var name = new string(arg.TakeWhile(c => char.IsLetterOrDigit(c) || c == '_' || c == '.' || c == '$').ToArray());
                 var rest = arg.Substring(name.Length).Trim();
                 Console.WriteLine("= " + WebView().EvaluateAsync("window." + name + (rest.StartsWith("(") ? rest : "(" + rest + ")")).Result);
+                return true;
+            case "fill":
+                var sel = arg.Split(' ', 2);
+                Console.WriteLine("= " + WebView().EvaluateAsync("(function(e){if(!e)return false;e.focus();e.value=" + System.Text.Json.JsonSerializer.Serialize(sel.Length > 1 ? sel[1] : "")
+                    + ";e.dispatchEvent(new Event('change'));return e.value;})(document.querySelector(" + System.Text.Json.JsonSerializer.Serialize(sel[0]) + "))").Result);
                 return true;
             case "open":
                 WebView().EvaluateAsync("window.location.href = " + System.Text.Json.JsonSerializer.Serialize(arg)).Wait();

@@ -38,8 +38,7 @@ namespace Android.Webkit
             var data = new MemoryStream ();
             await response.Content.CopyToAsync (data);
             var media = new Media (response.Address, await Duration (response.Address, data.ToArray ()));
-            await view.renderer.Run (() => Attach (view.context?.Active, response, media));
-            return media;
+            return await view.renderer.Run (() => { Attach (view.context?.Active, response, media); return media; });
         }
 
         async Task<double> Duration (Url address, byte [] data)

@@ -45,7 +45,7 @@ namespace Java.Interop
                 return refs.TryGetValue (handle, out var o) ? o : throw new ArgumentException ("JNI reference " + handle + " is not valid (deleted or never made)");
         }
 
-        public static void DeleteRef (IntPtr handle) { lock (gate) refs.Remove (handle); }
+        internal static void DeleteRef (IntPtr handle) { lock (gate) refs.Remove (handle); }
 
         internal static JniObjectReference Local (object javaObject) => new JniObjectReference (NewRef (javaObject), JniObjectReferenceType.Local);
 
@@ -58,7 +58,7 @@ namespace Java.Interop
                     peers.Remove (javaObject);
         }
 
-        public static Java.Lang.Object PeerOf (object javaObject)
+        internal static Java.Lang.Object PeerOf (object javaObject)
         {
             if (javaObject == null)
                 return null;
@@ -68,7 +68,7 @@ namespace Java.Interop
 
         /// <summary>The managed value for a Java object: itself when it already is one (string, boxed primitive,
         /// Android stand-in), else its peer, made with the (IntPtr, JniHandleOwnership) constructor when missing.</summary>
-        public static object ToManaged (object javaObject, Type type)
+        internal static object ToManaged (object javaObject, Type type)
         {
             if (javaObject == null || type.IsInstanceOfType (javaObject))
                 return javaObject;
@@ -80,12 +80,12 @@ namespace Java.Interop
             return Activator.CreateInstance (peerType, All, null, new object [] { NewRef (javaObject), JniHandleOwnership.TransferLocalRef }, null);
         }
 
-        public static object ToJava (object value) => value is Java.Lang.Object o ? Target (o.Handle) : value;
+        internal static object ToJava (object value) => value is Java.Lang.Object o ? Target (o.Handle) : value;
 
         static string ClassName (Type javaClass) => javaClass.GetCustomAttribute<RegisterAttribute> (false)?.Name;
 
         /// <summary>Finds the Java class of a JNI name among the assemblies that hold Java-side stand-ins.</summary>
-        public static Type FindClass (string jniName, Assembly from = null)
+        internal static Type FindClass (string jniName, Assembly from = null)
         {
             lock (gate)
                 if (classes.TryGetValue (jniName, out var c) && c != null)

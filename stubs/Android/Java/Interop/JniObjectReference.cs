@@ -3,17 +3,12 @@ using System;
 
 namespace Java.Interop
 {
-    public enum JniObjectReferenceType { Invalid, Local, Global, WeakGlobal }
+    public enum JniObjectReferenceType { Invalid, Local, Global }
 
     public struct JniObjectReference
     {
-        public JniObjectReference (IntPtr handle, JniObjectReferenceType type = JniObjectReferenceType.Invalid)
-        {
-            Handle = handle;
-            Type = type;
-        }
+        public JniObjectReference (IntPtr handle, JniObjectReferenceType type) { Handle = handle; }
 
         public IntPtr Handle { get; }
-        public JniObjectReferenceType Type { get; }
     }
 }

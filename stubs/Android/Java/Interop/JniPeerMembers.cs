@@ -38,7 +38,7 @@ namespace Java.Interop
 
         internal JniType (string name, Assembly from) { Name = name; this.from = from; }
 
-        public string Name { get; }
+        internal string Name { get; }
 
         internal Type JavaClass => JavaVM.FindClass (Name, from) ?? throw new TypeLoadException ("java.lang.NoClassDefFoundError: " + Name);
 
