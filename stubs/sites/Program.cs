@@ -19,13 +19,15 @@ static class Program
 
     static async Task Main(string[] args)
     {
-        string dir = Path.GetFullPath(args.Length > 0 ? args[0] : ".run");
+        // Sites [<CA folder> [<folder for the port file> [<port>]]]
+        string dir = Path.GetFullPath(args.Length > 0 ? args[0] : ".run"), own = args.Length > 1 ? Path.GetFullPath(args[1]) : dir;
         Directory.CreateDirectory(dir);
+        Directory.CreateDirectory(own);
         ca = LoadOrCreateCa(dir);
-        var listener = new TcpListener(IPAddress.Loopback, args.Length > 1 ? int.Parse(args[1]) : 0);
+        var listener = new TcpListener(IPAddress.Loopback, args.Length > 2 ? int.Parse(args[2]) : 0);
         listener.Start();
         int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        File.WriteAllText(Path.Combine(dir, "port"), port.ToString());
+        File.WriteAllText(Path.Combine(own, "port"), port.ToString());
         Console.WriteLine("stand-in web listening on port " + port);
         while (true)
         {

@@ -36,7 +36,7 @@ class R
     {
         var m = Regex.Match(Full, "episode-(\\d+)");
         var nums = Regex.Matches(Full, "\\d+");
-        int ep = m.Success ? int.Parse(m.Groups[1].Value) : nums.Count > 1 ? int.Parse(nums[^1].Value) : 1;
+        int ep = m.Success ? int.Parse(m.Groups[1].Value) : nums.Count > 0 ? int.Parse(nums[^1].Value) : 1;
         return Math.Clamp(ep == d.Id ? 1 : ep, 1, d.Eps);
     }
 }
@@ -97,7 +97,8 @@ static class Sites
     {
         if (d == null) return null;
         int ep = r.Ep(d);
-        return Doc(d.Zh + " " + Nn(ep), "<div id=\"player\"><video id=\"video\" src=\"" + r.Origin + "/v/" + d.Id + "-" + ep + ".m3u8\" controls autoplay playsinline></video></div>\n" +
+        bool en = Regex.IsMatch(r.Host, "dramacool|dubbedanime|gogo|gotaku|animedao|anihdplay");
+        return Doc(en ? d.En + " Episode " + ep : d.Zh + " " + Nn(ep), "<div id=\"player\"><video id=\"video\" src=\"" + r.Origin + "/v/" + d.Id + "-" + ep + ".m3u8\" controls autoplay playsinline></video></div>\n" +
             (frame ? "<iframe src=\"" + r.Origin + "/streaming.php?id=" + d.Id + "-" + ep + "\" width=\"800\" height=\"450\" allowfullscreen></iframe>\n" : "") + extra);
     }
 
