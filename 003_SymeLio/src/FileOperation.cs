@@ -7,7 +7,7 @@ namespace SymeLio
 {
     public class FileOperation
     {
-        public static string BackupPath = "/storage/emulated/0/symelio/backup/";
+        public static string BackupPath = Android.OS.Environment.ExternalStorageDirectory.AbsolutePath + "/symelio/backup/";
         public static string viewedDramaFileName = "viewed_drama.txt";
 
         public static string SaveViewedDrama(string content, string path = "")

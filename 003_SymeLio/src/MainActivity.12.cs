@@ -45,7 +45,10 @@ namespace SymeLio
         {
             await Task.Delay(int.Parse((delaySeconds*1000).ToString()));
             
-            if (currentDrama != null && currentDrama.dramaEpisodeSources.Count > 0 && currentDrama.dramaEpisodeSource!=null && currentDrama.dramaEpisodeSource != "")
+            // A source whose page is already the current one is not loaded again: the page's own
+            // handler calls this once it has loaded, which would otherwise reload it for ever.
+            if (currentDrama != null && currentDrama.dramaEpisodeSources.Count > 0 && currentDrama.dramaEpisodeSource!=null && currentDrama.dramaEpisodeSource != ""
+                && currentDrama.dramaEpisodeSources.GetValueOrDefault(currentDrama.dramaEpisodeSource) != CurrentURL)
             {
                 ChangeVideoSource(currentDrama.dramaEpisodeSource);
             }

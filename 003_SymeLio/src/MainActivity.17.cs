@@ -591,6 +591,19 @@ namespace SymeLio
             /// </summary>
             private bool CheckUrlShouldBeOverrided(string originalURL, string url)
             {
+                // A listing tile of these sites opens the app's drama page in place of the site's.
+                if (main.ChannelType == DramaConfig.Maple8.DramaListingPageType && url.IndexOf("8maple") > -1)
+                {
+                    main.ChannelType = DramaConfig.Maple8.DramaPageType;
+                    main.Get8mapleDramaPage(url, true);
+                    return true;
+                }
+                if (main.ChannelType == DramaConfig.GimyTV.DramaListingPageType && url.IndexOf("vod-detail") > -1)
+                {
+                    main.ChannelType = DramaConfig.GimyTV.DramaPageType;
+                    main.GetGimyTVDramaPage(url, "", true);
+                    return true;
+                }
                 if (main.ChannelType == DramaConfig.WebTV.channelType)
                 {
                     if (mainURL != null && url.IndexOf("facebook") != -1)

@@ -107,7 +107,7 @@ namespace SymeLio
                             main.ShowDramaControls(false);
 
                         }
-                        else if (url.IndexOf(DramaConfig.WebTV.domainURL) > -1 || url.IndexOf(DramaConfig.WebTV.domainURL2) > -1)
+                        else if (url.IndexOf(DramaConfig.WebTV.domainURL) > -1 || url.IndexOf(DramaConfig.WebTV.domainURL2) > -1 || url.IndexOf(DramaConfig.WatchNewsLiveTV.domainURL) > -1)
                         {
                             main.ShowLoadingPage(true);
                             // Keeps the webtv URL in mainURL. Several later branches clear mainURL
@@ -596,6 +596,7 @@ namespace SymeLio
                         else
                         if (url.IndexOf(DramaConfig.momovodtv.domainURL) == 0 && url.IndexOf("/play/") > -1)
                         {
+                            mainURL = null;
                             main.ShowLoadingPage(true);
                             main.ChannelType = DramaConfig.momovodtv.channelType;
                             main.CurrentURL = url;

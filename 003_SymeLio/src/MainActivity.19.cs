@@ -152,7 +152,8 @@ namespace SymeLio{
                     HandlingIPTV();
                 }
                 else if(main.ChannelType == "webtv"){
-                    if(url.IndexOf(DramaConfig.WebTV.domainURL) > -1 || url.IndexOf(DramaConfig.WebTV.domainURL2) > -1){
+                    // The USA TV site's channel pages (WebTV.nbc among them) play as web TV too.
+                    if(url.IndexOf(DramaConfig.WebTV.domainURL) > -1 || url.IndexOf(DramaConfig.WebTV.domainURL2) > -1 || url.IndexOf(DramaConfig.WatchNewsLiveTV.domainURL) > -1){
                         main.CurrentURL = url;
                         main.SaveData();
                         main.ShowTabletControl(0);
@@ -379,7 +380,7 @@ namespace SymeLio{
                         ModifyElement(i);
                     }
                 }
-                else if(url.IndexOf("symelio")>-1 && url.IndexOf("privacy_policy")>-1){
+                else if(url.IndexOf("media-tv.example")>-1 && url.IndexOf("privacy_policy")>-1){
                     webview.EvaluateJavascript("document.getElementById('header').remove();", null);
                     webview.EvaluateJavascript("document.getElementById('footer').remove();", null);
                     webview.EvaluateJavascript("document.getElementById('content').style.fontSize='20px';", null);

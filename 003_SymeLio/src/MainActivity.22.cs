@@ -119,7 +119,9 @@ namespace SymeLio
 
                     main.GetIPTVChannelLink(html, false);
 
-                    Action action = () => { main.ChangeChannel(""); };
+                    // The channel asked for (DetermineIPTVProcess keeps its name as the drama
+                    // title) is opened again, now that its link is in the list.
+                    Action action = () => { main.ChangeChannel(main.currentDrama?.dramaTitle ?? ""); };
                     webview.Post(action);
                 }
                 else if (url.IndexOf("youtubePlaylist") > -1)

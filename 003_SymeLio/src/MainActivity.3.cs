@@ -712,12 +712,12 @@ namespace SymeLio
 
             btnWidthMinus.Click += delegate
             {
-                UpdateScreensize(-10);
+                UpdateScreensize(-10, 0);
             };
 
             btnWidthPlus.Click += delegate
             {
-                UpdateScreensize(10);
+                UpdateScreensize(10, 0);
             };
 
             btnHeightMinus.Click += delegate

@@ -538,8 +538,8 @@ namespace SymeLio
 
         }
         /// <summary>
-        /// Takes seconds as text, e.g. "125.7", and formats them as m:ss, e.g. "2:06".
-        /// decimal.ToInt32 rounds to the nearest whole second, so 125.7 becomes 126. Null or empty
+        /// Takes seconds as text, e.g. "125.7", and formats them as m:ss, e.g. "2:05".
+        /// decimal.ToInt32 drops the fraction, so 125.7 becomes 125. Null or empty
         /// input gives "". Text that does not parse gives "0:00".
         /// </summary>
         public string VideoTimeToMinSec(string currentTime)

@@ -545,8 +545,8 @@ namespace SymeLio
         }
         /// <summary>
         /// Runs from OnStop. Empty fields are skipped, so the values saved earlier are kept. The
-        /// one exception is dramaEpisode, which is always written so an empty episode replaces an
-        /// old one.
+        /// exceptions are dramaEpisode, which is always written so an empty episode replaces an
+        /// old one, and the viewed list.
         /// </summary>
         void SaveData()
         {
@@ -604,6 +604,8 @@ namespace SymeLio
                 
                 if (DramaToSave != "") { editor.PutString("recentDrama", DramaToSave); }
             }
+            // An emptied list is written too, so that deleting the last viewed drama lasts.
+            else { editor.PutString("recentDrama", ""); }
             editor.Apply();
         }
 

@@ -350,7 +350,7 @@ namespace SymeLio
                 ParseViewedDrama(jsonstr);
                 SaveData();
                 ShowToast("Viewed Drama Restored", true);
-                webView.EvaluateJavascript("document.getElementById('btn-backup').disable=false;document.getElementById('btn-backup').style.border='1px solid white';document.getElementById('btn-backup').style.color='white';", null);
+                webView.EvaluateJavascript("document.getElementById('btn-backup').disabled=false;document.getElementById('btn-backup').style.border='1px solid white';document.getElementById('btn-backup').style.color='white';", null);
                 HideNavigationbar();
             };
 

@@ -54,8 +54,9 @@ namespace SymeLio
         public void ChangeYear(string year)
         {
             // The "- -" entry is the placeholder row in every spinner; nothing is loaded while the
-            // channel or the year still shows it.
-            if (spnChannel.SelectedItem.ToString() == "- -") { return; }
+            // channel or the year still shows it. The taijumi labels, which no channel list holds,
+            // are loaded here by ChangeChannel through ChannelType alone.
+            if (spnChannel.SelectedItem.ToString() == "- -" && ChannelType.IndexOf("taijumi") == -1) { return; }
             if (year == "- -") { return; }
             // Choosing the translated "All" entry clears the year filter, so every loader below
             // receives an empty year.

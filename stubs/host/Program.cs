@@ -3,8 +3,9 @@
 // (one a line) and after each prints what changed on the screen.
 //   Host [--device tv|tablet|phone] [--data <folder>]
 // Commands: click <viewId> | key <Keycode> | back | select <viewId> <position> | type <viewId> <text>
-//   | tap <css selector> | fill <css selector> <text> (a field or a select of the page) | open <url>
-//   | js <object>.<method> <args> or (<args>) | dialog <button text|item|cancel> | screen | wait <seconds> | quit
+//   | tap <css selector> | fill <css selector> <text> (a field or select of the page; a checkbox takes on/off)
+//   | open <url> | js <object>.<method> <args> or (<args>) | dialog <button text|item|cancel> | screen
+//   | wait <seconds> | quit
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -102,9 +103,9 @@ static class Program
                 Console.WriteLine("= " + WebView().EvaluateAsync("window." + name + (rest.StartsWith("(") ? rest : "(" + rest + ")")).Result);
                 return true;
             case "fill":
-                var sel = arg.Split(' ', 2);
-                Console.WriteLine("= " + WebView().EvaluateAsync("(function(e){if(!e)return false;e.focus();e.value=" + System.Text.Json.JsonSerializer.Serialize(sel.Length > 1 ? sel[1] : "")
-                    + ";e.dispatchEvent(new Event('change'));return e.value;})(document.querySelector(" + System.Text.Json.JsonSerializer.Serialize(sel[0]) + "))").Result);
+                var (css, text) = (Json(arg.Split(' ', 2)[0]), Json(arg.Contains(' ') ? arg.Split(' ', 2)[1] : ""));
+                Console.WriteLine("= " + WebView().EvaluateAsync("(function(e,v){if(!e)return false;e.focus();if(e.type=='checkbox')e.checked=v=='on';else e.value=v;"
+                    + "e.dispatchEvent(new Event('change'));return e.type=='checkbox'?e.checked:e.value;})(document.querySelector(" + css + ")," + text + ")").Result);
                 return true;
             case "open":
                 WebView().EvaluateAsync("window.location.href = " + System.Text.Json.JsonSerializer.Serialize(arg)).Wait();
@@ -115,6 +116,8 @@ static class Program
         }
         return false;
     }
+
+    static string Json(string text) => System.Text.Json.JsonSerializer.Serialize(text);
 
     static void Ui(Action action) => ActivityThread.Looper.Send(action);
 

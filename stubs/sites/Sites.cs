@@ -35,7 +35,7 @@ class R
     public int Ep(D d)
     {
         var m = Regex.Match(Full, "episode-(\\d+)");
-        var nums = Regex.Matches(Full, "\\d+");
+        var nums = Regex.Matches(Regex.Replace(Full, "line=\\d+", ""), "\\d+");
         int ep = m.Success ? int.Parse(m.Groups[1].Value) : nums.Count > 0 ? int.Parse(nums[^1].Value) : 1;
         return Math.Clamp(ep == d.Id ? 1 : ep, 1, d.Eps);
     }
@@ -45,7 +45,7 @@ static class Sites
 {
     static readonly byte[] Png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNkaPhfDwAFggJ/q4xc+gAAAABJRU5ErkJggg==");
     static readonly byte[] Segment = Enumerable.Range(0, 188).Select(i => (byte)(i == 0 ? 0x47 : i == 1 ? 0x1F : i == 2 ? 0xFF : i == 3 ? 0x10 : 0xFF)).ToArray();
-    const string Playlist = "#EXTM3U\n#EXT-X-VERSION:3\n#EXT-X-TARGETDURATION:10\n#EXT-X-MEDIA-SEQUENCE:0\n#EXTINF:10.0,\nseg0.ts\n#EXT-X-ENDLIST\n";
+    const string Playlist = "#EXTM3U\n#EXT-X-VERSION:3\n#EXT-X-TARGETDURATION:10\n#EXT-X-MEDIA-SEQUENCE:0\n#EXTINF:600.0,\nseg0.ts\n#EXTINF:600.0,\nseg1.ts\n#EXTINF:600.0,\nseg2.ts\n#EXT-X-ENDLIST\n";
 
     static readonly Dictionary<string, Func<R, string>> Hosts = new Dictionary<string, Func<R, string>>
     {
@@ -98,7 +98,7 @@ static class Sites
         if (d == null) return null;
         int ep = r.Ep(d);
         bool en = Regex.IsMatch(r.Host, "dramacool|dubbedanime|gogo|gotaku|animedao|anihdplay");
-        return Doc(en ? d.En + " Episode " + ep : d.Zh + " " + Nn(ep), "<div id=\"player\"><video id=\"video\" src=\"" + r.Origin + "/v/" + d.Id + "-" + ep + ".m3u8\" controls autoplay playsinline></video></div>\n" +
+        return Doc(en ? d.En + " Episode " + ep : d.Zh + " " + Nn(ep), "<div id=\"player\"><video id=\"video\" controls autoplay playsinline></video></div>\n<script>addEventListener('load', function () { setTimeout(function () { document.getElementById('video').src = '" + r.Origin + "/v/" + d.Id + "-" + ep + ".m3u8'; }, 500); });</script>\n" +
             (frame ? "<iframe src=\"" + r.Origin + "/streaming.php?id=" + d.Id + "-" + ep + "\" width=\"800\" height=\"450\" allowfullscreen></iframe>\n" : "") + extra);
     }
 

@@ -1,6 +1,7 @@
 // Starts SymeLio's MainActivity the way the host does (stubs/host) and drives it as a user would.
 using System;
 using System.IO;
+using System.Reflection;
 using Android.App;
 using Android.Webkit;
 using Xunit;
@@ -11,9 +12,12 @@ namespace SymeLio.Tests
 {
     public static class App
     {
-        // A new app with an empty data folder, started and settled.
+        // A new app with an empty data folder, started and settled; the one before ends as its process would.
         public static Activity Start()
         {
+            ActivityThread.Looper?.Quit();
+            AlertDialog.Showing.Clear();
+            Android.Widget.PopupWindow.Showing.Clear();
             Android.Content.DataFolder.Path = Directory.CreateTempSubdirectory("symelio").FullName;
             var activity = ActivityThread.Launch(typeof(MainActivity).Assembly);
             Settle();
@@ -28,6 +32,19 @@ namespace SymeLio.Tests
             var until = DateTime.Now.AddSeconds(15);
             while (!condition() && DateTime.Now < until) { System.Threading.Thread.Sleep(100); Settle(); }
             return condition();
+        }
+
+        public static T Get<T>(object o, string name) =>
+            (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+
+        public static void Ui(Action action) => ActivityThread.Looper.Send(action);
+
+        // Settles until the page answers the script with "true" (timers of the app run meanwhile).
+        public static void Until(Activity a, string script, int seconds = 15)
+        {
+            for (var end = DateTime.Now.AddSeconds(seconds); DateTime.Now < end; System.Threading.Thread.Sleep(200))
+                if (Js(a, script) == "true") return;
+            Assert.Fail("page never gave " + script + "; title " + Web(a).Title);
         }
 
         public static WebView Web(Activity activity) => activity.FindViewById<WebView>(Resource.Id.webView);

@@ -22,7 +22,7 @@ namespace Android.OS
         // Starts the UI thread once; the host and the tests call it before creating an activity.
         internal static Looper StartMain()
         {
-            if (MainLooper == null) { MainLooper = new Looper(); MainLooper.thread.Start(); }
+            if (MainLooper == null || MainLooper.HasQuit) { MainLooper = new Looper(); MainLooper.thread.Start(); }
             return MainLooper;
         }
 
@@ -39,8 +39,14 @@ namespace Android.OS
 
         internal bool IsCurrentThread => Thread.CurrentThread == thread;
 
+        // The process ends: nothing more runs on this thread (the tests start each app anew).
+        internal void Quit() => queue.CompleteAdding();
+
+        internal bool HasQuit => queue.IsAddingCompleted;
+
         internal void Post(Action action)
         {
+            if (HasQuit) return;
             Interlocked.Increment(ref pending);
             queue.Add(action);
         }
@@ -49,6 +55,7 @@ namespace Android.OS
         internal void Send(Action action)
         {
             if (IsCurrentThread) { action(); return; }
+            if (HasQuit) return;
             Exception error = null;
             using (var done = new ManualResetEventSlim())
             {

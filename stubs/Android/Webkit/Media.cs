@@ -1,8 +1,9 @@
 // Part of the Android.Webkit.WebView stand-in (Chromium's media player): what a <video> or <audio> plays.
-// The source is read as a browser reads it (an HLS playlist: the sum of its #EXTINF lengths, following a
-// master playlist to its first variant; an MP4: its movie header), and the element then has a clock:
-// paused, play(), pause(), currentTime running with wall-clock time while it plays and settable, duration
-// and ended. No picture or sound: nothing is decoded. The app's scripts poll these and listen to no event.
+// The source is read as a browser reads it (an HLS playlist, the only media the stand-in web serves: the
+// sum of its #EXTINF lengths, following a master playlist to its first variant), and the element then has
+// a clock: paused, play(), pause(), currentTime running with wall-clock time while it plays and settable,
+// duration, ended and volume. No picture or sound: nothing is decoded. The app's scripts poll these and
+// listen to no event. A media file opened as a page gets a document holding one such <video>.
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -26,6 +27,17 @@ namespace Android.Webkit
 
         internal MediaPlayer (WebView view) => this.view = view;
 
+        /// <summary>A media file opened as a page becomes a document that plays it, as in Chromium.</summary>
+        internal static IResponse Document (IResponse response)
+        {
+            var type = response?.GetContentType ().Content ?? "";
+            if (!type.StartsWith ("video/") && !type.StartsWith ("audio/") && !type.EndsWith ("mpegurl"))
+                return response;
+            var page = "<html><head><meta name=\"viewport\" content=\"width=device-width\"></head><body><video controls autoplay name=\"media\"><source src=\""
+                + System.Net.WebUtility.HtmlEncode (response.Address.Href) + "\" type=\"" + type + "\"></video></body></html>";
+            return VirtualResponse.Create (r => r.Address (response.Address).Content (page).Header (HeaderNames.ContentType, "text/html;charset=utf-8"));
+        }
+
         /// <summary>Any type: the content tells what it is, as a browser sniffs it.</summary>
         public bool SupportsType (string mimeType) => true;
 
@@ -43,7 +55,7 @@ namespace Android.Webkit
 
         async Task<double> Duration (Url address, byte [] data)
         {
-            var text = Encoding.Latin1.GetString (data);
+            var text = Encoding.UTF8.GetString (data);
             if (text.StartsWith ("#EXTM3U")) {
                 var lines = text.Split ('\n').Select (l => l.Trim ()).ToArray ();
                 var variant = lines.FirstOrDefault (l => l != "" && !l.StartsWith ("#"));
@@ -55,14 +67,8 @@ namespace Android.Webkit
                     return await Duration (response.Address, next.ToArray ());
                 }
             }
-            var box = text.IndexOf ("mvhd");
-            if (box < 0)
-                throw new InvalidDataException (address + ": no media");
-            int at = box + 4, version = data [at];
-            return version == 1 ? Number (data, at + 24, 8) / Number (data, at + 20, 4) : Number (data, at + 16, 4) / Number (data, at + 12, 4);
+            throw new InvalidDataException (address + ": no media this player reads");
         }
-
-        static double Number (byte [] data, int at, int length) => data.Skip (at).Take (length).Aggregate (0.0, (n, b) => n * 256 + b);
 
         // AngleSharp keeps what its media request read aside from the element's own controller: hand it
         // over to the element whose download gave this response, and start it if it says autoplay.
@@ -146,9 +152,9 @@ namespace Android.Webkit
 
         public double PlaybackRate { get => 1; set { } }
 
-        public double Volume { get => 1; set { } }
+        public double Volume { get; set; } = 1;
 
-        public bool IsMuted { get => false; set { } }
+        public bool IsMuted { get; set; }
 
 #pragma warning disable CS0067
         public event DomEventHandler Emptied, LoadedMetadata, LoadedData, CanPlay, CanPlayThrough, Ended, Waiting,

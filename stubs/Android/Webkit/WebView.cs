@@ -37,6 +37,7 @@ namespace Android.Webkit
         }
 
         readonly SynchronizationContext ui = SynchronizationContext.Current;
+        readonly Android.OS.Looper looper = Android.OS.Looper.MainLooper;
         readonly Dictionary<string, Java.Lang.Object> interfaces = new Dictionary<string, Java.Lang.Object> ();
         internal readonly Renderer renderer;
         internal WebViewClient client = new WebViewClient ();
@@ -109,6 +110,10 @@ namespace Android.Webkit
             if (!(context?.Active?.QuerySelector (selector) is IHtmlElement element))
                 return false;
             element.DoFocus ();
+            // An inline handler of markup inserted through innerHTML was bound to the parser's own document:
+            // setting it again binds it to the page's, as a browser's would be.
+            if (element.GetAttribute ("onclick") is string code)
+                element.SetAttribute ("onclick", code);
             element.DoClick ();
             return true;
         });
@@ -172,12 +177,15 @@ namespace Android.Webkit
                 using (var response = await fetch (browsing)) {
                     if (n != navigation)
                         return;
-                    var document = await browsing.OpenAsync (response ?? VirtualResponse.Create (r => r.Address (url)));
+                    var document = await browsing.OpenAsync (MediaPlayer.Document (response) ?? VirtualResponse.Create (r => r.Address (url)));
                     Url = fetched ? document.Url : url;
                     // AngleSharp leaves a media element's <source> children alone; a browser loads the first.
                     foreach (var media in document.QuerySelectorAll ("video:not([src]), audio:not([src])").OfType<IHtmlMediaElement> ())
                         if (!string.IsNullOrEmpty (media.CurrentSource))
                             media.Load ();
+                    // AngleSharp.Js drops a script's assignment to a select's selectedIndex; the
+                    // options' own selectedIndex takes it, as a browser's select does.
+                    js?.EvaluateScript (document, "Object.defineProperty(HTMLSelectElement.prototype, 'selectedIndex', { get() { return this.options.selectedIndex; }, set(i) { this.options.selectedIndex = i; } })", "text/javascript", null);
                 }
             } catch (Exception e) {
                 Log (url + ": " + e.Message);
@@ -216,6 +224,8 @@ namespace Android.Webkit
                     var method = named.FirstOrDefault (m => m.GetParameters ().Length == args.Length)
                         ?? throw new JavaScriptException (new JsString ("Error: Method not found"));
                     title = context?.Active?.Title;
+                    if (looper != null && looper.HasQuit)
+                        return JsValue.Undefined;
                     try {
                         var result = method.Invoke (target, method.GetParameters ().Select ((p, i) => ToClr (args [i], p.ParameterType)).ToArray ());
                         return method.ReturnType == typeof (void) ? JsValue.Undefined : result;
