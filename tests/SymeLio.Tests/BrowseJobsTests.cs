@@ -14,8 +14,6 @@ namespace SymeLio.Tests
 {
     public class BrowseJobsTests
     {
-        static void Home(Activity a) => Until(a, "document.getElementsByClassName('channel-block').length > 0");
-
         static void Click(Activity a, int id) => Ui(() => a.FindViewById<View>(id).PerformClick());
 
         [Fact]

@@ -237,6 +237,7 @@ namespace SymeLio.Tests
             Assert.Equal("B", a.currentDrama.dramaEpisodeSource);
             Assert.True(App.WaitFor(() => Loaded() == "http://x.example/2?b"));
             ActivityThread.Looper.Send(() => { App.Web(a).LoadUrl("about:blank"); a.ChangeVideoSource(0); }); // the source's page is the current one
+            Assert.True(App.WaitFor(() => Loaded() == "about:blank"));
             App.Settle();
             Assert.Equal("about:blank", Loaded());
             ActivityThread.Looper.Send(() => { a.currentDrama.episodeLink = "http://x.example/2"; a.currentDrama.dramaEpisode = "2"; a.AddRecentDrama(); });

@@ -21,10 +21,6 @@ namespace SymeLio.Tests
             App.Settle();
         }
 
-        // The home page is done once its tiles are in and, a second later, the first menu item has the focus.
-        static void Home(Activity a) =>
-            Until(a, "document.getElementsByClassName('channel-block').length > 0 && document.activeElement != null && document.activeElement.id == 'nav-home'");
-
         static string Pref(string key) =>
             Android.Preferences.PreferenceManager.GetDefaultSharedPreferences(Application.Context).GetString(key, null);
 
