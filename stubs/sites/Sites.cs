@@ -509,7 +509,8 @@ static class Sites
         string meta = "<meta property=\"og:title\" content=\"News playlist\"><meta property=\"og:image\" content=\"https://i.ytimg.com/vi/LiveNews001/hq.jpg\"><meta property=\"og:description\" content=\"News videos\">";
         if (r.Path == "/watch" || r.Path.StartsWith("/embed/"))
             return Doc(Videos.FirstOrDefault(v => v.id == r.Q("v")).title ?? "YouTube", "<div id=\"movie_player\"><div class=\"html5-video-container\"><video class=\"video-stream html5-main-video\" src=\"" +
-                r.Origin + "/v/" + Esc(r.Q("v")) + ".m3u8\" autoplay></video></div></div><div class=\"caption-window\"></div>" + (r.Q("list") != "" ? Data() : ""), meta);
+                r.Origin + "/v/" + Esc(r.Q("v")) + ".m3u8\" autoplay></video></div></div><div class=\"caption-window\"></div>" +
+                "<button class=\"icon-button player-settings-icon\">Settings</button><div class=\"dialog-container\"><label>Playback speed</label><label>Quality</label></div>" + (r.Q("list") != "" ? Data() : ""), meta);
         if (r.Path == "/" || r.Path == "/results" || r.Path.StartsWith("/c/") || r.Path.StartsWith("/user/") || r.Path.StartsWith("/channel/")) return Doc("YouTube", "<div id=\"contents\"></div>" + Data());
         return null;
         string Data() => "\n<script>var ytInitialData = {\"contents\":[" + string.Join(",", Videos.Select(v => "{\"videoRenderer\":{\"videoId\":\"" + v.id + "\",\"thumbnail\":{\"thumbnails\":[{\"url\":\"https://i.ytimg.com/vi/" +
