@@ -86,6 +86,30 @@ namespace SymeLio
             }
         }
 
+        /// <summary>
+        /// Reads the drama page at url (fetched when no content is given) with ReadDramaPage and shows it.
+        /// </summary>
+        async void ShowDramaPage(string url, string content, string channelType, string listClass, bool loadDramaPage)
+        {
+            HttpClient client = new HttpClient(new newClientHandler());
+            string html = content ?? "";
+            try
+            {
+                if (html == "")
+                    html = await client.GetStringAsync(url);
+            }
+            catch (Exception ex)
+            {
+                ex.ToString();
+            }
+
+            if (html != "")
+            {
+                ReadDramaPage(url, html, channelType, listClass);
+                ShowReadDramaPage(loadDramaPage);
+            }
+        }
+
         // Taijumi / rijula listing (same "-----------" URL slots as 97riju):
         // <a class="stui-vodlist__thumb" href="/taijudetail/2808/" title=".." data-original=".."><span class="pic-text">..</span></a>
         public async void GetTaijumiMainPage(List<Drama> dramas, string url, int CurrentPageNum = 1, int TotalPageNum = 1, string Year = "", string DramaType = "", bool loadPage = true)
@@ -121,25 +145,9 @@ namespace SymeLio
 
         // Taijumi / rijula drama page: ReadDramaPage markup with <ul class="stui-content__playlist">
         // and episode links such as /taijuplay/2808-1-1/ or /rijuplay/..
-        public async void GetTaijumiDramaPage(string url, string content = "", bool loadDramaPage = true)
+        public void GetTaijumiDramaPage(string url, string content = "", bool loadDramaPage = true)
         {
-            HttpClient client = new HttpClient(new newClientHandler());
-            string html = content ?? "";
-            try
-            {
-                if (html == "")
-                    html = await client.GetStringAsync(url);
-            }
-            catch (Exception ex)
-            {
-                ex.ToString();
-            }
-
-            if (html != "")
-            {
-                ReadDramaPage(url, html, DramaConfig.Taijumi.channelType, "stui-content__playlist");
-                ShowReadDramaPage(loadDramaPage);
-            }
+            ShowDramaPage(url, content, DramaConfig.Taijumi.channelType, "stui-content__playlist", loadDramaPage);
         }
 
         // Taijumi / rijula / 97riju search: url holds "keyword" and "page" slots; results as in
@@ -209,24 +217,9 @@ namespace SymeLio
 
         // have8tv drama page (https://v.have8.tv/<number>/): ReadDramaPage markup with
         // <ul class="play-list"> and episode links such as /215827/lyun.html?0-17-0
-        public async void GetHaveTVDramaPage(string url, bool loadDramaPage = true)
+        public void GetHaveTVDramaPage(string url, bool loadDramaPage = true)
         {
-            HttpClient client = new HttpClient(new newClientHandler());
-            string html = "";
-            try
-            {
-                html = await client.GetStringAsync(url);
-            }
-            catch (Exception ex)
-            {
-                ex.ToString();
-            }
-
-            if (html != "")
-            {
-                ReadDramaPage(url, html, DramaConfig.have8tv.channelType, "play-list");
-                ShowReadDramaPage(loadDramaPage);
-            }
+            ShowDramaPage(url, "", DramaConfig.have8tv.channelType, "play-list", loadDramaPage);
         }
 
         // GimyTV listing: the "id--", "pg--" and "class-0" slots of the list URL take ListType, the
@@ -264,25 +257,9 @@ namespace SymeLio
 
         // GimyTV drama page: ReadDramaPage markup with <ul class="playlist"> and episode links
         // such as /vod-play-id-84020-src-1-num-1.html
-        public async void GetGimyTVDramaPage(string url, string content = "", bool loadDramaPage = true)
+        public void GetGimyTVDramaPage(string url, string content = "", bool loadDramaPage = true)
         {
-            HttpClient client = new HttpClient(new newClientHandler());
-            string html = content ?? "";
-            try
-            {
-                if (html == "")
-                    html = await client.GetStringAsync(url);
-            }
-            catch (Exception ex)
-            {
-                ex.ToString();
-            }
-
-            if (html != "")
-            {
-                ReadDramaPage(url, html, DramaConfig.GimyTV.channelType, "playlist");
-                ShowReadDramaPage(loadDramaPage);
-            }
+            ShowDramaPage(url, content, DramaConfig.GimyTV.channelType, "playlist", loadDramaPage);
         }
 
         // DramaCool search, url + keyword + "&page=N", results as in GetDramaCoolListingPage:
