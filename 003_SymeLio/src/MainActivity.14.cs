@@ -716,6 +716,8 @@ namespace SymeLio
 			{
 				var error = e.ToString();
 			}
+			AddListingDramas(dramas, content, domain, "stui-vodlist__thumb");
+			LoadAllDramaPage(dramas, url, CurrentPageNum, TotalPageNum, Year);
 		}
 		public async void GetTvb52ramaPage(string url, bool loadDramaPage = true)
 		{
@@ -734,6 +736,7 @@ namespace SymeLio
 				var error = e.ToString();
 				content = "";
 			}
+			ShowDramaPage(url, content, DramaConfig.tvb52.ChannelType, "stui-content__playlist", loadDramaPage);
 		}
         public string GetScreenFontSize()
         {

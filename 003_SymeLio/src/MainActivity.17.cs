@@ -604,6 +604,12 @@ namespace SymeLio
                     main.GetGimyTVDramaPage(url, "", true);
                     return true;
                 }
+                if (main.ChannelType == DramaConfig.tvb52.DramaListingPageType && url.IndexOf("vod-detail") > -1)
+                {
+                    main.ChannelType = DramaConfig.tvb52.DramaPageType;
+                    main.GetTvb52ramaPage(url, true);
+                    return true;
+                }
                 if (main.ChannelType == DramaConfig.WebTV.channelType)
                 {
                     if (mainURL != null && url.IndexOf("facebook") != -1)

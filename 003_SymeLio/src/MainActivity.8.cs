@@ -388,6 +388,7 @@ namespace SymeLio
             case "iptv":
                 ChannelType = "iptvPage";
                 webView.LoadUrl("http://m.iptv805.com/");
+                ShowLoadingPage(false, 0);
                 break;
             case "8maple-台劇":
                 ChannelType = DramaConfig.Maple8.DramaListingPageType;
@@ -460,6 +461,7 @@ namespace SymeLio
                 GetGimyTVDramaListingPage(dramas, DramaConfig.GimyTV.GimyTVDramaListingPage, 1, 3, dramaType, "17");
                 break;
              case "tvb52":
+                ChannelType = DramaConfig.tvb52.DramaListingPageType;
                 GetTvb52DramaListingPage(dramas, DramaConfig.tvb52.tvb52DramaListingPage, 1, 1, "");
                 break;
              case "用九柑仔店":

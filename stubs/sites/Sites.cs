@@ -53,7 +53,7 @@ static class Sites
         ["www.taijumi.cc"] = Stui, ["www.rijula.com"] = Stui, ["v.have8.tv"] = Stui, ["gimy.tv"] = Stui, ["ani.gimy.tv"] = Stui,
         ["www.97riju.net"] = Riju97, ["www.duboku.tv"] = Duboku, ["tv.gboku.com"] = Duboku, ["duonaolive.com"] = Duonao,
         ["www.duonaovod.com"] = Mac, ["www.ifsp.tv"] = Mac, ["www.olevod.com"] = Mac, ["www.tangrenjie.tv"] = Mac,
-        ["momovod.app"] = Mac, ["gimytv.vip"] = Mac, ["www.tvb52.com"] = Mac,
+        ["momovod.app"] = Mac, ["gimytv.vip"] = Mac, ["www.tvb52.com"] = Stui,
         ["www.dandanzan.com"] = Dandanzan, ["www.mihan.cc"] = Mihan, ["m.mihan.cc"] = Mihan, ["kan-tv.com"] = Kantv,
         ["bigdramas.com"] = BigDramas, ["bigdramas.me"] = BigDramas, ["chinaq.tv"] = Chinaq, ["www.999drama.com"] = SmallDuck,
         ["dramacool.hr"] = DramaCool, ["dramacool.sh"] = DramaCool, ["dubbedanime.biz"] = DubbedAnime, ["animedao.to"] = AnimeDao,
@@ -61,7 +61,7 @@ static class Sites
         ["www.youtube.com"] = YouTube, ["m.youtube.com"] = YouTube, ["iptv807.com"] = Iptv, ["m.iptv805.com"] = Iptv,
         ["watchnewslive.tv"] = UsaTv, ["thetvapp.to"] = Live, ["vipotv.com"] = Live, ["news.now.com"] = Live, ["www3.nhk.or.jp"] = Live,
         ["embed.dramacool.movie"] = Live, ["gogohd.net"] = Live, ["gogoplay4.com"] = Live, ["gotaku1.com"] = Live, ["animedao25.stream"] = Live,
-        ["imagecdn.me"] = Live, ["i.ytimg.com"] = Live, ["bigdramas.img-ix.net"] = Live, ["chinaq.img-ix.net"] = Live,
+        ["imagecdn.me"] = Live, ["player.example"] = Live, ["i.ytimg.com"] = Live, ["bigdramas.img-ix.net"] = Live, ["chinaq.img-ix.net"] = Live,
         ["navsource.example"] = Own, ["adsettings.example"] = Own, ["media-tv.example"] = Own,
     };
 
@@ -92,14 +92,14 @@ static class Sites
     static string Nn(int n) => "第" + n.ToString("00") + "集";
     static string Img(R r, D d) => r.Origin + "/upload/" + d.Id + ".jpg";
 
-    /// A play page: the episode's video (an .m3u8 the app sniffs) and a player iframe.
-    static string PlayPage(R r, D d, bool frame = true, string extra = "")
+    /// A play page: the episode's video (an .m3u8 the app sniffs) and a player iframe (on the player host given, else its own).
+    static string PlayPage(R r, D d, bool frame = true, string extra = "", string player = null)
     {
         if (d == null) return null;
         int ep = r.Ep(d);
         bool en = Regex.IsMatch(r.Host, "dramacool|dubbedanime|gogo|gotaku|animedao|anihdplay");
         return Doc(en ? d.En + " Episode " + ep : d.Zh + " " + Nn(ep), "<div id=\"player\"><video id=\"video\" controls autoplay playsinline></video></div>\n<script>addEventListener('load', function () { setTimeout(function () { document.getElementById('video').src = '" + r.Origin + "/v/" + d.Id + "-" + ep + ".m3u8'; }, 500); });</script>\n" +
-            (frame ? "<iframe src=\"" + r.Origin + "/streaming.php?id=" + d.Id + "-" + ep + "\" width=\"800\" height=\"450\" allowfullscreen></iframe>\n" : "") + extra);
+            (frame ? "<iframe src=\"" + (player ?? r.Origin) + "/streaming.php?id=" + d.Id + "-" + ep + "\" width=\"800\" height=\"450\" allowfullscreen></iframe>\n" : "") + extra);
     }
 
     // gimy.cc / 111vdo.com
@@ -150,13 +150,13 @@ static class Sites
             "</tbody></table>");
     }
 
-    // The "stui" tiles and drama page markup shared by taijumi.cc / rijula.com, v.have8.tv and gimy.tv.
+    // The "stui" tiles and drama page markup shared by taijumi.cc / rijula.com, v.have8.tv, gimy.tv and tvb52.com.
     static string Stui(R r)
     {
-        bool have8 = r.Host == "v.have8.tv", gimy = r.Host.EndsWith("gimy.tv"), rijula = r.Host == "www.rijula.com";
-        string detail(D d) => have8 ? "/" + d.Id + "/" : gimy ? "/vod-detail-id-" + d.Id + ".html" : rijula ? "/rijula/" + d.Id + "/" :
+        bool have8 = r.Host == "v.have8.tv", gimy = r.Host.EndsWith("gimy.tv"), rijula = r.Host == "www.rijula.com", tvb52 = r.Host == "www.tvb52.com";
+        string detail(D d) => have8 ? "/" + d.Id + "/" : tvb52 ? "/index.php?m=vod-detail-id-" + d.Id + ".html" : gimy ? "/vod-detail-id-" + d.Id + ".html" : rijula ? "/rijula/" + d.Id + "/" :
             r.Host == "www.97riju.net" ? "/voddetail/" + d.Id + ".html" : "/taijudetail/" + d.Id + "/";
-        string play(D d, int n) => have8 ? "/" + d.Id + "/lyun.html?0-1-" + n : gimy ? "/vod-play-id-" + d.Id + "-src-1-num-" + n + ".html" : (rijula ? "/rijuplay/" : "/taijuplay/") + d.Id + "-1-" + n + "/";
+        string play(D d, int n) => have8 ? "/" + d.Id + "/lyun.html?0-1-" + n : tvb52 ? "/index.php?m=vod-play-id-" + d.Id + "-src-1-num-" + n + ".html" : gimy ? "/vod-play-id-" + d.Id + "-src-1-num-" + n + ".html" : (rijula ? "/rijuplay/" : "/taijuplay/") + d.Id + "-1-" + n + "/";
         string cls = have8 ? "video-pic" : gimy ? "link-hover" : "stui-vodlist__thumb";
         string tiles(IEnumerable<D> list) => Doc("列表", "<ul class=\"stui-vodlist\">\n" + Join(list, d => "<li><a class=\"" + cls + "\" href=\"" + detail(d) + "\" title=\"" + d.Zh +
             "\" data-original=\"" + Img(r, d) + "\"><span class=\"pic-text\">" + Latest(d) + "</span></a><h4>" + d.Zh + "</h4></li>") + "</ul>");
@@ -178,7 +178,7 @@ static class Sites
             string genre = int.TryParse(cls2, out int g) && g < genres.Length ? genres[g] : "";
             return tiles(Page(Pick(kind, area, r.Q("year"), genre), r.Q("p")));
         }
-        if (gimy && r.Has("vod-list"))
+        if ((gimy || tvb52) && r.Has("vod-list"))
             return tiles(Page(Pick(Kind(r.Q("id")), r.Q("area"), r.Q("year"), r.Q("class")), r.Q("pg")));
         var dr = r.Drama;
         if (dr == null) return null;
@@ -243,7 +243,7 @@ static class Sites
             "<meta name=\"keywords\" content=\"" + dr.Zh + "\"><meta name=\"description\" content=\"" + dr.Desc + "\">");
     }
 
-    // The MacCMS sites: duonaovod.com, ifsp.tv, olevod.com, tangrenjie.tv, momovod.app, gimytv.vip (and tvb52.com's list).
+    // The MacCMS sites: duonaovod.com, ifsp.tv, olevod.com, tangrenjie.tv, momovod.app, gimytv.vip.
     static string Mac(R r)
     {
         bool momo = r.Host == "momovod.app", gimy = r.Host == "gimytv.vip", ole = r.Host == "www.olevod.com" || r.Host == "www.tangrenjie.tv";
@@ -264,7 +264,7 @@ static class Sites
         }
         if (r.Has("/show/") || r.Has("/list/") || r.Has("vod-list"))
         {
-            var list = Page(Pick(Kind(momo ? r.Q("show") : r.Q("id")) ?? (r.Host == "www.tvb52.com" ? "drama" : null), r.Q("area"), r.Q("year") == "0" ? "" : r.Q("year")), r.Q(r.Has("vod-list") ? "pg" : "page"));
+            var list = Page(Pick(Kind(momo ? r.Q("show") : r.Q("id")), r.Q("area"), r.Q("year") == "0" ? "" : r.Q("year")), r.Q(r.Has("vod-list") ? "pg" : "page"));
             return Doc("列表", "<ul class=\"vodlist\">\n" + Join(list, ole ? oleTile : thumb) + "</ul>");
         }
         var dr = r.Drama;
@@ -346,7 +346,7 @@ static class Sites
         var dr = r.Drama;
         if (dr == null) return null;
         if (r.Has(".html"))
-            return PlayPage(r, dr, true, "<ul class=\"sources\"><li><a href=\"#1\"><small>線路1</small></a></li><li><a href=\"#2\"><small>線路2</small></a></li></ul>");
+            return PlayPage(r, dr, true, "<ul class=\"sources\"><li><a href=\"#1\"><small>線路1</small></a></li><li><a href=\"#2\"><small>線路2</small></a></li></ul>", "https://player.example");
         return Doc(dr.Zh, "<h1>《" + dr.Zh + "》</h1><div class=\"cover\" identifier=\"/" + dr.Id + "\"></div><p>簡介：" + dr.Desc + "<br /></p>\n<div class=\"episodes\">" +
             string.Concat(Enumerable.Range(1, dr.Eps).Select(n => "<a onclick=\"bd(" + n + ",'" + n + "')\" href=\"javascript:void(0)\">第" + n + "集</a>")) + "</div>");
     }
@@ -525,10 +525,10 @@ static class Sites
     };
     static string Iptv(R r)
     {
-        if (r.Q("act") == "play") return Doc("IPTV", "<div id=\"player\"><video id=\"video\" src=\"" + r.Origin + "/live/" + Esc(r.Q("id")) + ".m3u8\" controls autoplay></video></div>");
+        if (r.Q("act") == "play") return Doc("IPTV", "<div id=\"player\"><video id=\"vstPlayer\" src=\"" + r.Origin + "/live/" + Esc(r.Q("id")) + ".m3u8\" controls autoplay></video></div>");
         string tid = r.Q("tid");
         var list = tid == "itv" || tid == "" ? Channels.SelectMany(c => c.Value.Select(n => (c.Key, n))) : Channels.TryGetValue(tid, out var names) ? names.Select(n => (tid, n)) : Enumerable.Empty<(string, string)>();
-        return Doc("IPTV", "<ul class=\"channels\">\n" + string.Concat(list.Select((c, i) => "<li><a href=\"?act=play&amp;tid=" + c.Item1 + "&amp;id=" + c.Item1 + (i + 1) + "\" data-id=\"" + (i + 1) + "\">" + Esc(c.Item2) + "</a></li>\n")) + "</ul>");
+        return Doc("IPTV", "<ul class=\"channels\">\n" + string.Concat(list.Select((c, i) => "<li><a href=\"" + (r.Host == "m.iptv805.com" ? "http://iptv807.com/" : "") + "?act=play&amp;tid=" + c.Item1 + "&amp;id=" + c.Item1 + (i + 1) + "\" data-id=\"" + (i + 1) + "\">" + Esc(c.Item2) + "</a></li>\n")) + "</ul>");
     }
 
     // watchnewslive.tv: the USA TV channel list (<a class="channel-link" ...>) and one page per channel.

@@ -134,6 +134,20 @@ namespace SymeLio.Tests
         }
 
         [Fact]
+        public void J6_Tvb52ListingTileOpensItsDramaPage()
+        {
+            var a = App.Start();
+            Home(a);
+            App.Js(a, "window.local_obj.changeChannel('tvb52')");
+            Until(a, "document.title == 'All Drama Listing Page' && document.getElementById('drama_1') != null");
+            var title = App.Js(a, "document.querySelector('#drama_1 .dramadesc').firstChild.textContent");
+            App.Js(a, "document.getElementById('drama_1').click()");
+            Until(a, "document.title == 'Drama Page' && document.querySelectorAll('button[onclick*=showEpisode]').length > 1");
+            Assert.Equal(title, App.Js(a, "document.querySelector('h1').textContent"));
+            ActivityThread.Stop(a);
+        }
+
+        [Fact]
         public void J11_SearchOnSitesAndGoogleAndIgnoresAnEmptyKeyword()
         {
             var a = App.Start();

@@ -58,6 +58,15 @@ namespace SymeLio.Tests
         }
 
         [Fact]
+        public void J7PlaysABigDramasEpisodeInItsPlayerFrame()
+        {
+            var a = Play("BigDramas 韓劇");
+            // The page's player frame is opened in its place and plays there.
+            Assert.True(App.WaitFor(() => App.Web(a).Url.StartsWith("https://player.example/streaming.php") && Number(a, Video + ".duration") > 0));
+            ActivityThread.Stop(a);
+        }
+
+        [Fact]
         public void J8StoresThePositionAndMovesOnNearTheEnd()
         {
             var a = Play("独播库");
@@ -189,6 +198,11 @@ namespace SymeLio.Tests
             Assert.Contains("iptv807.com/?act=play", App.Web(a).Url);
             Channel(a, "NBC");
             Assert.Equal("https://watchnewslive.tv/nbc/", App.Web(a).Url);
+            // The iptv label shows the site's channel list; a channel there plays through iptv807.
+            App.Js(a, "local_obj.changeChannel('iptv')");
+            Assert.True(App.WaitFor(() => App.Web(a).Url == "http://m.iptv805.com/" && App.Web(a).IsShown));
+            Assert.True(App.Web(a).TapAsync("a").Result);
+            Assert.True(App.WaitFor(() => App.Web(a).Url.Contains("iptv807.com/?act=play") && Number(a, Video + ".duration") > 0 && App.Web(a).IsShown));
             ActivityThread.Stop(a);
         }
 
