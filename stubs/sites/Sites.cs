@@ -521,7 +521,8 @@ static class Sites
     static readonly Dictionary<string, string[]> Channels = new Dictionary<string, string[]>
     {
         ["ws"] = new[] { "东方卫视", "湖南卫视" }, ["ys"] = new[] { "CCTV-1", "CCTV-13" }, ["ty"] = new[] { "体育频道" }, ["movie"] = new[] { "电影频道" }, ["other"] = new[] { "国际频道" },
-        ["gt"] = new[] { "TVB新聞", "NOW新聞台", "有綫新聞", "TVB翡翠台", "TVB明珠台", "TVB J2台", "TVB翡翠台 (大陸)", "NOW直播台", "香港開電視", "有線娛樂台", "TVB星河", "ViuTV" },
+        ["gt"] = new[] { "TVB新聞", "NOW新聞台", "有綫新聞", "TVB翡翠台", "TVB明珠台", "TVB J2台", "TVB翡翠台 (大陸)", "NOW直播台", "香港開電視", "有線娛樂台", "TVB星河", "ViuTV",
+            "壹新聞", "年代新聞", "中天综合", "中天娱乐", "HBO HD", "東森電影", "華納 TV", "龍祥時代" },
     };
     static string Iptv(R r)
     {
