@@ -57,12 +57,14 @@ namespace SymeLio.Tests
             ActivityThread.Stop(a);
         }
 
-        [Fact]
-        public void J7PlaysABigDramasEpisodeInItsPlayerFrame()
+        [Theory]
+        [InlineData("BigDramas 韓劇", "https://player.example/streaming.php")]
+        [InlineData("日剧啦-日劇", "https://www.taijumi.cc/streaming.php")]
+        public void J7PlaysAnEpisodeInItsPlayerFrame(string channel, string player)
         {
-            var a = Play("BigDramas 韓劇");
+            var a = Play(channel);
             // The page's player frame is opened in its place and plays there.
-            Assert.True(App.WaitFor(() => App.Web(a).Url.StartsWith("https://player.example/streaming.php") && Number(a, Video + ".duration") > 0));
+            Assert.True(App.WaitFor(() => App.Web(a).Url.StartsWith(player) && Number(a, Video + ".duration") > 0 && App.Web(a).IsShown));
             ActivityThread.Stop(a);
         }
 

@@ -186,6 +186,10 @@ namespace Android.Webkit
                     // AngleSharp.Js drops a script's assignment to a select's selectedIndex; the
                     // options' own selectedIndex takes it, as a browser's select does.
                     js?.EvaluateScript (document, "Object.defineProperty(HTMLSelectElement.prototype, 'selectedIndex', { get() { return this.options.selectedIndex; }, set(i) { this.options.selectedIndex = i; } })", "text/javascript", null);
+                    // With no layout here, an element's box is its width and height as written (style, then
+                    // attribute), or a browser's default for a frame (300 by 150).
+                    js?.EvaluateScript (document, "['Width', 'Height'].forEach(function (d) { Object.defineProperty(HTMLElement.prototype, 'offset' + d, { get() { var p = d.toLowerCase();"
+                        + " return parseFloat(this.style[p]) || parseFloat(this.getAttribute(p)) || (this.tagName == 'IFRAME' ? (d == 'Width' ? 300 : 150) : 0); } }); })", "text/javascript", null);
                 }
             } catch (Exception e) {
                 Log (url + ": " + e.Message);
