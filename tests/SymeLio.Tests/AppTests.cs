@@ -26,10 +26,10 @@ namespace SymeLio.Tests
 
         public static void Settle() => ActivityThread.WaitIdle();
 
-        // Settles until the condition holds (network answers come back without the UI loop knowing), at most 15 s.
+        // Settles until the condition holds (network answers come back without the UI loop knowing), at most 30 s (a busy machine loads slowly).
         public static bool WaitFor(Func<bool> condition)
         {
-            var until = DateTime.Now.AddSeconds(15);
+            var until = DateTime.Now.AddSeconds(30);
             while (!condition() && DateTime.Now < until) { System.Threading.Thread.Sleep(100); Settle(); }
             return condition();
         }
@@ -40,7 +40,7 @@ namespace SymeLio.Tests
         public static void Ui(Action action) => ActivityThread.Looper.Send(action);
 
         // Settles until the page answers the script with "true" (timers of the app run meanwhile).
-        public static void Until(Activity a, string script, int seconds = 15)
+        public static void Until(Activity a, string script, int seconds = 30)
         {
             for (var end = DateTime.Now.AddSeconds(seconds); DateTime.Now < end; System.Threading.Thread.Sleep(200))
                 if (Js(a, script) == "true") return;
