@@ -16,6 +16,18 @@ namespace SymeLio.Tests
     {
         static void Click(Activity a, int id) => Ui(() => a.FindViewById<View>(id).PerformClick());
 
+        // Opens a channel's listing and its first tile; the drama page shows the tile's title and its episodes.
+        static string OpenFirstTile(Activity a, string channel)
+        {
+            App.Js(a, "window.local_obj.changeChannel('" + channel + "')");
+            Until(a, "document.title == 'All Drama Listing Page' && document.getElementById('drama_1') != null");
+            var title = App.Js(a, "document.querySelector('#drama_1 .dramadesc').firstChild.textContent");
+            App.Js(a, "document.getElementById('drama_1').click()");
+            Until(a, "document.title == 'Drama Page' && document.querySelectorAll('button[onclick*=showEpisode]').length > 1");
+            Assert.Equal(title, App.Js(a, "document.querySelector('h1').textContent"));
+            return title;
+        }
+
         [Fact]
         public void J1_StartTakesTheNewerServerNavJsonAndResumesTheSavedURL()
         {
@@ -119,12 +131,8 @@ namespace SymeLio.Tests
         {
             var a = App.Start();
             Home(a);
-            App.Js(a, "window.local_obj.changeChannel('独播库-香港')");
-            Until(a, "document.title == 'All Drama Listing Page' && document.getElementById('drama_1') != null");
-            var title = App.Js(a, "document.querySelector('#drama_1 .dramadesc').firstChild.textContent");
-            App.Js(a, "document.getElementById('drama_1').click()");
-            Until(a, "document.title == 'Drama Page' && document.querySelectorAll('button[onclick*=showEpisode]').length > 1 && document.querySelector('img.poster').src.indexOf('http') == 0");
-            Assert.Equal(title, App.Js(a, "document.querySelector('h1').textContent"));
+            var title = OpenFirstTile(a, "独播库-香港");
+            Until(a, "document.querySelector('img.poster').src.indexOf('http') == 0");
             App.Js(a, "document.querySelector('button[onclick*=showEpisode]').click()");
             Until(a, "document.title != 'Drama Page'");
             Ui(() => ((MainActivity)a).ShowTitleControlbar());
@@ -138,12 +146,7 @@ namespace SymeLio.Tests
         {
             var a = App.Start();
             Home(a);
-            App.Js(a, "window.local_obj.changeChannel('tvb52')");
-            Until(a, "document.title == 'All Drama Listing Page' && document.getElementById('drama_1') != null");
-            var title = App.Js(a, "document.querySelector('#drama_1 .dramadesc').firstChild.textContent");
-            App.Js(a, "document.getElementById('drama_1').click()");
-            Until(a, "document.title == 'Drama Page' && document.querySelectorAll('button[onclick*=showEpisode]').length > 1");
-            Assert.Equal(title, App.Js(a, "document.querySelector('h1').textContent"));
+            OpenFirstTile(a, "tvb52");
             ActivityThread.Stop(a);
         }
 
