@@ -120,7 +120,8 @@ namespace SymeLio.Tests
             // The type spinner filters the listing the same way: a type the drama has, then one it has not.
             var types = a.FindViewById<Spinner>(Resource.Id.spnType);
             Ui(() => types.SetSelection(Array.IndexOf(DramaConfig.riju97.dramaTypes, "家庭")));
-            Until(a, "document.getElementById('drama_1') != null && document.getElementById('drama_1').textContent.indexOf('東京食堂') > -1");
+            // The "All" listing also starts with 東京食堂: the filtered one is known by the type its Load More asks for.
+            Until(a, "document.body.innerHTML.indexOf(\"'家庭'\") > -1 && document.getElementById('drama_1').textContent.indexOf('東京食堂') > -1");
             Ui(() => types.SetSelection(Array.IndexOf(DramaConfig.riju97.dramaTypes, "古装")));
             Until(a, "document.getElementById('drama_1') == null");
             ActivityThread.Stop(a);
