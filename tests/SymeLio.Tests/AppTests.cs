@@ -30,7 +30,9 @@ namespace SymeLio.Tests
         public static bool WaitFor(Func<bool> condition)
         {
             var until = DateTime.Now.AddSeconds(30);
-            while (!condition() && DateTime.Now < until) { System.Threading.Thread.Sleep(100); Settle(); }
+            // A condition that acts (a tap) is asked once more only when it never held.
+            for (; DateTime.Now < until; System.Threading.Thread.Sleep(100), Settle())
+                if (condition()) return true;
             return condition();
         }
 
