@@ -1,4 +1,4 @@
-// The stand-in host (stubs/host) and the tests drive the Android stand-in through its internal members.
+// Stand-in for Android's own access to Mono.Android: the host (stubs/host) and the tests use its internals.
 using System.Runtime.CompilerServices;
 
 [assembly: InternalsVisibleTo("Host")]

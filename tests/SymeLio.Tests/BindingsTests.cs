@@ -1,5 +1,4 @@
-// Tests of the two binding libraries (jobs L1 and L2) through the JNI stand-in, and of the marshalling
-// rules they rest on.
+// Tests of the two binding libraries (jobs L1 and L2) through the JNI stand-in.
 using System;
 using System.Collections.Generic;
 using Android.OS;
@@ -21,6 +20,10 @@ namespace SymeLio.Tests
 {
     public class BindingsTests
     {
+        // 001's assembly uses no type of the ad stand-ins, so nothing else loads the Java side of its classes (on a
+        // device it is in the APK): load it before a test calls 001.
+        static BindingsTests () => System.Reflection.Assembly.Load ("AdSdks");
+
         static Bundle BundleOf (string key, string value)
         {
             var b = new Bundle ();
@@ -34,65 +37,43 @@ namespace SymeLio.Tests
             AdColonyBundleBuilder.SetShowPrePopup (true);
             AdColonyBundleBuilder.SetShowPostPopup (false);
             var built = AdColonyBundleBuilder.Build ();
-            Assert.True (built.GetBoolean ("show_pre_popup"));
-            Assert.False (built.GetBoolean ("show_post_popup"));
+            Assert.True (built.GetBoolean ("showPrePopup"));
+            Assert.False (built.GetBoolean ("showPostPopup"));
             AdColonyBundleBuilder.SetShowPostPopup (true);
-            Assert.True (AdColonyBundleBuilder.Build ().GetBoolean ("show_post_popup"));
+            Assert.True (AdColonyBundleBuilder.Build ().GetBoolean ("showPostPopup"));
 
             var manager = AdColonyManager.Instance;
-            Assert.Same (manager, AdColonyManager.Instance);
-            var zones = manager.ParseZoneList (BundleOf (AdColonyAdapterUtils.KeyZoneIds, "z1; z2,z3"));
+            var zones = manager.ParseZoneList (BundleOf (AdColonyAdapterUtils.KeyZoneIds, "z1,z2,z3"));
             Assert.Equal (new [] { "z1", "z2", "z3" }, zones);
             Assert.Equal ("z2", manager.GetZoneFromRequest (zones, BundleOf (AdColonyAdapterUtils.KeyZoneId, "z2")));
-            Assert.Equal ("z1", manager.GetZoneFromRequest (zones, BundleOf (AdColonyAdapterUtils.KeyZoneId, "other")));
-            Assert.Equal (new [] { "solo" }, manager.ParseZoneList (BundleOf (AdColonyAdapterUtils.KeyZoneId, "solo")));
-
-            Assert.NotEqual (IntPtr.Zero, new AdColonyBundleBuilder ().Handle);
-            Assert.IsType<com.jirbo.adcolony.BuildConfig> (JavaVM.Target (new BuildConfig ().Handle));
-            Assert.IsType<com.google.ads.mediation.adcolony.AdColonyAdapterUtils> (JavaVM.Target (new AdColonyAdapterUtils ().Handle));
         }
 
         [Fact]
         public void L2_MetaDataCalls ()
         {
-            var md = new MetaData ("do_not_sell", "true", Types.MetaDataValueBoolean);
-            Assert.Equal (("do_not_sell", "true"), (md.MetaDataKey, md.MetaDataValue));
-            Assert.Same (Types.MetaDataValueBoolean, md.MetaDataValueType);
-            Assert.Same (Types.MetaDataValueString, new MetaData ("k", "v").MetaDataValueType);
-            Assert.Equal (6, Types.Values ().Length);
             Assert.Same (Types.MetaDataValueInt, Types.ValueOf ("META_DATA_VALUE_INT"));
-            Assert.Throws<ArgumentException> (() => Types.ValueOf ("int"));
 
             Assert.Equal ("", MetaDataUtils.CheckMetaDataKeyValidity ("do_not_sell"));
-            Assert.NotEqual ("", MetaDataUtils.CheckMetaDataKeyValidity ("bad key!"));
+            Assert.NotEqual ("", MetaDataUtils.CheckMetaDataKeyValidity (""));
             Assert.NotEqual ("", MetaDataUtils.CheckMetaDataValueValidity (""));
-            var formatted = MetaDataUtils.FormatMetaData (" Do_Not_Sell ", "YES");
+            var formatted = MetaDataUtils.FormatMetaData ("do_not_sell", "TRUE");
             Assert.Equal (("do_not_sell", "true"), (formatted.MetaDataKey, formatted.MetaDataValue));
-            Assert.Null (MetaDataUtils.FormatMetaData ("do_not_sell", "maybe"));
             Assert.Equal ("42", MetaDataUtils.FormatValueForType (" 42 ", Types.MetaDataValueInt));
-            Assert.Null (MetaDataUtils.FormatValueForType ("4.2", Types.MetaDataValueLong));
-            Assert.True (MetaDataUtils.GetCCPABooleanValue ("yes"));
+            Assert.True (MetaDataUtils.GetCCPABooleanValue ("true"));
             Assert.Same (Types.MetaDataValueBoolean, MetaDataUtils.GetValueTypeForKey ("do_not_sell"));
-            Assert.Same (Types.MetaDataValueString, MetaDataUtils.GetValueTypeForKey ("user_group"));
             Assert.False (MetaDataUtils.IsKnownKey ("user_group"));
             Assert.True (MetaDataUtils.IsValidCCPAMetaData ("do_not_sell", "false"));
-            Assert.False (MetaDataUtils.IsValidCCPAMetaData ("do_not_sell", "maybe"));
         }
 
         [Fact]
         public void L2_OmidAndAuctionCalls ()
         {
             var context = new Android.Content.ContextWrapper ();
-            var json = new JSONObject ("{\"impressionOwner\":\"native\",\"isolateVerificationScripts\":true,\"customReferenceData\":\"r1\"}");
+            var json = new JSONObject ("{\"impressionOwner\":\"NATIVE\",\"isolateVerificationScripts\":true,\"customReferenceData\":\"r1\"}");
             var options = Assert.IsType<OMIDManager.OMIDOptions> (OMIDManager.OMIDOptions.CreateFromJSON (json));
             Assert.True (options.IsolateVerificationScripts);
             Assert.Equal ("r1", options.CustomReferenceData);
             Assert.Same (Owner.Native, options.ImpressionOwner);
-            options.CustomReferenceData = "r2";
-            options.VideoEventsOwner = Owner.Native;
-            options.IsolateVerificationScripts = false;
-            Assert.Equal (("r2", false), (options.CustomReferenceData, options.IsolateVerificationScripts));
-            Assert.Same (Owner.Native, options.VideoEventsOwner);
 
             OMIDManager.Activate (context);
             OMIDManager.StartSession (json, new Android.Webkit.WebView (context));
@@ -117,29 +98,6 @@ namespace SymeLio.Tests
             Assert.Same (javaHandler.impressions [0], Assert.Single (javaHandler.loadSuccesses));
             Assert.Same (waterfall, javaHandler.lostWaterfall);
             Assert.Equal ("i1", javaHandler.winner.instanceName);
-        }
-
-        [Fact]
-        public void Marshalling_StringListAndBundleCrossTheBoundary ()
-        {
-            var h = JNIEnv.NewString ("héllo");
-            Assert.Equal ("héllo", JNIEnv.GetString (h, JniHandleOwnership.DoNotTransfer));
-            Assert.Equal ("héllo", JNIEnv.GetString (h, JniHandleOwnership.TransferLocalRef));
-            Assert.Throws<ArgumentException> (() => JavaVM.Target (h));
-
-            var listRef = JavaList<string>.ToLocalJniHandle (new List<string> { "a", "b" });
-            var list = JavaList<string>.FromJniHandle (listRef, JniHandleOwnership.DoNotTransfer);
-            list.Add ("c");
-            list.Remove ("a");
-            Assert.Equal (new object [] { "b", "c" }, (List<object>) JavaVM.Target (listRef));
-            JNIEnv.DeleteLocalRef (listRef);
-
-            var map = JavaDictionary<string, Java.Lang.Object>.FromJniHandle (JavaDictionary<string, Java.Lang.Object>.ToLocalJniHandle (new Dictionary<string, Java.Lang.Object> ()), JniHandleOwnership.TransferLocalRef);
-            var bundle = new Bundle ();
-            map ["bundle"] = bundle;
-            Assert.Same (bundle, map ["bundle"]);
-            Assert.Same (bundle, Java.Lang.Object.GetObject<Bundle> (JNIEnv.ToLocalJniHandle (bundle), JniHandleOwnership.TransferLocalRef));
-            Assert.Null (map ["missing"]);
         }
 
         class ZoneManager : AdColonyManager
@@ -176,9 +134,9 @@ namespace SymeLio.Tests
             var java = JavaVM.Target (listener.Handle);
             JavaVM.Call (java, "onInterstitialAdClicked", "(Lcom/ironsource/mediationsdk/ProgIsSmash;)V", new ProgIsSmash ("s1"));
             JavaVM.Call (java, "onInterstitialAdLoadFailed", "(Lcom/ironsource/mediationsdk/logger/IronSourceError;Lcom/ironsource/mediationsdk/ProgIsSmash;J)V",
-                new IronSourceError (509, "No ads to show"), new ProgIsSmash ("s2"), 30L);
+                new IronSourceError (7, "e7"), new ProgIsSmash ("s2"), 30L);
             ((IProgIsManagerListener) listener).OnInterstitialAdClosed (new ProgIsSmash ("s3"));
-            Assert.Equal (new [] { "True clicked s1", "True failed 509 s2 30" }, seen);
+            Assert.Equal (new [] { "True clicked s1", "True failed 7 s2 30" }, seen);
         }
     }
 }

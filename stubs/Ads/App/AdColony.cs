@@ -51,10 +51,9 @@ namespace Com.Adcolony.Sdk
     {
         AdColonyInterstitial () { }
 
-        public bool IsExpired { get; private set; }
+        public bool IsExpired { get; }
 
-        /// <summary>An interstitial shows once; afterwards it has expired.</summary>
-        public bool Show () => !IsExpired && (IsExpired = true);
+        public void Show () { }
     }
 
     public abstract class AdColonyInterstitialListener : Java.Lang.Object

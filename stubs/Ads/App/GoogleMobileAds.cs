@@ -16,13 +16,11 @@ namespace Android.Gms.Ads
         public static void Initialize (Context context, string applicationCode) => appId = applicationCode;
 
         public static void SetAppVolume (float volume) =>
-            appVolume = volume >= 0 && volume <= 1 ? volume : throw new ArgumentException ("The app volume must be a value between 0 and 1 inclusive.");
+            appVolume = volume >= 0 && volume <= 1 ? volume : throw new ArgumentException ("SetAppVolume takes a volume from 0 to 1");
     }
 
     public class AdRequest : Java.Lang.Object
     {
-        public const int ErrorCodeNoFill = 3;
-
         AdRequest () { }
 
         public class Builder : Java.Lang.Object
@@ -43,6 +41,9 @@ namespace Android.Gms.Ads
 
     public class InterstitialAd : Java.Lang.Object
     {
+        /// <summary>The error code this stand-in gives for "no fill".</summary>
+        const int NoFill = -1;
+
         readonly Context context;
 
         public InterstitialAd (Context context) { this.context = context; }
@@ -61,15 +62,15 @@ namespace Android.Gms.Ads
         public void LoadAd (AdRequest request)
         {
             if (string.IsNullOrEmpty (AdUnitId))
-                throw new InvalidOperationException ("The ad unit ID must be set on InterstitialAd before loadAd is called.");
+                throw new InvalidOperationException ("LoadAd needs an AdUnitId");
             var listener = AdListener;
             var ui = SynchronizationContext.Current;
             if (listener == null)
                 return;
             if (ui != null)
-                ui.Post (_ => listener.OnAdFailedToLoad (AdRequest.ErrorCodeNoFill), null);
+                ui.Post (_ => listener.OnAdFailedToLoad (NoFill), null);
             else
-                Task.Run (() => listener.OnAdFailedToLoad (AdRequest.ErrorCodeNoFill));
+                Task.Run (() => listener.OnAdFailedToLoad (NoFill));
         }
 
         /// <summary>Shows the loaded ad; with none loaded there is nothing to show.</summary>
@@ -82,7 +83,7 @@ namespace Google.Ads.Identifier
     public static class AdvertisingIdClient
     {
         public static Info GetAdvertisingIdInfo (Context context) =>
-            throw new InvalidOperationException ("No advertising ID provider is available on this device.");
+            throw new InvalidOperationException ("there is no advertising ID here");
 
         public sealed class Info
         {

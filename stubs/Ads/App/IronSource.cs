@@ -13,7 +13,8 @@ namespace Com.Lorvodor.Mediationsdk
     {
         public enum AD_UNIT { Interstitial }
 
-        const int NoFill = 509, NotInitialized = 510;
+        /// <summary>The error codes this stand-in gives.</summary>
+        const int NoFill = -1, NotInitialized = -2;
         static IInterstitialListener listener;
         static string appKey;
         static bool interstitialInitialized, paused;
@@ -30,9 +31,9 @@ namespace Com.Lorvodor.Mediationsdk
         public static bool IsInterstitialReady => false;
 
         public static void LoadInterstitial () =>
-            Post (l => l.OnInterstitialAdLoadFailed (interstitialInitialized ? new IronSourceError (NoFill, "No ads to show") : new IronSourceError (NotInitialized, "init() had failed or was not called")));
+            Post (l => l.OnInterstitialAdLoadFailed (interstitialInitialized ? new IronSourceError (NoFill, "no fill") : new IronSourceError (NotInitialized, "Init was not given AD_UNIT.Interstitial")));
 
-        public static void ShowInterstitial () => Post (l => l.OnInterstitialAdShowFailed (new IronSourceError (NoFill, "No ads to show")));
+        public static void ShowInterstitial () => Post (l => l.OnInterstitialAdShowFailed (new IronSourceError (NoFill, "no fill")));
 
         public static void OnResume (Activity activity) => paused = false;
 

@@ -62,7 +62,5 @@ namespace Com.Lorvodor.Mediationsdk.Logger
 
         public int ErrorCode { get; }
         public string ErrorMessage { get; }
-
-        public override string ToString () => "errorCode:" + ErrorCode + ", errorMessage:" + ErrorMessage;
     }
 }

@@ -21,8 +21,8 @@ namespace com.jirbo.adcolony
         public static Bundle build ()
         {
             var bundle = new Bundle ();
-            bundle.PutBoolean ("show_pre_popup", showPrePopup);
-            bundle.PutBoolean ("show_post_popup", showPostPopup);
+            bundle.PutBoolean ("showPrePopup", showPrePopup);
+            bundle.PutBoolean ("showPostPopup", showPostPopup);
             return bundle;
         }
     }
@@ -37,11 +37,11 @@ namespace com.jirbo.adcolony
 
         public static AdColonyManager getInstance () => instance ??= new AdColonyManager ();
 
-        /// <summary>The zones the server gave: "zone_ids" split at ';' or ',', else the single "zone_id".</summary>
+        /// <summary>The zones the server gave: "zone_ids" split at ',', else the single "zone_id".</summary>
         public List<object> parseZoneList (Bundle serverParams)
         {
             var ids = serverParams?.GetString (AdColonyAdapterUtils.KEY_ZONE_IDS) ?? serverParams?.GetString (AdColonyAdapterUtils.KEY_ZONE_ID) ?? "";
-            return ids.Split (';', ',').Select (z => z.Trim ()).Where (z => z.Length > 0).Distinct ().Cast<object> ().ToList ();
+            return ids.Split (',').Select (z => z.Trim ()).Where (z => z.Length > 0).Distinct ().Cast<object> ().ToList ();
         }
 
         /// <summary>The zone the ad request names when the server's list has it, else the list's first zone.</summary>

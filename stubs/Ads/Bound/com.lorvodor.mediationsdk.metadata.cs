@@ -3,7 +3,6 @@
 using System;
 using System.Globalization;
 using System.Linq;
-using System.Text.RegularExpressions;
 using Android.Runtime;
 
 namespace com.lorvodor.mediationsdk.metadata
@@ -58,30 +57,27 @@ namespace com.lorvodor.mediationsdk.metadata
         public const string META_DATA_FALSE_VALUE = "false";
     }
 
-    /// <summary>Keys and values are at most 64 characters; a key holds letters, digits, '.', '_' and '-'. The
-    /// validity checks answer "" when valid, else the reason.</summary>
+    /// <summary>A key or value is valid when it is not empty; the validity checks answer "" when valid, else the
+    /// reason. The CCPA key takes a boolean value, "true" or "false".</summary>
     [Register ("com/lorvodor/mediationsdk/metadata/MetaDataUtils")]
     public class MetaDataUtils
     {
-        const int MaxLength = 64;
+        public static string checkMetaDataKeyValidity (string key) => string.IsNullOrEmpty (key) ? "the key is empty" : "";
 
-        public static string checkMetaDataKeyValidity (string key) =>
-            string.IsNullOrEmpty (key) || key.Length > MaxLength ? "MetaData key length must be between 1-" + MaxLength + " characters"
-            : !Regex.IsMatch (key, "^[a-zA-Z0-9._-]+$") ? "MetaData key should contain only english letters, numbers, and the special characters '.', '_', '-'"
-            : "";
-
-        public static string checkMetaDataValueValidity (string value) =>
-            string.IsNullOrEmpty (value) || value.Length > MaxLength ? "MetaData value length must be between 1-" + MaxLength + " characters" : "";
+        public static string checkMetaDataValueValidity (string value) => string.IsNullOrEmpty (value) ? "the value is empty" : "";
 
         public static bool isKnownKey (string key) => key?.Trim ().ToLowerInvariant () == MetaDataConstants.META_DATA_CCPA_KEY;
 
         public static MetaData.MetaDataValueTypes getValueTypeForKey (string key) =>
             isKnownKey (key) ? MetaData.MetaDataValueTypes.META_DATA_VALUE_BOOLEAN : MetaData.MetaDataValueTypes.META_DATA_VALUE_STRING;
 
-        public static bool getCCPABooleanValue (string value) => value?.Trim ().ToLowerInvariant () is "true" or "yes";
+        public static bool getCCPABooleanValue (string value) => Boolean (value) == true;
 
-        public static bool isValidCCPAMetaData (string key, string value) =>
-            isKnownKey (key) && value?.Trim ().ToLowerInvariant () is "true" or "false" or "yes" or "no";
+        public static bool isValidCCPAMetaData (string key, string value) => isKnownKey (key) && Boolean (value) != null;
+
+        /// <summary>The boolean a value spells, or null when it is neither "true" nor "false".</summary>
+        static bool? Boolean (string value) =>
+            value?.Trim ().ToLowerInvariant () switch { MetaDataConstants.META_DATA_TRUE_VALUE => true, MetaDataConstants.META_DATA_FALSE_VALUE => false, _ => null };
 
         /// <summary>The value in the canonical text of its type, or null when it is not of that type.</summary>
         public static string formatValueForType (string value, MetaData.MetaDataValueTypes valueType)
@@ -89,7 +85,7 @@ namespace com.lorvodor.mediationsdk.metadata
             var v = value?.Trim ();
             var c = CultureInfo.InvariantCulture;
             if (valueType == MetaData.MetaDataValueTypes.META_DATA_VALUE_BOOLEAN)
-                return v?.ToLowerInvariant () is "true" or "yes" ? MetaDataConstants.META_DATA_TRUE_VALUE : v?.ToLowerInvariant () is "false" or "no" ? MetaDataConstants.META_DATA_FALSE_VALUE : null;
+                return Boolean (v) is bool b ? (b ? MetaDataConstants.META_DATA_TRUE_VALUE : MetaDataConstants.META_DATA_FALSE_VALUE) : null;
             if (valueType == MetaData.MetaDataValueTypes.META_DATA_VALUE_INT)
                 return int.TryParse (v, NumberStyles.Integer, c, out var i) ? i.ToString (c) : null;
             if (valueType == MetaData.MetaDataValueTypes.META_DATA_VALUE_LONG)

@@ -2,7 +2,6 @@
 // of the OMID Owner enum it uses: activation, one measurement session at a time opened from JSON options
 // on a WebView, and its impressions counted. No measurement is sent anywhere.
 using System;
-using System.Linq;
 using System.Text.Json;
 using Android.Content;
 using Android.Runtime;
@@ -48,7 +47,7 @@ namespace com.lorvodor.sdk.analytics.omid
         {
             public bool isolateVerificationScripts;
             public Owner impressionOwner;
-            public Owner videoEventsOwner = Owner.NONE;
+            public Owner videoEventsOwner;
             public string customReferenceData = "";
 
             /// <summary>Reads the options object; impressionOwner is required, the other keys keep their defaults when absent.</summary>
@@ -76,14 +75,12 @@ namespace com.iab.omid.library.renritec.adsession
     [Register ("com/iab/omid/library/renritec/adsession/Owner")]
     public sealed class Owner
     {
-        public static readonly Owner NATIVE = new Owner ("native"), JAVASCRIPT = new Owner ("javascript"), NONE = new Owner ("none");
-        static readonly Owner [] all = { NATIVE, JAVASCRIPT, NONE };
-        readonly string owner;
+        public static readonly Owner NATIVE = new Owner ();
 
-        Owner (string owner) { this.owner = owner; }
+        Owner () { }
 
-        public static Owner valueOf (string text) => all.FirstOrDefault (o => o.owner == text) ?? throw new ArgumentException ("unknown OMID owner: " + text);
+        public static Owner valueOf (string name) => name == nameof (NATIVE) ? NATIVE : throw new ArgumentException ("unknown OMID owner: " + name);
 
-        public override string ToString () => owner;
+        public override string ToString () => nameof (NATIVE);
     }
 }
