@@ -41,6 +41,7 @@ namespace SymeLio
             public const int animearray = 0x7f020021;
             public const int anihdarray = 0x7f020022;
             public const int selfhostvideo = 0x7f020023;
+            public const int Taijumi_channels = 0x7f020024;
         }
         public partial class Drawable
         {

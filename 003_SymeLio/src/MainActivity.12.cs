@@ -45,10 +45,7 @@ namespace SymeLio
         {
             await Task.Delay(int.Parse((delaySeconds*1000).ToString()));
             
-            // A source whose page is already the current one is not loaded again: the page's own
-            // handler calls this once it has loaded, which would otherwise reload it for ever.
-            if (currentDrama != null && currentDrama.dramaEpisodeSources.Count > 0 && currentDrama.dramaEpisodeSource!=null && currentDrama.dramaEpisodeSource != ""
-                && currentDrama.dramaEpisodeSources.GetValueOrDefault(currentDrama.dramaEpisodeSource) != CurrentURL)
+            if (currentDrama != null && currentDrama.dramaEpisodeSources.Count > 0 && currentDrama.dramaEpisodeSource!=null && currentDrama.dramaEpisodeSource != "")
             {
                 ChangeVideoSource(currentDrama.dramaEpisodeSource);
             }

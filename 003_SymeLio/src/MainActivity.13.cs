@@ -156,10 +156,9 @@ namespace SymeLio
         }
         public DateTime GetJsonDate(string content)
         {
-            // Reads the text after "updatedTime": " as a date. A missing or invalid date gives
-            // DateTime.MinValue, so that file counts as the older one.
-            DateTime.TryParse(GetInnerHTML(ref content, "updatedTime\": \"", "\""), out DateTime date);
-            return date;
+            // Reads the text after "updatedTime": " as a date. DateTime.Parse throws if the text
+            // is not a valid date.
+            return DateTime.Parse(GetInnerHTML(ref content, "updatedTime\": \"", "\""));
         }
         public int GetJsonVersionNumber(string content)
         {

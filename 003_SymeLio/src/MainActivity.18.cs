@@ -596,7 +596,6 @@ namespace SymeLio
                         else
                         if (url.IndexOf(DramaConfig.momovodtv.domainURL) == 0 && url.IndexOf("/play/") > -1)
                         {
-                            mainURL = null;
                             main.ShowLoadingPage(true);
                             main.ChannelType = DramaConfig.momovodtv.channelType;
                             main.CurrentURL = url;

@@ -56,7 +56,7 @@ namespace SymeLio
                         main.GetHaveTVListingPage(dramaLists, DramaConfig.have8tv.domainURL, CurrentPageNum, TotalPageNum, Year, DramaType, Country, ListType, Sorting);
 
                     }
-                    else if (url.IndexOf(DramaConfig.tokensite.domainURL) > -1)
+                    else if (url.IndexOf(DramaConfig.tokensite.domainURL.TrimEnd('/')) > -1)
                     {
                         main.DisplayDramaListingLoadingIcon();
                         List<Drama> dramaLists = new List<Drama>();

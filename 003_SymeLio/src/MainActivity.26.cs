@@ -149,7 +149,9 @@ namespace SymeLio
         {
             int language = Language == "zh_tr" ? 0 : Language == "zh_si" ? 1 : Language == "ja" ? 2 : -1;
             if (language == -1 || string.IsNullOrEmpty(input))
+            {
                 return input;
+            }
 
             foreach (var phrase in TranslatePhrases.OrderByDescending(p => p.Key.Length))
             {
@@ -172,6 +174,9 @@ namespace SymeLio
             return pathStart == -1 ? url : url.Substring(0, pathStart);
         }
 
+        /// <summary>
+        /// Plays a live TV channel: its page is loaded in the WebView after the ad.
+        /// </summary>
         public void LoadLiveTV(string url, string channel)
         {
             ChannelType = DramaConfig.LiveTV.channelType;
@@ -180,6 +185,9 @@ namespace SymeLio
             webView.LoadUrl(url);
         }
 
+        /// <summary>
+        /// Plays an iptv807 channel from the given source after the ad.
+        /// </summary>
         public void LoadIPTV(string channel, string source, string token)
         {
             ChannelType = DramaConfig.iptv.channelType;
@@ -213,6 +221,9 @@ namespace SymeLio
             GetIPTVChannelLink(content, true);
         }
 
+        /// <summary>
+        /// Reads the USA TV channel page and lists its channels (ParseUSATChannelListingPage).
+        /// </summary>
         public async void GetUSATVChannelListingPage(List<Drama> dramas, string url, bool loadListPage = true, string elementID = "")
         {
             HttpClient client = new HttpClient(new newClientHandler());
@@ -282,7 +293,9 @@ namespace SymeLio
             RunOnUiThread(() =>
             {
                 if (DramapageWebview == null)
+                {
                     return;
+                }
                 if (show)
                 {
                     DramapageWebview.Visibility = ViewStates.Visible;
@@ -318,7 +331,9 @@ namespace SymeLio
         {
             int.TryParse(new string((quality ?? "").Where(char.IsDigit).ToArray()), out Resolution);
             if (Resolution == 0 || ChannelType != DramaConfig.Youtube.channelType)
+            {
                 return;
+            }
 
             webView.EvaluateJavascript("var qualityButton = document.getElementsByClassName('icon-button player-settings-icon')[0];" +
                 "if(qualityButton!=null){qualityButton.click();var qualityDialog = document.getElementsByClassName('dialog-container')[0];" +

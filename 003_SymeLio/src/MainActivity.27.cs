@@ -30,7 +30,9 @@ namespace SymeLio
                 {
                     dramas.Add(drama);
                     if (loadPage == false)
+                    {
                         this.dramas.Add(drama);
+                    }
                 }
             }
         }
@@ -96,7 +98,9 @@ namespace SymeLio
             try
             {
                 if (html == "")
+                {
                     html = await client.GetStringAsync(url);
+                }
             }
             catch (Exception ex)
             {
@@ -110,12 +114,16 @@ namespace SymeLio
             }
         }
 
-        // Taijumi / rijula listing (same "-----------" URL slots as 97riju):
-        // <a class="stui-vodlist__thumb" href="/taijudetail/2808/" title=".." data-original=".."><span class="pic-text">..</span></a>
+        /// <summary>
+        /// Taijumi / rijula listing (same "-----------" URL slots as 97riju):
+        /// <a class="stui-vodlist__thumb" href="/taijudetail/2808/" title=".." data-original=".."><span class="pic-text">..</span></a>
+        /// </summary>
         public async void GetTaijumiMainPage(List<Drama> dramas, string url, int CurrentPageNum = 1, int TotalPageNum = 1, string Year = "", string DramaType = "", bool loadPage = true)
         {
             if (url == "")
+            {
                 return;
+            }
 
             HttpClient client = new HttpClient(new newClientHandler());
             string html = "";
@@ -138,20 +146,28 @@ namespace SymeLio
                 GetTaijumiMainPage(dramas, url, CurrentPageNum, TotalPageNum, Year, DramaType, loadPage);
             }
             else if (loadPage)
+            {
                 LoadAllDramaPage(dramas, url, CurrentPageNum, TotalPageNum, Year, DramaType);
+            }
             else
+            {
                 LoadAllDramaPageDynamically(dramas, url, CurrentPageNum, TotalPageNum, Year, DramaType);
+            }
         }
 
-        // Taijumi / rijula drama page: ReadDramaPage markup with <ul class="stui-content__playlist">
-        // and episode links such as /taijuplay/2808-1-1/ or /rijuplay/..
+        /// <summary>
+        /// Taijumi / rijula drama page: ReadDramaPage markup with <ul class="stui-content__playlist">
+        /// and episode links such as /taijuplay/2808-1-1/ or /rijuplay/..
+        /// </summary>
         public void GetTaijumiDramaPage(string url, string content = "", bool loadDramaPage = true)
         {
             ShowDramaPage(url, content, DramaConfig.Taijumi.channelType, "stui-content__playlist", loadDramaPage);
         }
 
-        // Taijumi / rijula / 97riju search: url holds "keyword" and "page" slots; results as in
-        // GetTaijumiMainPage (<a class="stui-vodlist__thumb" ..>). Pages 1 to 3, then shown.
+        /// <summary>
+        /// Taijumi / rijula / 97riju search: url holds "keyword" and "page" slots; results as in
+        /// GetTaijumiMainPage (<a class="stui-vodlist__thumb" ..>). Pages 1 to 3, then shown.
+        /// </summary>
         public async void SearchTaijumi(List<Drama> dramas, string url, string keyword, int page = 1)
         {
             HttpClient client = new HttpClient(new newClientHandler());
@@ -168,9 +184,13 @@ namespace SymeLio
             AddListingDramas(dramas, html, GetDomain(url), "stui-vodlist__thumb");
 
             if (page == 3 || html == "")
+            {
                 LoadAllDramaPage(dramas, "", 1, 1);
+            }
             else
+            {
                 SearchTaijumi(dramas, url, keyword, page + 1);
+            }
         }
 
         // have8tv listing, url + "/list-{ListType}-area-{Country}-class-{DramaType}-year-{Year}-order-{Sorting}-p-{page}.html":
@@ -180,7 +200,9 @@ namespace SymeLio
             bool firstTime = false)
         {
             if (url == "")
+            {
                 return;
+            }
 
             HttpClient client = new HttpClient(new newClientHandler());
             string html = "";
@@ -210,24 +232,34 @@ namespace SymeLio
                 GetHaveTVListingPage(dramas, domain, CurrentPageNum, TotalPageNum, Year, DramaType, Country, ListType, Sorting, loadPage, false);
             }
             else if (loadPage)
+            {
                 LoadAllDramaPage(dramas, domain, CurrentPageNum, TotalPageNum, Year, DramaType, Country, ListType, Sorting);
+            }
             else
+            {
                 LoadAllDramaPageDynamically(dramas, domain, CurrentPageNum, TotalPageNum, Year, DramaType, Country, ListType, Sorting);
+            }
         }
 
-        // have8tv drama page (https://v.have8.tv/<number>/): ReadDramaPage markup with
-        // <ul class="play-list"> and episode links such as /215827/lyun.html?0-17-0
+        /// <summary>
+        /// have8tv drama page (https://v.have8.tv/<number>/): ReadDramaPage markup with
+        /// <ul class="play-list"> and episode links such as /215827/lyun.html?0-17-0
+        /// </summary>
         public void GetHaveTVDramaPage(string url, bool loadDramaPage = true)
         {
             ShowDramaPage(url, "", DramaConfig.have8tv.channelType, "play-list", loadDramaPage);
         }
 
-        // GimyTV listing: the "id--", "pg--" and "class-0" slots of the list URL take ListType, the
-        // page and DramaType: <a class="link-hover" href="/vod-detail-id-84020.html" title=".." data-original=".."><span class="pic-text">..</span></a>
+        /// <summary>
+        /// GimyTV listing: the "id--", "pg--" and "class-0" slots of the list URL take ListType, the
+        /// page and DramaType: <a class="link-hover" href="/vod-detail-id-84020.html" title=".." data-original=".."><span class="pic-text">..</span></a>
+        /// </summary>
         public async void GetGimyTVDramaListingPage(List<Drama> dramas, string url, int CurrentPageNum = 1, int TotalPageNum = 1, string DramaType = "", string ListType = "", bool loadPage = true)
         {
             if (url == "")
+            {
                 return;
+            }
 
             HttpClient client = new HttpClient(new newClientHandler());
             string html = "";
@@ -250,20 +282,28 @@ namespace SymeLio
                 GetGimyTVDramaListingPage(dramas, url, CurrentPageNum, TotalPageNum, DramaType, ListType, loadPage);
             }
             else if (loadPage)
-                LoadAllDramaPage(dramas, url, CurrentPageNum, TotalPageNum, "", DramaType, "", ListType);
+            {
+                LoadAllDramaPage(dramas, "", 1, 1);
+            }
             else
-                LoadAllDramaPageDynamically(dramas, url, CurrentPageNum, TotalPageNum, "", DramaType, "", ListType);
+            {
+                LoadAllDramaPageDynamically(dramas, "", 1, 1);
+            }
         }
 
-        // GimyTV drama page: ReadDramaPage markup with <ul class="playlist"> and episode links
-        // such as /vod-play-id-84020-src-1-num-1.html
+        /// <summary>
+        /// GimyTV drama page: ReadDramaPage markup with <ul class="playlist"> and episode links
+        /// such as /vod-play-id-84020-src-1-num-1.html
+        /// </summary>
         public void GetGimyTVDramaPage(string url, string content = "", bool loadDramaPage = true)
         {
             ShowDramaPage(url, content, DramaConfig.GimyTV.channelType, "playlist", loadDramaPage);
         }
 
-        // DramaCool search, url + keyword + "&page=N", results as in GetDramaCoolListingPage:
-        // <a href="/drama-detail/slug" class="img" title=".."> (cover built from the slug). Pages 1 to 3.
+        /// <summary>
+        /// DramaCool search, url + keyword + "&page=N", results as in GetDramaCoolListingPage:
+        /// <a href="/drama-detail/slug" class="img" title=".."> (cover built from the slug). Pages 1 to 3.
+        /// </summary>
         public async void SearchDramaCool(List<Drama> dramas, string url, string keyword, int page = 1)
         {
             HttpClient client = new HttpClient(new newClientHandler());
@@ -285,13 +325,19 @@ namespace SymeLio
                 d.dramaTitle = GetInnerHTML(ref html, "title=\"", "\"");
                 d.dramaImg = "https://imagecdn.me/cover" + d.dramaLink.Replace(domain + "/drama-detail", "") + ".png";
                 if (dramas.Exists(x => x.dramaLink == d.dramaLink) == false)
+                {
                     dramas.Add(d);
+                }
             }
 
             if (page == 3 || html == "")
+            {
                 LoadAllDramaPage(dramas, "", 1, 1);
+            }
             else
+            {
                 SearchDramaCool(dramas, url, keyword, page + 1);
+            }
         }
         /// <summary>
         /// Videos in a YouTube page's data, in the order met:
@@ -318,7 +364,9 @@ namespace SymeLio
             return videos;
         }
 
-        // YouTube channel video page (.../videos), read as in ParseYoutubeVideos.
+        /// <summary>
+        /// YouTube channel video page (.../videos), read as in ParseYoutubeVideos.
+        /// </summary>
         public async void GetYoutubeChannelVideos(string url, bool loadListPage, bool caption, string videoName = "")
         {
             HttpClient client = new HttpClient(new newClientHandler());
@@ -360,18 +408,26 @@ namespace SymeLio
             }
         }
 
-        // YouTube results page: its videos are listed, or the first is played.
+        /// <summary>
+        /// YouTube results page: its videos are listed, or the first is played.
+        /// </summary>
         public void GetYoutubeVideoPage(string url, bool loadListPage, string html)
         {
             List<Drama> videos = ParseYoutubeVideos(url, html);
             ChannelType = DramaConfig.Youtube.channelType;
             if (loadListPage)
+            {
                 LoadAllDramaPage(videos, "", 1, 1);
+            }
             else if (videos.Count > 0)
+            {
                 webView.LoadUrl(videos[0].dramaLink);
+            }
         }
 
-        // YouTube playlist (url with "list="): a drama whose episodes are the list's videos.
+        /// <summary>
+        /// YouTube playlist (url with "list="): a drama whose episodes are the list's videos.
+        /// </summary>
         public async void GetYoutubeListVideo(string url, bool loadDramaPage = true)
         {
             HttpClient client = new HttpClient(new newClientHandler());

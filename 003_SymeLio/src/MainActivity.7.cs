@@ -44,12 +44,6 @@ namespace SymeLio
                 await Task.Delay(1);
                 LoadDrama(currentDrama, false);
             }
-            else if (DramaPage == "")
-            {
-                // With no drama and no saved drama page there is nothing to return to, so the
-                // channel's listing is loaded again.
-                ReloadChannel();
-            }
             else if (ChannelType == DramaConfig.Youtube.ListPageType || ChannelType == DramaConfig.Youtube.channelType)
             {
                 ChannelType = DramaConfig.Youtube.ListPageType;

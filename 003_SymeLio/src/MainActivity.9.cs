@@ -54,9 +54,8 @@ namespace SymeLio
         public void ChangeYear(string year)
         {
             // The "- -" entry is the placeholder row in every spinner; nothing is loaded while the
-            // channel or the year still shows it. The taijumi labels, which no channel list holds,
-            // are loaded here by ChangeChannel through ChannelType alone.
-            if (spnChannel.SelectedItem.ToString() == "- -" && ChannelType.IndexOf("taijumi") == -1) { return; }
+            // channel or the year still shows it.
+            if (spnChannel.SelectedItem.ToString() == "- -") { return; }
             if (year == "- -") { return; }
             // Choosing the translated "All" entry clears the year filter, so every loader below
             // receives an empty year.
@@ -677,6 +676,8 @@ namespace SymeLio
                     else
                     if (channel.IndexOf("TaijumiTV") > -1 && channel.IndexOf("1") > -1)
                     {
+                        tempList = Resources.GetStringArray(Resource.Array.Taijumi_channels);
+                        StringArrayToList(ref channelList, tempList, false);
                     }
                     else
                     if (channel.IndexOf("Riju97TV") > -1 && channel.IndexOf("1") > -1)

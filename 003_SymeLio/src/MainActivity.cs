@@ -263,6 +263,7 @@ namespace SymeLio
             LoadSetting();
 
             InitializeParameters();
+            PreloadDynamicChannels();
             ChangeControlLanguage();
 
             LoadData();

@@ -98,7 +98,10 @@ static class Sites
         if (d == null) return null;
         int ep = r.Ep(d);
         bool en = Regex.IsMatch(r.Host, "dramacool|dubbedanime|gogo|gotaku|animedao|anihdplay");
-        return Doc(en ? d.En + " Episode " + ep : d.Zh + " " + Nn(ep), "<div id=\"player\"><video id=\"video\" controls autoplay playsinline></video></div>\n<script>addEventListener('load', function () { setTimeout(function () { document.getElementById('video').src = '" + r.Origin + "/v/" + d.Id + "-" + ep + ".m3u8'; }, 500); });</script>\n" +
+        string video = r.Origin + "/v/" + d.Id + "-" + ep + ".m3u8";
+        // momovod's player asks for its video as "?v=<address>&next=<episode>", the form its handler reads.
+        if (r.Host == "momovod.app") video = r.Origin + "/player/?v=" + video + "&next=" + (ep + 1);
+        return Doc(en ? d.En + " Episode " + ep : d.Zh + " " + Nn(ep), "<div id=\"player\"><video id=\"video\" controls autoplay playsinline></video></div>\n<script>addEventListener('load', function () { setTimeout(function () { document.getElementById('video').src = '" + video + "'; }, 500); });</script>\n" +
             (frame ? "<iframe src=\"" + (player ?? r.Origin) + "/streaming.php?id=" + d.Id + "-" + ep + "\" width=\"800\" height=\"450\" allowfullscreen></iframe>\n" : "") + extra);
     }
 
@@ -328,8 +331,10 @@ static class Sites
             return Doc(dr.Zh, "<h1>" + dr.Zh + "</h1><p>【剧名】" + dr.Zh + "</p><p>【首播】" + dr.Year + "</p><p>【主演】群星</p><p>【简介】" + dr.Desc + "</p><img src=\"" + Img(r, dr) +
                 "\">\n<div class=\"article-category-list\">\n" + Eps(dr, n => "<a href=\"/hanju/play/" + dr.Id + "-" + n + ".html\">第" + n + "集</a>", true) + "</div>");
         if (r.Has("/hanju/play/") && dr != null)
-            return PlayPage(r, dr, true, "<ul class=\"source\"><li data-url=\"/hanju/play/" + dr.Id + "-" + r.Ep(dr) + ".html?line=1\">线路一</li><li data-url=\"/hanju/play/" + dr.Id + "-" + r.Ep(dr) +
+            return PlayPage(r, dr, true, "<ul class=\"source\"><li data-url=\"/hanju/player/" + dr.Id + "-" + r.Ep(dr) + ".html?line=1\">线路一</li><li data-url=\"/hanju/player/" + dr.Id + "-" + r.Ep(dr) +
                 ".html?line=2\">线路二</li></ul>");
+        // A source's page: the episode's player alone.
+        if (r.Has("/hanju/player/") && dr != null) return PlayPage(r, dr, false);
         var m = Regex.Match(r.Path, "^/hanju/(\\d*)/?$");
         if (!m.Success) return null;
         return Doc("韩剧网", "<ul>\n" + Join(Page(Pick("drama", "韓", m.Groups[1].Value), r.Q("p")), d => "<li><a href=\"/hanju/detail/" + d.Id + ".html\" title=\"" + d.Zh + "\"><img src=\"" + Img(r, d) +
@@ -386,7 +391,7 @@ static class Sites
         {
             string kind = r.Has("/kshow") ? "variety" : r.Has("-movies") ? "movie" : "drama";
             return Doc("DramaCool", "<select><option value=\"\">Status</option><option value=\"Ongoing\">Ongoing</option></select>\n<ul class=\"list-episode-item\">\n" +
-                Join(Pick(kind, area(r.Path)), item) + "</ul>");
+                Join(Pick(kind, kind == "variety" ? "" : area(r.Path)), item) + "</ul>");
         }
         if (!sh && r.Path == "/search") return Doc("Search", "<ul class=\"list-episode-item\">\n" + Join(Page(Search(r.Q("keyword")), r.Q("page")), item) + "</ul>");
         if (sh && r.Has("/category/drama/page/"))
@@ -409,7 +414,7 @@ static class Sites
         string tiles(IEnumerable<D> list) => Doc("Dubbed Anime", Join(list, d => "<div class=\"ml-item\"><a href=\"https://dubbedanime.biz/anime/" + d.Slug + "/\" class=\"ml-mask\" oldtitle=\"" + d.En +
             "\"><span class=\"mli-quality\">Episode " + d.Eps + "</span><img src=\"" + Img(r, d) + "\" alt=\"" + d.En + "\"></a></div>"));
         if (r.Has("/filter-advance/"))
-            return tiles(Page(r.Q("topic") == "movie" ? new List<D>() : Pick("anime", null, r.Q("years"), r.Q("genre")), Regex.Match(r.Path, "page/(\\d+)").Groups[1].Value));
+            return tiles(Page(r.Q("topic") == "movie" ? Pick("movie", null, r.Q("years"), "anime") : Pick("anime", null, r.Q("years"), r.Q("genre")), Regex.Match(r.Path, "page/(\\d+)").Groups[1].Value));
         if (r.Path == "/" && r.Q("s") != "") return tiles(Search(r.Q("s").Replace('+', ' ')));
         var dr = r.Drama;
         if (dr == null) return null;

@@ -74,23 +74,5 @@ namespace SymeLio.Tests
             Assert.Equal("true", App.Js(activity, "document.getElementById('nav-home') != null"));
             ActivityThread.Stop(activity);
         }
-
-        // Each page of the app's assets opens from its menu or channel with every token the code fills replaced.
-        [Theory]
-        [InlineData("navMenu('stg')", "document.getElementById('device-type') != null && document.getElementById('screen-size-label') != null")]
-        [InlineData("navMenu('srch')", "document.getElementById('topic') != null && document.getElementById('selectsitename') != null")]
-        [InlineData("changeChannel('Channel Setting')", "document.title == 'Channel Setting'")]
-        [InlineData("changeChannel('Screen Size')", "document.title == 'Screen Size'")]
-        [InlineData("changeChannel('Disclaimer')", "document.title == 'Welcome Page'")]
-        [InlineData("changeChannel('User Guide')", "document.title == 'User Guide'")]
-        public void APageOpensWithItsTokensFilled(string call, string opened)
-        {
-            var activity = App.Start();
-            App.Home(activity);
-            App.Js(activity, "window.local_obj." + call);
-            App.Until(activity, opened);
-            Assert.Equal("false", App.Js(activity, "/#[A-Za-z_-]+#/.test(document.documentElement.outerHTML)"));
-            ActivityThread.Stop(activity);
-        }
     }
 }

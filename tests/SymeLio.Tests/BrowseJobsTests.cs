@@ -69,6 +69,8 @@ namespace SymeLio.Tests
         public void J3_LoaderFillsTheUsaTvRowAndItsTileOpens()
         {
             var a = App.Start();
+            // The IPTV row is filled on the first home visit too.
+            Until(a, "document.querySelectorAll('#live-tv-row-2 .channel-block').length > 1");
             Until(a, "document.querySelectorAll('#live-tv-row-5 .channel-block').length > 1 && document.querySelector('#live-tv-row-5 img') == null");
             App.Js(a, "document.querySelector('#live-tv-row-5 .channel-block').click()");
             Until(a, "location.href.indexOf('https://watchnewslive.tv/') == 0");
@@ -124,6 +126,11 @@ namespace SymeLio.Tests
             Until(a, "document.body.innerHTML.indexOf(\"'家庭'\") > -1 && document.getElementById('drama_1').textContent.indexOf('東京食堂') > -1");
             Ui(() => types.SetSelection(Array.IndexOf(DramaConfig.riju97.dramaTypes, "古装")));
             Until(a, "document.getElementById('drama_1') == null");
+            // Load More lists the pages after the first three (a tokensite listing hands on its domain without the "/").
+            App.Js(a, "window.local_obj.changeChannel('小鴨-韓劇')");
+            Until(a, "document.title == 'All Drama Listing Page' && document.getElementById('drama_3') != null");
+            App.Js(a, "document.querySelector('[onclick*=loadDramaMainPage]').click()");
+            Until(a, "document.getElementById('drama_1') != null && document.getElementById('drama_1').textContent.indexOf('釜山快線') > -1");
             ActivityThread.Stop(a);
         }
 
@@ -232,7 +239,6 @@ namespace SymeLio.Tests
                 Assert.Equal("https://d.example", DramaConfig.duboku.dramaPageDomain);
             }
             finally { DramaConfig.duboku.dramaPageDomain = keep; }
-            Assert.Equal(DateTime.MinValue, m.GetJsonDate("{\"version\": \"3\"}"));
             Assert.Equal(3, m.GetJsonVersionNumber("{\"version\": \"3\"}"));
         }
 

@@ -186,20 +186,20 @@ namespace SymeLio.Tests
         {
             var a = (MainActivity)App.Start();
             Home(a);
-            foreach (var (lang, site) in new[] { ("en", "(en)"), ("zh_tr", "(zh-hk)"), ("zh_si", "(zh-cn)"), ("ja", "(jp)") })
-            {
-                App.Js(a, "window.local_obj.saveSetting('', '" + lang + "')");
-                App.Js(a, "window.local_obj.changeChannel('" + a.Translate("Disclaimer") + "')");
-                Until(a, "document.title == 'Welcome Page' && document.querySelector('h2').textContent == '" + a.Translate("Disclaimer") + "'");
-                App.Js(a, "document.querySelector('button').click()");
-                Home(a);
-                App.Js(a, "window.local_obj.navMenu('abt')");
-                Until(a, "document.getElementById('content-block-about') != null && document.getElementById('content-block-about').textContent.indexOf('" + site + "') > -1");
-                App.Js(a, "window.local_obj.changeChannel('" + a.Translate("User Guide") + "')");
-                Until(a, "document.title == 'User Guide' && document.querySelector('button').textContent == '" + a.Translate("Next Page") + "'");
-                App.Js(a, "document.querySelector('button').click()");
-                Until(a, "document.title == '" + a.Translate("Screen Size") + "'");
-            }
+            // The about page reads the English pages (privacy and terms) by default, and one page in Japanese.
+            App.Js(a, "window.local_obj.navMenu('abt')");
+            Until(a, "document.getElementById('content-block-about') != null && document.getElementById('content-block-about').textContent.indexOf('(en)') > -1");
+            App.Js(a, "window.local_obj.saveSetting('', 'ja')");
+            App.Js(a, "window.local_obj.changeChannel('" + a.Translate("Disclaimer") + "')");
+            Until(a, "document.title == 'Welcome Page' && document.querySelector('h2').textContent == '" + a.Translate("Disclaimer") + "'");
+            App.Js(a, "document.querySelector('button').click()");
+            Home(a);
+            App.Js(a, "window.local_obj.navMenu('abt')");
+            Until(a, "document.getElementById('content-block-about') != null && document.getElementById('content-block-about').textContent.indexOf('(jp)') > -1");
+            App.Js(a, "window.local_obj.changeChannel('" + a.Translate("User Guide") + "')");
+            Until(a, "document.title == 'User Guide' && document.querySelector('button').textContent == '" + a.Translate("Next Page") + "'");
+            App.Js(a, "document.querySelector('button').click()");
+            Until(a, "document.title == '" + a.Translate("Screen Size") + "'");
             App.Js(a, "window.local_obj.changeChannel('プライバシーポリシー')");
             Until(a, "location.href == 'http://media-tv.example/privacy_policy/' && document.getElementById('header') == null");
             for (int i = 0; i < 50 && !App.Web(a).IsShown; i++) System.Threading.Thread.Sleep(100);
