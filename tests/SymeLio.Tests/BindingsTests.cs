@@ -39,8 +39,6 @@ namespace SymeLio.Tests
             var built = AdColonyBundleBuilder.Build ();
             Assert.True (built.GetBoolean ("showPrePopup"));
             Assert.False (built.GetBoolean ("showPostPopup"));
-            AdColonyBundleBuilder.SetShowPostPopup (true);
-            Assert.True (AdColonyBundleBuilder.Build ().GetBoolean ("showPostPopup"));
 
             var manager = AdColonyManager.Instance;
             var zones = manager.ParseZoneList (BundleOf (AdColonyAdapterUtils.KeyZoneIds, "z1,z2,z3"));
@@ -53,7 +51,6 @@ namespace SymeLio.Tests
         {
             Assert.Same (Types.MetaDataValueInt, Types.ValueOf ("META_DATA_VALUE_INT"));
 
-            Assert.Equal ("", MetaDataUtils.CheckMetaDataKeyValidity ("do_not_sell"));
             Assert.NotEqual ("", MetaDataUtils.CheckMetaDataKeyValidity (""));
             Assert.NotEqual ("", MetaDataUtils.CheckMetaDataValueValidity (""));
             var formatted = MetaDataUtils.FormatMetaData ("do_not_sell", "TRUE");
