@@ -193,8 +193,10 @@ namespace SymeLio
             }
         }
 
-        // have8tv listing, url + "/list-{ListType}-area-{Country}-class-{DramaType}-year-{Year}-order-{Sorting}-p-{page}.html":
-        // <a class="video-pic" href="/215827/" title=".." data-original=".."><span class="pic-text">..</span></a>
+        /// <summary>
+        /// have8tv listing, url + "/list-{ListType}-area-{Country}-class-{DramaType}-year-{Year}-order-{Sorting}-p-{page}.html":
+        /// <a class="video-pic" href="/215827/" title=".." data-original=".."><span class="pic-text">..</span></a>
+        /// </summary>
         public async void GetHaveTVListingPage(List<Drama> dramas, string url, int CurrentPageNum = 1, int TotalPageNum = 1,
             string Year = "", string DramaType = "", string Country = "", string ListType = "", string Sorting = "1", bool loadPage = true,
             bool firstTime = false)
