@@ -117,11 +117,9 @@ namespace SymeLio
                 else if (url.IndexOf("iptv") > -1)
                 {
 
-                    main.GetIPTVChannelLink(html, false);
-
                     // The channel asked for (DetermineIPTVProcess keeps its name as the drama
                     // title) is opened again, now that its link is in the list.
-                    Action action = () => { main.ChangeChannel(main.currentDrama?.dramaTitle ?? ""); };
+                    Action action = () => { main.GetIPTVChannelLink(html, false); main.ChangeChannel(main.currentDrama?.dramaTitle ?? ""); };
                     webview.Post(action);
                 }
                 else if (url.IndexOf("youtubePlaylist") > -1)

@@ -42,7 +42,10 @@ namespace SymeLio
         if (url.IndexOf("iptv") > -1)
         {
           // Webtv Channel
-          main.GetIPTVChannelLink(html, false, elementID);
+          this.main.RunOnUiThread(() =>
+          {
+            main.GetIPTVChannelLink(html, false, elementID);
+          });
         }
         else if (url.IndexOf(DramaConfig.WatchNewsLiveTV.domainURL) > -1)
         {

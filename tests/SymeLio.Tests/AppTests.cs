@@ -46,7 +46,7 @@ namespace SymeLio.Tests
         {
             for (var end = DateTime.Now.AddSeconds(seconds); DateTime.Now < end; System.Threading.Thread.Sleep(200))
                 if (Js(a, script) == "true") return;
-            Assert.Fail("page never gave " + script + "; title " + Web(a).Title);
+            Assert.Fail("page never gave " + script + "; title " + Web(a).Title + "; saw " + Js(a, "[location.href, document.activeElement && document.activeElement.id, document.getElementsByClassName('channel-block').length].join(' ')"));
         }
 
         // The home page is done once its tiles are in and, a second later, the first menu item has the focus.
