@@ -142,7 +142,8 @@ namespace SymeLio.Tests
             var title = OpenFirstTile(a, "独播库-香港");
             Until(a, "document.querySelector('img.poster').src.indexOf('http') == 0");
             App.Js(a, "document.querySelector('button[onclick*=showEpisode]').click()");
-            Until(a, "document.title != 'Drama Page'");
+            // Back is tapped once the episode plays: the play page hands its stream on a moment after it opens.
+            Assert.True(App.WaitFor(() => App.Web(a).Url.EndsWith(".m3u8")));
             Ui(() => ((MainActivity)a).ShowTitleControlbar());
             Click(a, Resource.Id.btnBack);
             Until(a, "document.title == 'Drama Page' && document.querySelector('h1').textContent == " + title);
