@@ -21,7 +21,7 @@ namespace SymeLio
         public async void PrepareToBuffer()
         {
             string fileName = VideoURL;
-            HttpClient http = new HttpClient();
+            using HttpClient http = new HttpClient();
 
             String m_s = "";
             try

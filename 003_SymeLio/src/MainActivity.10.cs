@@ -23,7 +23,7 @@ namespace SymeLio
 			{
 				return;
 			}
-			var httpClient = new HttpClient(new newClientHandler());
+			using var httpClient = new HttpClient(new newClientHandler());
 			string content = "";
 			// The count before parsing tells whether this page added anything; paging stops on a
 			// page that adds nothing, which also ends the loop on a failed or empty fetch.
@@ -249,9 +249,7 @@ namespace SymeLio
 			string domain = GetDomain(url);
 			try { 
 				string dramaPageURL;
-				// url is extended with Country before the fetch. A retry after failure calls this
-				// method again with the extended url, so Country is appended once more on every
-				// failed attempt.
+				// url is extended with Country before the fetch.
 				url = url + Country;
 				// dramaPageURL is built but not used for the request.
 				dramaPageURL = "p1" + ListType + "p2" + Country + "p3" + DramaType + "p5" + Year + "p6" + Sorting + "p7" + CurrentPageNum.ToString();
@@ -259,10 +257,6 @@ namespace SymeLio
 			}
 			catch (System.Exception ex) {
 				string a = ex.ToString();
-				// A failure retries at once with no limit or delay; the method only returns once
-				// some attempt succeeds.
-				GetDramaCoolListingPage(dramas, url, CurrentPageNum, TotalPageNum, Year, DramaType, Country, ListType, Sorting); 
-				return; 
 			}
 			if (content != "")
 			{
@@ -273,6 +267,11 @@ namespace SymeLio
 					
 					if (Year != "" && DramaType != "")
 					{
+						// With no year or genre left, no later entry can match.
+						if (content.IndexOf("year_" + Year) == -1 || content.IndexOf(DramaType) == -1)
+						{
+							break;
+						}
 						string data_year = GetInnerHTML(ref content, "year_" + Year, "data-genre");
 						// The genre must appear within 200 characters of the year match, which
 						// keeps it inside the same entry. Otherwise the entry is skipped with
@@ -326,8 +325,8 @@ namespace SymeLio
 		
 		}
 		/// <summary>
-		/// Title page parser with episodes grouped by h3 headings. It retries without limit when
-		/// the fetch fails.
+		/// Title page parser with episodes grouped by h3 headings. It does nothing when the fetch
+		/// fails.
 		/// </summary>
 		public async void GetDramaCoolDramaPage(string url, bool loadDramaPage = true)
 		{
@@ -339,7 +338,6 @@ namespace SymeLio
 			try { content = await httpClient.GetStringAsync(url); }
 			catch (System.Exception ex) {
 				string aa = ex.ToString();
-				GetDramaCoolDramaPage(url, loadDramaPage); 
 				return;
 			}
 			if (content != "")
@@ -596,10 +594,9 @@ namespace SymeLio
 					}
 					if (episodeNames.Count > 0)
 					{
-						// The list is reversed unless the first label contains "01", ends in
-						// "Episode 1", or the list has a single entry. The second check compares
-						// against the length of the first label, not the second.
-						if (episodeNames[0].IndexOf("01") == -1 && episodeNames[0].IndexOf("Episode 1") + 9 != episodeNames[0].Length && episodeNames.Count > 1 && episodeNames[1].IndexOf("Episode 1") + 9 != episodeNames[0].Length)
+						// The list is reversed unless the first label contains "01", the first or
+						// second label ends in "Episode 1", or the list has a single entry.
+						if (episodeNames[0].IndexOf("01") == -1 && episodeNames[0].IndexOf("Episode 1") + 9 != episodeNames[0].Length && episodeNames.Count > 1 && episodeNames[1].IndexOf("Episode 1") + 9 != episodeNames[1].Length)
 						{
 							episodeNames.Reverse();
 							episodeLinks.Reverse();
@@ -638,7 +635,7 @@ namespace SymeLio
 			string content = "";
 			string domain = GetDomain(url);
 			try { content = await httpClient.GetStringAsync(url); }
-			catch (System.Exception ex) { string aa = ex.ToString(); }
+			catch (System.Exception ex) { string aa = ex.ToString(); return; }
 			if (content != "")
 			{
 				string description = GetInnerHTML(ref content, "meta name=\"description\" content=\"", "\"");
@@ -672,9 +669,9 @@ namespace SymeLio
 				{
 					int number;
 					// Reads the number after "Episode". If the first item is not episode 1, the
-					// list is taken as newest first and reversed. A label with no "Episode" reads
-					// from index 6, and a failed parse leaves 0, which also reverses the list.
-					int.TryParse(episodeNames[0].Substring(episodeNames[0].IndexOf("Episode") + 7), out number);
+					// list is taken as newest first and reversed. A label with no "Episode" is read
+					// whole, and a failed parse leaves 0, which also reverses the list.
+					int.TryParse(episodeNames[0].Substring(episodeNames[0].IndexOf("Episode") > -1 ? episodeNames[0].IndexOf("Episode") + 7 : 0), out number);
 					if (number != 1)
 					{
 						episodeNames.Reverse();
@@ -687,20 +684,14 @@ namespace SymeLio
 				{
 					if (currentDrama.dramaEpisodes.ContainsKey(episodeNames[x]))
 					{
-						// Repeats are renamed but never added, so only the first link for a
-						// duplicate label is kept.
+						// Repeats are renamed, so each link for a duplicate label is kept.
 						episodeNames[x] += "(" + y.ToString() + ")";
 						y++;
 						
 					}
-					else
-					{
-						currentDrama.dramaEpisodes.Add(episodeNames[x], episodeLinks[x]);
-					}
+					currentDrama.dramaEpisodes.Add(episodeNames[x], episodeLinks[x]);
 				}
 			}
-			// This runs even when the fetch failed, so the previous currentDrama, or null, is
-			// loaded.
 			if (loadDramaPage)
 			{
 				LoadDrama(currentDrama, false);
@@ -831,7 +822,7 @@ namespace SymeLio
 			string content = "";
 			string domain = GetDomain(url);
 			try { content = await httpClient.GetStringAsync(url); }
-			catch (System.Exception ex) { string aa = ex.ToString(); }
+			catch (System.Exception ex) { string aa = ex.ToString(); return; }
 
 			if (content != "")
 
@@ -871,7 +862,7 @@ namespace SymeLio
 				if (episodeNames.Count > 0)
 				{
 					int number;
-					int.TryParse(episodeNames[0].Substring(episodeNames[0].IndexOf("Episode") + 7), out number);
+					int.TryParse(episodeNames[0].Substring(episodeNames[0].IndexOf("Episode") > -1 ? episodeNames[0].IndexOf("Episode") + 7 : 0), out number);
 					if (number != 1)
 					{
 						episodeNames.Reverse();
@@ -888,10 +879,7 @@ namespace SymeLio
 						y++;
 						
 					}
-					else
-					{
-						currentDrama.dramaEpisodes.Add(episodeNames[x], episodeLinks[x]);
-					}
+					currentDrama.dramaEpisodes.Add(episodeNames[x], episodeLinks[x]);
 				}
 			}
 				if (loadDramaPage)

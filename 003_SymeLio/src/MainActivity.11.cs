@@ -44,8 +44,7 @@ namespace SymeLio
 
         /// <summary>
         /// Scrapes a detail page into currentDrama, then opens it or records it as recent. If the
-        /// fetch fails, html stays empty and the tail still runs with whatever currentDrama held
-        /// before.
+        /// fetch fails, nothing is done.
         /// </summary>
         public async void GetDubbedAnimeDramaPage(string url, bool loadDramaPage = true, string content = "")
         {
@@ -54,14 +53,14 @@ namespace SymeLio
             string domain = GetDomain(url);
             try
             {
-                // A failed request is swallowed here, so an empty html string is the only failure
-                // signal for the rest of the method. Content already given is not fetched again.
+                // A failed request ends the method here. Content already given is not fetched again.
                 if (html == "")
                     html = await client.GetStringAsync(url);
             }
             catch (Exception ex)
             {
                 ex.ToString();
+                return;
             }
 
             if (html != "")
@@ -266,6 +265,7 @@ namespace SymeLio
             catch (Exception ex)
             {
                 ex.ToString();
+                return;
             }
 
             if (html != "")
@@ -367,7 +367,7 @@ namespace SymeLio
 
         /// <summary>
         /// Searches by fetching pages 1 to 3 in sequence. It shows the results after the third
-        /// page, whatever the earlier pages returned.
+        /// page, or at the first page that fails.
         /// </summary>
         public async void SearchTokensite(List<Drama> dramas, string url, string keyword, int currentPage = 1)
         {
@@ -388,10 +388,9 @@ namespace SymeLio
             }
             catch
             {
-                // On a failed request the current results are shown right away, but execution then
-                // continues into the paging below. This can trigger a further display and more
-                // requests.
+                // On a failed request the current results are shown right away, and paging stops.
                 LoadAllDramaPage(dramas, "", 1, 1);
+                return;
             }
 
             if (html != "")
@@ -868,6 +867,7 @@ namespace SymeLio
             catch
             {
                 LoadAllDramaPage(dramas, "", 1, 1);
+                return;
             }
 
             if (html != "")

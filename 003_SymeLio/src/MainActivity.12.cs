@@ -81,7 +81,7 @@ namespace SymeLio
                 }
                 sourceListHTML += "</div>";
                
-                string cmd= "if(document.getElementById('sourcePopup')==null){var sourcePopupDiv = document.createElement('div');sourcePopupDiv.innerHTML = `"+ sourceListHTML + "`;document.body.appendChild(sourcePopupDiv);sourcePopupDiv.firstElementChild.firstElementChild.nextElementSibling.focus();}else{document.getElementById('sourcePopup').display='block';}";
+                string cmd= "if(document.getElementById('sourcePopup')==null){var sourcePopupDiv = document.createElement('div');sourcePopupDiv.innerHTML = `"+ sourceListHTML + "`;document.body.appendChild(sourcePopupDiv);sourcePopupDiv.firstElementChild.firstElementChild.nextElementSibling.focus();}else{document.getElementById('sourcePopup').style.display='block';}";
                 webView.EvaluateJavascript(cmd, null);
             }
         }
@@ -108,7 +108,7 @@ namespace SymeLio
         public async void SearchDuonao(List<Drama> dramas, string url, string keyword, int currentPage = 1)
         {
             if (url == "") { return; }
-            HttpClient Client = new HttpClient(new newClientHandler());
+            using HttpClient Client = new HttpClient(new newClientHandler());
             string content = "";
             string domain = GetDomain(url);
             try
@@ -378,6 +378,10 @@ namespace SymeLio
                 }
                 for (int i = 0; i < EpisodeNames.Count; i++)
                 {
+                    if (currentDrama.dramaEpisodes.ContainsKey(EpisodeNames[i]))
+                    {
+                        EpisodeNames[i] += "(" + i.ToString() + ")";
+                    }
                     currentDrama.dramaEpisodes.Add(EpisodeNames[i], EpisodeLinks[i]);
                 }
                 if (loadDramaPage)

@@ -180,7 +180,7 @@ namespace SymeLio
         /// <param name="loadDramaPage"></param>
         public async void GetOlevodDramaPage(string url, bool loadDramaPage = true)
         {
-            var client = new HttpClient(new newClientHandler());
+            using var client = new HttpClient(new newClientHandler());
 
             var content = "";
             string domain = GetDomain(url);

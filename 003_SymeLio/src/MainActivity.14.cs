@@ -234,7 +234,7 @@ namespace SymeLio
 			}
 
 			HttpClientHandler handler = new newClientHandler();
-			var httpClient = new HttpClient(handler);
+			using var httpClient = new HttpClient(handler);
 			string content = "";
 			if (tcURL != "")
 			{
@@ -610,7 +610,7 @@ namespace SymeLio
             url = url.Replace("https", protocol);
             string domain = GetDomain(url);
             url += "/search?";
-            string q = "q=" + topic;
+            string q = "q=" + System.Net.WebUtility.UrlEncode(topic);
             string site = "site:"+siteName;
             string img = "tbm=isch";
 
@@ -624,8 +624,6 @@ namespace SymeLio
             catch (Exception e)
             {
                 var error = e.ToString();
-                SearchDrama(dramas, domain, topic, siteName, CurrentPageNum, TotalPageNum, Year, DramaType, Country, ListType, Sorting);
-                return;
             }
             if (content != "")
             {

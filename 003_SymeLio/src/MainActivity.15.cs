@@ -343,9 +343,14 @@ namespace SymeLio
                     }
                 }
 
-                // Added in reverse to get ascending order. A repeated name throws in Add.
+                // Added in reverse to get ascending order. A repeated name gets its position as a
+                // suffix.
                 for (int i = episodeNames.Count - 1; i >= 0; i--)
                 {
+                    if (currentDrama.dramaEpisodes.ContainsKey(episodeNames[i]))
+                    {
+                        episodeNames[i] += "(" + i.ToString() + ")";
+                    }
                     currentDrama.dramaEpisodes.Add(episodeNames[i], episodeURLs[i]);
                 }
 
@@ -443,8 +448,8 @@ namespace SymeLio
         }
 
         /// <summary>
-        /// With loadDramaPage false this serves as a background refresh. It skips the fetch when
-        /// the same drama is already loaded with episodes.
+        /// With loadDramaPage false this serves as a background refresh that leaves currentDrama as
+        /// it was. It skips the fetch when the same drama is already loaded with episodes.
         /// </summary>
         public async void GetBigDramasDramaPage(string url, bool loadDramaPage = true)
         {
@@ -487,6 +492,7 @@ namespace SymeLio
                 {
                     dramaEpisode = currentDrama.dramaEpisode;
                 }
+                Drama shownDrama = currentDrama;
                 currentDrama = new Drama();
                 currentDrama.dramaTitle = dramaTitle;
                 currentDrama.dramaImg = dramaImg;
@@ -543,8 +549,7 @@ namespace SymeLio
 
                 for (int i = 0; i < episodeNames.Count; i++)
                 {
-                    // Repeated names keep their first URL here, unlike the other scrapers, where a
-                    // repeat throws.
+                    // Repeated names keep their first URL here.
                     if(!currentDrama.dramaEpisodes.ContainsKey(episodeNames[i]))
                     {
                         currentDrama.dramaEpisodes.Add(episodeNames[i], episodeURLs[i]);
@@ -558,6 +563,7 @@ namespace SymeLio
                 else
                 {
                     AddRecentDrama(CurrentURL, false);
+                    currentDrama = shownDrama;
                 }
             }
         }
@@ -829,7 +835,7 @@ namespace SymeLio
                             drama.latestUpdatedEpisode = GetInnerHTML(ref content, "text-right\">", "<");
                         }
 
-                        if (drama.dramaImg.IndexOf("http:") == -1)
+                        if (drama.dramaImg.IndexOf("http") != 0)
                         {
                             drama.dramaImg = "http:" + drama.dramaImg;
                         }

@@ -94,7 +94,7 @@ namespace SymeLio
 
         public async void Get8MapleDramaListingPage(List<Drama> dramas, string url, int CurrentPageNum = 1, int TotalPageNum = 1, string Year = "", string DramaType = "")
         {
-            HttpClient client = new HttpClient(new newClientHandler());
+            using HttpClient client = new HttpClient(new newClientHandler());
             
             string content = "";
             var currentDramaNum = dramas.Count;
@@ -185,6 +185,10 @@ namespace SymeLio
                     var episode_link = "https:" + GetInnerHTML(ref content, "a href=\"", "\">");
                     var episode_name = GetInnerHTML(ref content, ">", "</a>");
 
+                    if (currentDrama.dramaEpisodes.ContainsKey(episode_name))
+                    {
+                        episode_name += "(" + currentDrama.dramaEpisodes.Count + ")";
+                    }
                     currentDrama.dramaEpisodes.Add(episode_name, episode_link);
 
                     if (content.IndexOf("</tbody>") < 10)
@@ -211,7 +215,7 @@ namespace SymeLio
             var viewedDramaURL = getViewedDramaURL(drama.dramaEpisodes);
 
             string content = htmlTemplate;
-            content = content.Replace("#title#", drama.dramaTitle);
+            content = content.Replace("#title#", System.Net.WebUtility.HtmlEncode(System.Net.WebUtility.HtmlDecode(drama.dramaTitle)));
             content = content.Replace("#img#", drama.dramaImg);
 
             var description = "";
@@ -464,7 +468,7 @@ namespace SymeLio
                     if (startIndex > endIndex)
                     {
                         startIndex = 0;
-                        innerContentLength = endIndex;
+                        innerContentLength = endIndex + 1;
                     }
 
                     innerContent = content.Substring(startIndex,
@@ -780,6 +784,7 @@ namespace SymeLio
         {
             await Task.Delay(int.Parse((delaySeconds * 1000).ToString()));
 
+            DispatchTouchEvent(MotionEvent.Obtain(1, 1, MotionEventActions.Down, x, y, 0.5f, 5, (MetaKeyStates)0, 1f, 1f, 0, (Edge)0));
             DispatchTouchEvent(MotionEvent.Obtain(1, 1, MotionEventActions.Up, x, y, 0.5f, 5, (MetaKeyStates)0, 1f, 1f, 0, (Edge)0));
         }
 

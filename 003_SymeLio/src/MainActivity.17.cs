@@ -376,6 +376,7 @@ namespace SymeLio
             d.SetButton2(buttonMsg2, handler2);
             d.SetButton3(buttonMsg3, handler3);
             d.SetTitle(title);
+            d.SetMessage(message);
             d.Show();
         }
 
@@ -774,16 +775,16 @@ namespace SymeLio
                         string filePath = url;
                         if (url.IndexOf("?v=") > -1)
                         {
-                            // Takes the text between "?v=" and "&next=". For "p?v=a.m3u8&next=2"
-                            // the start is 4 and the length is 6, giving "a.m3u8". This needs
-                            // "&next=" to follow the parameter.
-                            filePath = url.Substring(url.IndexOf("?v=") + 3, url.IndexOf("&next=") - (url.IndexOf("?v=") + 3));
+                            // Takes the text between "?v=" and "&next=", or to the end when no
+                            // "&next=" follows. For "p?v=a.m3u8&next=2" the start is 4 and the
+                            // length is 6, giving "a.m3u8".
+                            filePath = url.Substring(url.IndexOf("?v=") + 3, (url.IndexOf("&next=") > -1 ? url.IndexOf("&next=") : url.Length) - (url.IndexOf("?v=") + 3));
                         }
                         else if (url.IndexOf("?url=") > -1)
                         {
                             // Same extraction as above, but the marker is 5 characters long:
                             // "p?url=a.m3u8&next=2" gives "a.m3u8".
-                            filePath = url.Substring(url.IndexOf("?url=") + 5, url.IndexOf("&next=") - (url.IndexOf("?url=") + 5));
+                            filePath = url.Substring(url.IndexOf("?url=") + 5, (url.IndexOf("&next=") > -1 ? url.IndexOf("&next=") : url.Length) - (url.IndexOf("?url=") + 5));
                         }
                         main.RunOnUiThread(() =>
                         {

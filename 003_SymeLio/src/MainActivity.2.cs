@@ -187,7 +187,7 @@ namespace SymeLio
             string version = GetWebviewVersion();
             // Keeps only the major version, so "120.0.6099.144" gives 120. If the text before the
             // first dot does not parse, the result is 0.
-            string versionNumber = version.Substring(0, version.IndexOf("."));
+            string versionNumber = version.Split('.')[0];
             int versionCode = 0;
             int.TryParse(versionNumber, out versionCode);
             return versionCode;

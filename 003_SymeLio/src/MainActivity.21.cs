@@ -159,7 +159,7 @@ namespace SymeLio
                 }
                 else if (main.ChannelType == "8maple")
                 {
-                   webview.EvaluateJavascript("document.getElementById('video').firstElementChild.contentDocument.document.getElementById('daojs').firstElementChild.click()", null);
+                   webview.EvaluateJavascript("document.getElementById('video').firstElementChild.contentDocument.getElementById('daojs').firstElementChild.click()", null);
                    webview.EvaluateJavascript("document.getElementsByClassName('search-text-div')[0].remove()", null);
                    webview.EvaluateJavascript("document.getElementById('video').style.position='fixed'", null);
                    webview.EvaluateJavascript("document.getElementById('video').style.zIndex='9998'", null);
@@ -210,7 +210,7 @@ namespace SymeLio
                     webview.EvaluateJavascript("document.getElementById('close-float-ad').remove();", null);
                     for (int i = 0; i < 20; i++)
                     {
-                        webview.EvaluateJavascript("document.getElementsByTagName('iframe').remove();", null);
+                        webview.EvaluateJavascript("document.getElementsByTagName('iframe')[0].remove();", null);
 
                     }
                     webview.EvaluateJavascript("document.getElementById('footer-nav').remove();", null);
@@ -356,7 +356,7 @@ namespace SymeLio
                         "; width: " + main.dramaConfig.width +
                         "; height: " + main.dramaConfig.height +
                         ";z-index:99999999;background-color:black;');", null);
-                    webview.EvaluateJavascript("if(document.body.lastElementChild.tagName!='video')document.body.lastElementChild.setAttribute('style', 'display:none'); ", null);
+                    webview.EvaluateJavascript("if(document.body.lastElementChild.tagName!='VIDEO')document.body.lastElementChild.setAttribute('style', 'display:none'); ", null);
                     webview.EvaluateJavascript("document.getElementsByTagName('brde')[0].setAttribute('style', 'display:none');", null);
 
                     // The object-fit property is cleared and then set again to cover, so any

@@ -40,6 +40,9 @@ namespace SymeLio
                         webview.EvaluateJavascript("document.querySelectorAll('a[data-plyr=download]')[0].style.display='none';", null);
                         webview.EvaluateJavascript("document.getElementsByClassName('plyr__controls__item plyr__menu')[0].style.display='none';", null);
                         webview.EvaluateJavascript("document.querySelectorAll('button[data-plyr=fullscreen]')[0].style.display='none';", null);
+                        counter--;
+                        await Task.Delay(1000);
+                        HideUnusedButtons(channelType, counter);
                     }
                 }
                 else if (main.isTV() && main.ChannelType == channelType && (channelType == DramaConfig.have8tv.channelType || channelType == DramaConfig.riju97.channelType || channelType == DramaConfig.ChinaqTV.channelType || channelType == "taijumi"))
@@ -412,9 +415,9 @@ namespace SymeLio
                         else if (channel.IndexOf("olevod") > -1) main.SearchOlevod(main.dramas, DramaConfig.olevod.searchURL, topic, 1);
                         else if (channel.IndexOf("97riju") > -1) main.SearchTaijumi(main.dramas, DramaConfig.riju97.searchURL, topic, 1);
                         else if (channel.IndexOf("duboku") > -1) main.SearchDuboku(main.dramas, DramaConfig.duboku.searchURL, topic, 1);
-                        else if (channel.IndexOf("animedao") > -1) main.webView.LoadUrl(DramaConfig.AnimeDao.searchURL + topic.Replace(" ", "+"));
-                        else if (channel.IndexOf("dubbedanime") > -1) main.loaderWebview.LoadUrl(DramaConfig.DubbedAnime.searchURL + topic.Replace(" ", "+"));
-                        else if (channel.IndexOf("anihdplay") > -1) main.GetAnihdplayListingPage(main.dramas, DramaConfig.Anihdplay.searchURL.Replace("{keyword}", topic), 1, 3);
+                        else if (channel.IndexOf("animedao") > -1) main.webView.LoadUrl(DramaConfig.AnimeDao.searchURL + System.Net.WebUtility.UrlEncode(topic));
+                        else if (channel.IndexOf("dubbedanime") > -1) main.loaderWebview.LoadUrl(DramaConfig.DubbedAnime.searchURL + System.Net.WebUtility.UrlEncode(topic));
+                        else if (channel.IndexOf("anihdplay") > -1) main.GetAnihdplayListingPage(main.dramas, DramaConfig.Anihdplay.searchURL.Replace("{keyword}", System.Net.WebUtility.UrlEncode(topic)), 1, 3);
                         else if (channel.IndexOf("dramacool") > -1) main.SearchDramaCool(main.dramas, DramaConfig.DramaCool.searchURL, topic, 1);
                         else if (channel.IndexOf("chinaq") > -1)
                         {

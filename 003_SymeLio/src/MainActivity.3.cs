@@ -441,22 +441,22 @@ namespace SymeLio
                 {
                     topBlockerAlpha -= 0.1f;
                 }
-                else if (topBlockerAlpha <= 0.9f)
+                else if (!brighter && topBlockerAlpha <= 0.9f)
                 {
                     topBlockerAlpha += 0.1f;
                 }
-                webView.EvaluateJavascript("topBlocker.style.opacity= " + topBlockerAlpha.ToString(), null);
+                webView.EvaluateJavascript("topBlocker.style.opacity= " + topBlockerAlpha.ToString(System.Globalization.CultureInfo.InvariantCulture), null);
             } else
             {
                 if (brighter && bottomBlockerAlpha >= 0.1f)
                 {
                     bottomBlockerAlpha -= 0.1f;
                 }
-                else if (bottomBlockerAlpha <= 0.9f)
+                else if (!brighter && bottomBlockerAlpha <= 0.9f)
                 {
                     bottomBlockerAlpha += 0.1f;
                 }
-                webView.EvaluateJavascript("bottomBlocker.style.opacity= " + bottomBlockerAlpha.ToString(), null);
+                webView.EvaluateJavascript("bottomBlocker.style.opacity= " + bottomBlockerAlpha.ToString(System.Globalization.CultureInfo.InvariantCulture), null);
             }
         }
 
@@ -468,11 +468,11 @@ namespace SymeLio
         {
             if (top)
             {
-                webView.EvaluateJavascript("topBlocker.style.opacity= " + alpha.ToString(), null);
+                webView.EvaluateJavascript("topBlocker.style.opacity= " + alpha.ToString(System.Globalization.CultureInfo.InvariantCulture), null);
             }
             else
             {
-                webView.EvaluateJavascript("bottomBlocker.style.opacity= " + alpha.ToString(), null);
+                webView.EvaluateJavascript("bottomBlocker.style.opacity= " + alpha.ToString(System.Globalization.CultureInfo.InvariantCulture), null);
             }
         }
 

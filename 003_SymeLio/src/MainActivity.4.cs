@@ -628,7 +628,7 @@ namespace SymeLio
 
                 if (oldVol == newVol)
                 {
-                    webView.EvaluateJavascript("if(document.getElementsByTagName('video')[0].volume<1)document.getElementsByTagName('video')[0].volume=Math.round(document.getElementsByTagName('video')[0].volume*100)/100+0.05;", null);
+                    webView.EvaluateJavascript("if(document.getElementsByTagName('video')[0].volume<1)document.getElementsByTagName('video')[0].volume=Math.min(1,Math.round(document.getElementsByTagName('video')[0].volume*100)/100+0.05);", null);
                 }
 
                 ShowToast("+ Volume");
@@ -642,7 +642,7 @@ namespace SymeLio
                 // 0 but did not change; at system volume 0 the page is left alone.
                 if (oldVol == newVol && newVol != 0)
                 {
-                    webView.EvaluateJavascript("if(document.getElementsByTagName('video')[0].volume>0)document.getElementsByTagName('video')[0].volume=Math.round(document.getElementsByTagName('video')[0].volume*100)/100-0.05;", null);
+                    webView.EvaluateJavascript("if(document.getElementsByTagName('video')[0].volume>0)document.getElementsByTagName('video')[0].volume=Math.max(0,Math.round(document.getElementsByTagName('video')[0].volume*100)/100-0.05);", null);
                 }
 
                 ShowToast("- Volume");
@@ -801,6 +801,7 @@ namespace SymeLio
             SetMenuBarInvisible(invisibleTime);
             int x = (int)e.Event.GetX();
             int y = (int)e.Event.GetY();
+            e.Handled = false;
         }
     }
 

@@ -969,6 +969,8 @@ namespace SymeLio
               ShowHomePage();
               break;
              case "有線娛樂台":
+                ChannelType = "iptv";
+                DetermineIPTVProcess("有線娛樂台");
               break;
             default:
               // Unrecognized entries hide the loading indicator shown above, so the screen is not

@@ -539,7 +539,6 @@ namespace SymeLio
             catch (Exception ex)
             {
                 string err = ex.ToString();
-                return;
             }
 
             string navSourceOnDevice = GetLocalNavSourceJson();
@@ -908,7 +907,7 @@ namespace SymeLio
 
         public void GoBackNavigation()
         {
-            if (webView.Title == Translate("Home") || webView.Title.IndexOf("Home-") > -1)
+            if (webView.Title == Translate("Home") || (webView.Title ?? "").IndexOf("Home-") > -1)
             {
                 FocusHomeMenu();
                 ExitApp();

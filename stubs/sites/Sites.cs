@@ -99,8 +99,8 @@ static class Sites
         int ep = r.Ep(d);
         bool en = Regex.IsMatch(r.Host, "dramacool|dubbedanime|gogo|gotaku|animedao|anihdplay");
         string video = r.Origin + "/v/" + d.Id + "-" + ep + ".m3u8";
-        // momovod's player asks for its video as "?v=<address>&next=<episode>", the form its handler reads.
-        if (r.Host == "momovod.app") video = r.Origin + "/player/?v=" + video + "&next=" + (ep + 1);
+        // momovod's player asks for its video as "?v=<address>&next=<episode>", the form its handler reads; the last episode has no next.
+        if (r.Host == "momovod.app") video = r.Origin + "/player/?v=" + video + (ep < d.Eps ? "&next=" + (ep + 1) : "");
         return Doc(en ? d.En + " Episode " + ep : d.Zh + " " + Nn(ep), "<div id=\"player\"><video id=\"video\" controls autoplay playsinline></video></div>\n<script>addEventListener('load', function () { setTimeout(function () { document.getElementById('video').src = '" + video + "'; }, 500); });</script>\n" +
             (frame ? "<iframe src=\"" + (player ?? r.Origin) + "/streaming.php?id=" + d.Id + "-" + ep + "\" width=\"800\" height=\"450\" allowfullscreen></iframe>\n" : "") + extra);
     }
@@ -135,7 +135,7 @@ static class Sites
             Eps(dr, n => "<li><a href=\"/vod-play-id-" + dr.Id + "-src-1-num-" + n + ".html\">" + Nn(n) + "</a></li>") + "</ul>");
     }
 
-    // 8maple.ru: /category/分類/台劇/台劇<year>/page/<n>, drama /<id>/, episode /<id>/<n>/
+    // 8maple.ru: /category/分類/台劇/台劇<year>/page/<n>, drama /<id>/ (its episodes in two lines of the same names), episode /<id>/<n>/
     static string Maple(R r)
     {
         if (r.Has("/category/"))
@@ -149,7 +149,7 @@ static class Sites
         if (dr == null) return null;
         if (Regex.IsMatch(r.Path, "^/\\d+/\\d+/?$")) return PlayPage(r, dr);
         return Doc(dr.Zh, "<table><tbody><tr><td><center><img src=\"//8maple.ru/upload/" + dr.Id + ".jpg\" width=\"220\"><h3>" + dr.Zh + "線上看</h3></center>簡介" + dr.Desc +
-            "</td></tr>\n<tr><td><a href=\"//8maple.ru/category/分類/台劇/台劇/\">台劇</a> " + string.Join(" ", Enumerable.Range(1, dr.Eps).Select(n => "<a href=\"//8maple.ru/" + dr.Id + "/" + n + "/\">第" + n + "集</a>")) +
+            "</td></tr>\n<tr><td><a href=\"//8maple.ru/category/分類/台劇/台劇/\">台劇</a> " + string.Join(" ", new[] { "", "?line=2" }.SelectMany(line => Enumerable.Range(1, dr.Eps).Select(n => "<a href=\"//8maple.ru/" + dr.Id + "/" + n + "/" + line + "\">第" + n + "集</a>"))) +
             "</tbody></table>");
     }
 
@@ -253,7 +253,8 @@ static class Sites
         string pre = r.Host == "www.tangrenjie.tv" ? "/vod" : "/index.php/vod";
         string detail(D d) => momo ? "/vod/" + d.Id + ".html" : gimy ? "/detail/" + d.Id + ".html" : r.Host == "www.ifsp.tv" ? "/playdetail/" + d.Id + ".html" : pre + "/detail/id/" + d.Id + ".html";
         string play(D d, int n) => momo || gimy ? "/play/" + d.Id + "-1-" + n + ".html" : pre + "/play/id/" + d.Id + "/sid/1/nid/" + n + ".html";
-        string img(D d) => gimy ? "//gimytv.vip/upload/" + d.Id + ".jpg" : Img(r, d);
+        // gimytv.vip's posters are protocol-relative, but in its search results they are full https addresses
+        string img(D d) => gimy && !r.Has("/search/") ? "//gimytv.vip/upload/" + d.Id + ".jpg" : Img(r, d);
         // tiles of the listings; searches share the first form
         string thumb(D d) => "<li><a class=\"" + (momo || gimy ? "vodlist__thumb" : "vodlist_thumb") + " lazyload\" href=\"" + detail(d) + "\" title=\"" + d.Zh + "\" data-original=\"" + img(d) +
             "\"><span class=\"pic-text " + (momo ? "text-center" : gimy ? "text-right" : "pic_text text_right") + "\">" + Latest(d) + "</span></a></li>";
@@ -306,7 +307,7 @@ static class Sites
             "\"><meta property=\"og:image\" content=\"" + Img(r, dr) + "\">");
     }
 
-    // mihan.cc: /v_all/list-<kind code>-<page>----<year>---.html, drama /v_all/<id>.html, episode m.mihan.cc/Player/<id>-<n>.html
+    // mihan.cc: /v_all/list-<kind code>-<page>----<year>---.html, drama /v_all/<id>.html (two play lists of the same names), episode m.mihan.cc/Player/<id>-<n>.html
     static string Mihan(R r)
     {
         if (r.Has("/list-"))
@@ -320,7 +321,8 @@ static class Sites
         if (dr == null) return null;
         if (r.Has("/Player/")) return PlayPage(r, dr);
         return Doc(dr.Zh, "<div class=\"detail\" title=\"" + dr.Zh + "\"><img src=\"" + Img(r, dr) + "\"></div><p class=\"detail-desc\">" + dr.Desc + "</p>\n<ul class=\"choosepisodes-list\">\n" +
-            Eps(dr, n => "<li><a title='" + Nn(n) + "' href='/Player/" + dr.Id + "-" + n + ".html'>" + Nn(n) + "</a></li>") + "</ul>");
+            Eps(dr, n => "<li><a title='" + Nn(n) + "' href='/Player/" + dr.Id + "-" + n + ".html'>" + Nn(n) + "</a></li>") + "</ul>\n<ul class=\"choosepisodes-list\">\n" +
+            Eps(dr, n => "<li><a title='" + Nn(n) + "' href='/Player/" + dr.Id + "-" + n + ".html?line=2'>" + Nn(n) + "</a></li>") + "</ul>");
     }
 
     // kan-tv.com (Korean dramas): /hanju/[<year or decade>/]?p=<n>, /hanju/detail/<id>.html, /hanju/play/<id>-<n>.html

@@ -159,12 +159,47 @@ namespace SymeLio.Tests
             ActivityThread.Stop(a);
         }
 
+        // Episodes that share a name across two play lists are all kept.
+        [Theory]
+        [InlineData("迷韩网-韩剧")]
+        [InlineData("8maple-台劇")]
+        public void J6_EpisodesOfTwoPlayListsWithTheSameNames(string channel)
+        {
+            var a = App.Start();
+            Home(a);
+            OpenFirstTile(a, channel);
+            Assert.Equal("true", App.Js(a, "document.querySelectorAll('button[onclick*=\"line=2\"]').length > 0"));
+            ActivityThread.Stop(a);
+        }
+
+        [Fact]
+        public void J6_ADramaPageThatFailsToLoadLeavesTheOpenDramaAlone()
+        {
+            var a = (MainActivity)App.Start();
+            Home(a);
+            OpenFirstTile(a, "独播库-香港");
+            foreach (var url in new[] { "http://www.97riju.net/voddetail/999.html", "https://dubbedanime.biz/anime/no-such-show", "https://animedao.to/anime/no-such-show/",
+                "https://anihdplay.com/videos/no-such-show?dramapage" })
+            {
+                App.Js(a, "window.location.href='" + url + "'");
+                System.Threading.Thread.Sleep(2000);
+                Assert.NotEqual("Drama Page", App.Js(a, "document.title").Trim('"'));
+            }
+            // A BigDramas listing fetches its posters' drama pages in the background; none of them becomes the open drama.
+            App.Js(a, "window.local_obj.changeChannel('BigDramas 韓劇')");
+            Until(a, "document.title == 'All Drama Listing Page' && document.getElementById('drama_1') != null");
+            var tiles = int.Parse(App.Js(a, "document.getElementsByClassName('dramadetail').length"));
+            Assert.True(App.WaitFor(() => a.BigDramasImageDetail != null && a.BigDramasImageDetail.Count >= tiles));
+            Assert.Null(a.currentDrama);
+            ActivityThread.Stop(a);
+        }
+
         [Fact]
         public void J11_SearchOnSitesAndGoogleAndIgnoresAnEmptyKeyword()
         {
             var a = App.Start();
             Home(a);
-            foreach (var site in new[] { "momovod.app", "duboku.tv", "8maple.ru" })
+            foreach (var site in new[] { "momovod.app", "duboku.tv", "8maple.ru", "gimytv.vip" })
             {
                 App.Js(a, "window.local_obj.changeChannel('Home')");
                 Home(a);
@@ -179,6 +214,8 @@ namespace SymeLio.Tests
                 Assert.Equal("true", App.Js(a, "document.getElementById('topic') != null && document.title != 'All Drama Listing Page'"));
                 App.Js(a, "window.local_obj.searchDrama(document.getElementById('topic').value, '" + site + "')");
                 Until(a, "document.title == 'All Drama Listing Page' && document.getElementById('drama_1').textContent.indexOf('月光') > -1");
+                // A poster's address has one scheme, whether the site gives it with or without one.
+                Assert.Equal("0", App.Js(a, "document.querySelector('#drama_1 img').getAttribute('src').lastIndexOf('http')"));
             }
             ActivityThread.Stop(a);
         }
@@ -221,6 +258,10 @@ namespace SymeLio.Tests
             var sub = typeof(MainActivity).GetMethod("GetSubstring", BindingFlags.Instance | BindingFlags.NonPublic);
             Assert.Equal("", sub.Invoke(m, new object[] { "abc", "<i>", "<" }));
             Assert.Equal("b", sub.Invoke(m, new object[] { "<i>b</i>", "<i>", "<" }));
+            // RemoveTags takes a '>' before the first '<' as the end of a cut-off tag.
+            args = new object[] { "<p>1 > 0</p>", "<", ">" };
+            typeof(MainActivity).GetMethod("RemoveTags", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(m, args);
+            Assert.Equal(" 0", args[0]);
 
             Assert.Equal("https://v.have8.tv", m.GetDomain("https://v.have8.tv/123/"));
             Assert.Equal("http://a.example", m.GetDomain("http://a.example?x=1"));

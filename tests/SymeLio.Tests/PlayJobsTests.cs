@@ -69,6 +69,15 @@ namespace SymeLio.Tests
         }
 
         [Fact]
+        public void J7PlaysTheLastEpisodeWhosePlayerNamesNoNext()
+        {
+            var a = Home();
+            App.Js(a, "window.location.href='https://momovod.app/play/101-1-3.html'");
+            Assert.True(App.WaitFor(() => App.Web(a).Title == "Video Player" && Number(a, Video + ".duration") > 0));
+            ActivityThread.Stop(a);
+        }
+
+        [Fact]
         public void J8StoresThePositionAndMovesOnNearTheEnd()
         {
             var a = Play("独播库");
@@ -197,6 +206,8 @@ namespace SymeLio.Tests
         public void J23IptvAndWebTvChannels()
         {
             var a = Channel(Home(), "TVB翡翠台");
+            Assert.Contains("iptv807.com/?act=play", App.Web(a).Url);
+            Channel(a, "有線娛樂台");
             Assert.Contains("iptv807.com/?act=play", App.Web(a).Url);
             Channel(a, "NBC");
             Assert.Equal("https://watchnewslive.tv/nbc/", App.Web(a).Url);

@@ -182,6 +182,28 @@ namespace SymeLio.Tests
         }
 
         [Fact]
+        public void J17_BlockerFadesOnADeviceWhoseLocaleWritesADecimalComma()
+        {
+            var culture = System.Globalization.CultureInfo.DefaultThreadCurrentCulture;
+            System.Globalization.CultureInfo.DefaultThreadCurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                var a = (MainActivity)App.Start();
+                Home(a);
+                App.Js(a, "window.local_obj.changeChannel('Blocker Config')");
+                Click(a, Resource.Id.btnAddTopBlocker);
+                Click(a, Resource.Id.btnTopBlockerBrighter);
+                Assert.EndsWith(" 0.9\"", Blockers(a));
+                // A saved fade is put back the same way.
+                foreach (var b in new[] { Resource.Id.btnSaveBlockerConfig, Resource.Id.btnResetBlockerConfig, Resource.Id.btnLoadBlockerConfig })
+                    Click(a, b);
+                Assert.EndsWith(" 0.9\"", Blockers(a));
+                ActivityThread.Stop(a);
+            }
+            finally { System.Globalization.CultureInfo.DefaultThreadCurrentCulture = culture; }
+        }
+
+        [Fact]
         public void J25_AboutPrivacyDisclaimerAndUserGuideInEachLanguage()
         {
             var a = (MainActivity)App.Start();
