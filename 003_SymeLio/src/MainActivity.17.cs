@@ -776,15 +776,14 @@ namespace SymeLio
                         if (url.IndexOf("?v=") > -1)
                         {
                             // Takes the text between "?v=" and "&next=", or to the end when no
-                            // "&next=" follows. For "p?v=a.m3u8&next=2" the start is 4 and the
-                            // length is 6, giving "a.m3u8".
-                            filePath = url.Substring(url.IndexOf("?v=") + 3, (url.IndexOf("&next=") > -1 ? url.IndexOf("&next=") : url.Length) - (url.IndexOf("?v=") + 3));
+                            // "&next=" follows. For "p?v=a.m3u8&next=2" this gives "a.m3u8".
+                            filePath = main.GetInnerHTML(url, "?v=", "&next=");
                         }
                         else if (url.IndexOf("?url=") > -1)
                         {
-                            // Same extraction as above, but the marker is 5 characters long:
+                            // Same extraction as above, after "?url=":
                             // "p?url=a.m3u8&next=2" gives "a.m3u8".
-                            filePath = url.Substring(url.IndexOf("?url=") + 5, (url.IndexOf("&next=") > -1 ? url.IndexOf("&next=") : url.Length) - (url.IndexOf("?url=") + 5));
+                            filePath = main.GetInnerHTML(url, "?url=", "&next=");
                         }
                         main.RunOnUiThread(() =>
                         {

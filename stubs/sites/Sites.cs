@@ -320,9 +320,8 @@ static class Sites
         var dr = r.Drama;
         if (dr == null) return null;
         if (r.Has("/Player/")) return PlayPage(r, dr);
-        return Doc(dr.Zh, "<div class=\"detail\" title=\"" + dr.Zh + "\"><img src=\"" + Img(r, dr) + "\"></div><p class=\"detail-desc\">" + dr.Desc + "</p>\n<ul class=\"choosepisodes-list\">\n" +
-            Eps(dr, n => "<li><a title='" + Nn(n) + "' href='/Player/" + dr.Id + "-" + n + ".html'>" + Nn(n) + "</a></li>") + "</ul>\n<ul class=\"choosepisodes-list\">\n" +
-            Eps(dr, n => "<li><a title='" + Nn(n) + "' href='/Player/" + dr.Id + "-" + n + ".html?line=2'>" + Nn(n) + "</a></li>") + "</ul>");
+        return Doc(dr.Zh, "<div class=\"detail\" title=\"" + dr.Zh + "\"><img src=\"" + Img(r, dr) + "\"></div><p class=\"detail-desc\">" + dr.Desc + "</p>" + string.Concat(new[] { "", "?line=2" }.Select(line =>
+            "\n<ul class=\"choosepisodes-list\">\n" + Eps(dr, n => "<li><a title='" + Nn(n) + "' href='/Player/" + dr.Id + "-" + n + ".html" + line + "'>" + Nn(n) + "</a></li>") + "</ul>")));
     }
 
     // kan-tv.com (Korean dramas): /hanju/[<year or decade>/]?p=<n>, /hanju/detail/<id>.html, /hanju/play/<id>-<n>.html
