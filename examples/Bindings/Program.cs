@@ -1,4 +1,4 @@
-// Example: calls the public calls of 001_Com and 002_ComLorvodorMediationsdk, which reach the Java side of
+// Example: calls the public calls of Com and 002_ComLorvodorMediationsdk, which reach the Java side of
 // their classes through the JNI stand-in, and prints what comes back.
 using System;
 using System.Collections.Generic;
@@ -17,7 +17,7 @@ using Types = Com.Lorvodor.Mediationsdk.Metadata.MetaData.MetaDataValueTypes;
 
 static string Show (string s) => s == null ? "null" : s == "" ? "\"\" (valid)" : "\"" + s + "\"";
 
-Console.WriteLine ("== 001_Com: AdColony adapter ==");
+Console.WriteLine ("== Com: AdColony adapter ==");
 AdColonyBundleBuilder.SetShowPrePopup (true);
 AdColonyBundleBuilder.SetShowPostPopup (false);
 var built = AdColonyBundleBuilder.Build ();

@@ -20,8 +20,8 @@ namespace SymeLio.Tests
 {
     public class BindingsTests
     {
-        // 001's assembly uses no type of the ad stand-ins, so nothing else loads the Java side of its classes (on a
-        // device it is in the APK): load it before a test calls 001.
+        // Com's assembly uses no type of the ad stand-ins, so nothing else loads the Java side of its classes (on a
+        // device it is in the APK): load it before a test calls Com.
         static BindingsTests () => System.Reflection.Assembly.Load ("AdSdks");
 
         static Bundle BundleOf (string key, string value)

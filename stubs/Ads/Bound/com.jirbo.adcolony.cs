@@ -1,4 +1,4 @@
-// Stand-in for the Java side of the AdColony mediation adapter bound in 001_Com (package com.jirbo.adcolony):
+// Stand-in for the Java side of the AdColony mediation adapter bound in Com (package com.jirbo.adcolony):
 // the popup flags and the Bundle built from them, and the zone list and zone choice read from the Bundles
 // it is given. Nothing is sent anywhere.
 using System.Collections.Generic;

@@ -20,7 +20,7 @@ namespace Com.Google.Ads.Mediation.Adcolony
 		public const string KeyZoneIds = "zone_ids";
 
 		/// <summary>
-		/// Built from the adapter's own Java package path, unlike the com/jirbo classes above.
+		/// Built from the adapter's own Java package path, com/google/ads/mediation/adcolony.
 		/// </summary>
 		internal static readonly global::Java.Interop.JniPeerMembers _members = new global::Android.Runtime.XAPeerMembers ("com/google/ads/mediation/adcolony/AdColonyAdapterUtils", typeof (AdColonyAdapterUtils));
 		internal static new IntPtr class_ref {
