@@ -61,7 +61,7 @@ namespace Com.Jirbo.Adcolony
 				JniArgumentValue* __args = stackalloc JniArgumentValue [2];
 				__args [0] = new JniArgumentValue (native_serverListOfZones);
 				// A null bundle is passed as a Java null rather than throwing here.
-				__args [1] = new JniArgumentValue (adRequestParams == null ? IntPtr.Zero : ((global::Java.Lang.Object) adRequestParams).Handle);
+				__args [1] = new JniArgumentValue (adRequestParams == null ? IntPtr.Zero : adRequestParams.Handle);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
 				// A Java null result comes back as a null string despite the non-nullable return
 				// type.
@@ -86,7 +86,7 @@ namespace Com.Jirbo.Adcolony
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				// Null is forwarded as a Java null; what the Java method does with it is up to the
 				// adapter.
-				__args [0] = new JniArgumentValue (serverParams == null ? IntPtr.Zero : ((global::Java.Lang.Object) serverParams).Handle);
+				__args [0] = new JniArgumentValue (serverParams == null ? IntPtr.Zero : serverParams.Handle);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
 				// The returned list wraps the Java ArrayList; edits go through JNI to the same
 				// Java object.
