@@ -20,7 +20,7 @@ using System.Linq;
 using Android.Media;
 using com.adcolony.sdk;
 using Android.Views;
-using Com.Lorvodor.Adapters.Adcolony;
+using Com.Ironsource.Adapters.Adcolony;
 using static Android.Renderscripts.Sampler;
 using static Android.Provider.MediaStore;
 using Android.Security.Identity;

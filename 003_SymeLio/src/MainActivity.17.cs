@@ -24,9 +24,9 @@ using Com.Adcolony.Sdk;
 using Android.Media;
 
 using Org.Json;
-using Com.Lorvodor.Mediationsdk;
-using Com.Lorvodor.Mediationsdk.Logger;
-using Com.Lorvodor.Mediationsdk.Model;
+using Com.Ironsource.Mediationsdk;
+using Com.Ironsource.Mediationsdk.Logger;
+using Com.Ironsource.Mediationsdk.Model;
 using Android.Icu.Util;
 
 using Android.Gms.Ads;
@@ -60,7 +60,7 @@ namespace SymeLio
 
 
 
-        private class MyIronSourceInterstitialListener : Java.Lang.Object, Com.Lorvodor.Mediationsdk.Sdk.IInterstitialListener
+        private class MyIronSourceInterstitialListener : Java.Lang.Object, Com.Ironsource.Mediationsdk.Sdk.IInterstitialListener
         {
             MainActivity main;
             public MyIronSourceInterstitialListener(MainActivity m)

@@ -19,11 +19,11 @@ using Xamarin.Essentials;
 using Android.Net;
 
 #if USE_IRONSOURCE
-	using Com.Lorvodor.Mediationsdk.Logger;
-	using Com.Lorvodor.Mediationsdk;
-	using Com.Lorvodor.Mediationsdk.Adunit.Adapter.Utility;
-	using Com.Lorvodor.Mediationsdk.Model;
-	using Com.Lorvodor.Mediationsdk.Sdk;
+	using Com.Ironsource.Mediationsdk.Logger;
+	using Com.Ironsource.Mediationsdk;
+	using Com.Ironsource.Mediationsdk.Adunit.Adapter.Utility;
+	using Com.Ironsource.Mediationsdk.Model;
+	using Com.Ironsource.Mediationsdk.Sdk;
 #endif
 
 namespace SymeLio

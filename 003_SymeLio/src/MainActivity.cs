@@ -24,11 +24,11 @@ using Android.Support.V4.App;
 using Android.Support.V7.App;
 
 //Ads
-using Com.Lorvodor.Mediationsdk;
-using Com.Lorvodor.Mediationsdk.Config;
-using Com.Lorvodor.Mediationsdk.Logger;
-using Com.Lorvodor.Mediationsdk.Sdk;
-using Com.Lorvodor.Mediationsdk.Utils;
+using Com.Ironsource.Mediationsdk;
+using Com.Ironsource.Mediationsdk.Config;
+using Com.Ironsource.Mediationsdk.Logger;
+using Com.Ironsource.Mediationsdk.Sdk;
+using Com.Ironsource.Mediationsdk.Utils;
 using Android.Gms.Ads;
 using Com.Adcolony.Sdk;
 using Android.Gms.Ads.Identifier;

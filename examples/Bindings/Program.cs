@@ -1,4 +1,4 @@
-// Example: calls the public calls of Com and 002_ComLorvodorMediationsdk, which reach the Java side of
+// Example: calls the public calls of Com and ComIronsourceMediationsdk, which reach the Java side of
 // their classes through the JNI stand-in, and prints what comes back.
 using System;
 using System.Collections.Generic;
@@ -7,13 +7,13 @@ using Android.Runtime;
 using Com.Google.Ads.Mediation.Adcolony;
 using Com.Iab.Omid.Library.Renritec.Adsession;
 using Com.Jirbo.Adcolony;
-using Com.Lorvodor.Mediationsdk;
-using Com.Lorvodor.Mediationsdk.Metadata;
-using Com.Lorvodor.Sdk.Analytics.Omid;
+using Com.Ironsource.Mediationsdk;
+using Com.Ironsource.Mediationsdk.Metadata;
+using Com.Ironsource.Sdk.Analytics.Omid;
 using Java.Interop;
 using Java.Util.Concurrent;
 using Org.Json;
-using Types = Com.Lorvodor.Mediationsdk.Metadata.MetaData.MetaDataValueTypes;
+using Types = Com.Ironsource.Mediationsdk.Metadata.MetaData.MetaDataValueTypes;
 
 static string Show (string s) => s == null ? "null" : s == "" ? "\"\" (valid)" : "\"" + s + "\"";
 
@@ -34,7 +34,7 @@ Console.WriteLine ($"AdColonyManager.Instance.GetZoneFromRequest(zones, no zone 
 Console.WriteLine ($"new AdColonyAdapterUtils(): {new AdColonyAdapterUtils ()}; keys {AdColonyAdapterUtils.KeyAppId}, {AdColonyAdapterUtils.KeyZoneId}, {AdColonyAdapterUtils.KeyZoneIds}");
 Console.WriteLine ($"new BuildConfig(): {new BuildConfig ()}; {BuildConfig.LibraryPackageName} {BuildConfig.VersionName} ({BuildConfig.VersionCode}) {BuildConfig.BuildType} debug={BuildConfig.Debug}");
 
-Console.WriteLine ("== 002_ComLorvodorMediationsdk ==");
+Console.WriteLine ("== ComIronsourceMediationsdk ==");
 var ccpa = new MetaData (MetaDataConstants.MetaDataCcpaKey, "true", Types.MetaDataValueBoolean);
 Console.WriteLine ($"new MetaData(do_not_sell, true, BOOLEAN): key={ccpa.MetaDataKey} value={ccpa.MetaDataValue} type={ccpa.MetaDataValueType}");
 var plain = new MetaData ("user_group", "gold");
@@ -64,9 +64,9 @@ OMIDManager.Activate (context);
 OMIDManager.StartSession (json, new Android.Webkit.WebView (context));
 OMIDManager.ImpressionOccurred ();
 OMIDManager.ImpressionOccurred ();
-Console.WriteLine ($"OMIDManager Activate, StartSession, ImpressionOccurred x2: session impressions={com.lorvodor.sdk.analytics.omid.OMIDManager.impressions}");
+Console.WriteLine ($"OMIDManager Activate, StartSession, ImpressionOccurred x2: session impressions={com.ironsource.sdk.analytics.omid.OMIDManager.impressions}");
 OMIDManager.FinishSession ();
-Console.WriteLine ($"OMIDManager.FinishSession(): session open={com.lorvodor.sdk.analytics.omid.OMIDManager.session != null}");
+Console.WriteLine ($"OMIDManager.FinishSession(): session open={com.ironsource.sdk.analytics.omid.OMIDManager.session != null}");
 
 // The SDK hands the app its auction handler and response items as Java objects.
 var javaHandler = new com.ironsource.mediationsdk.AuctionHandler ();
@@ -80,7 +80,7 @@ handler.ReportAuctionLose (new CopyOnWriteArrayList (), new ConcurrentHashMap ()
 Console.WriteLine ($"AuctionHandler.ReportLoadSuccess/ReportImpression/ReportAuctionLose: load successes [{string.Join (", ", javaHandler.loadSuccesses)}], impressions [{string.Join (", ", javaHandler.impressions)}], winner {javaHandler.winner}");
 
 // The listener implementor is internal: made here as the library makes it, then called from the Java side.
-var implementorType = typeof (AuctionHandler).Assembly.GetType ("Com.Lorvodor.Mediationsdk.IProgIsManagerListenerImplementor");
+var implementorType = typeof (AuctionHandler).Assembly.GetType ("Com.Ironsource.Mediationsdk.IProgIsManagerListenerImplementor");
 var listener = (Java.Lang.Object) Activator.CreateInstance (implementorType, "ad-manager");
 implementorType.GetField ("OnInterstitialAdReadyHandler").SetValue (listener, new EventHandler<InterstitialAdReadyEventArgs> ((sender, e) =>
     Console.WriteLine ($"IProgIsManagerListenerImplementor: InterstitialAdReady raised with sender={sender} instance={e.P0.InstanceName} p1={e.P1}")));

@@ -6,15 +6,15 @@ using Android.Runtime;
 using Com.Google.Ads.Mediation.Adcolony;
 using Com.Iab.Omid.Library.Renritec.Adsession;
 using Com.Jirbo.Adcolony;
-using Com.Lorvodor.Mediationsdk;
-using Com.Lorvodor.Mediationsdk.Logger;
-using Com.Lorvodor.Mediationsdk.Metadata;
-using Com.Lorvodor.Sdk.Analytics.Omid;
+using Com.Ironsource.Mediationsdk;
+using Com.Ironsource.Mediationsdk.Logger;
+using Com.Ironsource.Mediationsdk.Metadata;
+using Com.Ironsource.Sdk.Analytics.Omid;
 using Java.Interop;
 using Java.Util.Concurrent;
 using Org.Json;
 using Xunit;
-using Types = Com.Lorvodor.Mediationsdk.Metadata.MetaData.MetaDataValueTypes;
+using Types = Com.Ironsource.Mediationsdk.Metadata.MetaData.MetaDataValueTypes;
 
 namespace SymeLio.Tests
 {
@@ -75,7 +75,7 @@ namespace SymeLio.Tests
             OMIDManager.Activate (context);
             OMIDManager.StartSession (json, new Android.Webkit.WebView (context));
             OMIDManager.ImpressionOccurred ();
-            Assert.Equal (1, com.lorvodor.sdk.analytics.omid.OMIDManager.impressions);
+            Assert.Equal (1, com.ironsource.sdk.analytics.omid.OMIDManager.impressions);
             OMIDManager.FinishSession ();
             Assert.Throws<InvalidOperationException> (() => OMIDManager.ImpressionOccurred ());
 
@@ -120,7 +120,7 @@ namespace SymeLio.Tests
         [Fact]
         public void ListenerImplementorRaisesHandlersWithStoredSender ()
         {
-            var type = typeof (AuctionHandler).Assembly.GetType ("Com.Lorvodor.Mediationsdk.IProgIsManagerListenerImplementor");
+            var type = typeof (AuctionHandler).Assembly.GetType ("Com.Ironsource.Mediationsdk.IProgIsManagerListenerImplementor");
             var sender = new object ();
             var listener = (Java.Lang.Object) Activator.CreateInstance (type, sender);
             var seen = new List<string> ();

@@ -1,13 +1,13 @@
 // Stand-in for the managed API of the IronSource mediation SDK that the app uses
-// (Com.Lorvodor.Mediationsdk.IronSource, Config.ConfigFile, Utils.IronSourceUtils, Sdk.IInterstitialListener).
+// (Com.Ironsource.Mediationsdk.IronSource, Config.ConfigFile, Utils.IronSourceUtils, Sdk.IInterstitialListener).
 // It never fills an ad: a load or show is answered, asynchronously, with "no fill" to the listener.
 using System.Threading;
 using System.Threading.Tasks;
 using Android.App;
-using Com.Lorvodor.Mediationsdk.Logger;
-using Com.Lorvodor.Mediationsdk.Sdk;
+using Com.Ironsource.Mediationsdk.Logger;
+using Com.Ironsource.Mediationsdk.Sdk;
 
-namespace Com.Lorvodor.Mediationsdk
+namespace Com.Ironsource.Mediationsdk
 {
     public static class IronSource
     {
@@ -54,7 +54,7 @@ namespace Com.Lorvodor.Mediationsdk
     }
 }
 
-namespace Com.Lorvodor.Mediationsdk.Sdk
+namespace Com.Ironsource.Mediationsdk.Sdk
 {
     public interface IInterstitialListener
     {
@@ -68,7 +68,7 @@ namespace Com.Lorvodor.Mediationsdk.Sdk
     }
 }
 
-namespace Com.Lorvodor.Mediationsdk.Config
+namespace Com.Ironsource.Mediationsdk.Config
 {
     public class ConfigFile
     {
@@ -86,7 +86,7 @@ namespace Com.Lorvodor.Mediationsdk.Config
     }
 }
 
-namespace Com.Lorvodor.Mediationsdk.Utils
+namespace Com.Ironsource.Mediationsdk.Utils
 {
     public static class IronSourceUtils
     {

@@ -5,8 +5,8 @@ namespace com.adcolony.sdk { internal static class Namespace { } }
 namespace IronSourceSDK { internal static class Namespace { } }
 namespace Com.AdColony.AdColonyLib { public static class AdColonyAdSize { } }
 namespace Com.AdColony.AdColonyAdDetail { internal static class Namespace { } }
-namespace Com.Lorvodor.Adapters.Adcolony { internal static class Namespace { } }
-namespace Com.Lorvodor.Mediationsdk.Model { internal static class Namespace { } }
+namespace Com.Ironsource.Adapters.Adcolony { internal static class Namespace { } }
+namespace Com.Ironsource.Mediationsdk.Model { internal static class Namespace { } }
 namespace Com.IronSource.Adqualitysdk.Sdk { internal static class Namespace { } }
 namespace Com.Google.Android.Gms.Ads { internal static class Namespace { } }
 namespace Com.Google.Android.Gms.Ads.Interstitial { internal static class Namespace { } }

@@ -1,12 +1,12 @@
-// Stand-in for the managed types of the bound mediation SDK that 002 and the app use: the progressive
+// Stand-in for the managed types of the bound mediation SDK that ComIronsourceMediationsdk and the app use: the progressive
 // interstitial listener interface (its methods registered with their Java names, so that a Java call on
 // the listener's wrapper reaches the managed implementation), the smash (one ad network instance) and the
 // error it reports.
 using System;
 using Android.Runtime;
-using Com.Lorvodor.Mediationsdk.Logger;
+using Com.Ironsource.Mediationsdk.Logger;
 
-namespace Com.Lorvodor.Mediationsdk
+namespace Com.Ironsource.Mediationsdk
 {
     [Register ("com/ironsource/mediationsdk/ProgIsManagerListener", DoNotGenerateAcw = true)]
     public interface IProgIsManagerListener
@@ -49,7 +49,7 @@ namespace Com.Lorvodor.Mediationsdk
     }
 }
 
-namespace Com.Lorvodor.Mediationsdk.Logger
+namespace Com.Ironsource.Mediationsdk.Logger
 {
     [Register ("com/ironsource/mediationsdk/logger/IronSourceError", DoNotGenerateAcw = true)]
     public class IronSourceError : Java.Lang.Object

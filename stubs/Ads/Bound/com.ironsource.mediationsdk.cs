@@ -1,4 +1,4 @@
-// Stand-in for the Java side of the mediation SDK's auction classes bound in 002 (package
+// Stand-in for the Java side of the mediation SDK's auction classes bound in ComIronsourceMediationsdk (package
 // com.ironsource.mediationsdk): the handler keeps each auction request and report it is given; no
 // auction server is reached.
 using System.Collections.Generic;

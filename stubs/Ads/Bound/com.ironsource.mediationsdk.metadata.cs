@@ -1,13 +1,13 @@
-// Stand-in for the Java side of the metadata classes bound in 002 (package com.lorvodor.mediationsdk.metadata):
+// Stand-in for the Java side of the metadata classes bound in ComIronsourceMediationsdk (package com.ironsource.mediationsdk.metadata):
 // a key/value/type triple, the value-type enum, and the checks and formatting of metadata keys and values.
 using System;
 using System.Globalization;
 using System.Linq;
 using Android.Runtime;
 
-namespace com.lorvodor.mediationsdk.metadata
+namespace com.ironsource.mediationsdk.metadata
 {
-    [Register ("com/lorvodor/mediationsdk/metadata/MetaData")]
+    [Register ("com/ironsource/mediationsdk/metadata/MetaData")]
     public class MetaData
     {
         readonly string key, value;
@@ -28,7 +28,7 @@ namespace com.lorvodor.mediationsdk.metadata
 
         public override string ToString () => key + "=" + value + " (" + valueType + ")";
 
-        [Register ("com/lorvodor/mediationsdk/metadata/MetaData$MetaDataValueTypes")]
+        [Register ("com/ironsource/mediationsdk/metadata/MetaData$MetaDataValueTypes")]
         public sealed class MetaDataValueTypes
         {
             public static readonly MetaDataValueTypes META_DATA_VALUE_STRING = new MetaDataValueTypes ("META_DATA_VALUE_STRING"),
@@ -41,7 +41,7 @@ namespace com.lorvodor.mediationsdk.metadata
             MetaDataValueTypes (string name) { this.name = name; }
 
             public static MetaDataValueTypes valueOf (string name) =>
-                all.FirstOrDefault (t => t.name == name) ?? throw new ArgumentException ("No enum constant com.lorvodor.mediationsdk.metadata.MetaData.MetaDataValueTypes." + name);
+                all.FirstOrDefault (t => t.name == name) ?? throw new ArgumentException ("No enum constant com.ironsource.mediationsdk.metadata.MetaData.MetaDataValueTypes." + name);
 
             public static object [] values () => all.ToArray<object> ();
 
@@ -49,7 +49,7 @@ namespace com.lorvodor.mediationsdk.metadata
         }
     }
 
-    [Register ("com/lorvodor/mediationsdk/metadata/MetaDataConstants")]
+    [Register ("com/ironsource/mediationsdk/metadata/MetaDataConstants")]
     public class MetaDataConstants
     {
         public const string META_DATA_CCPA_KEY = "do_not_sell";
@@ -59,7 +59,7 @@ namespace com.lorvodor.mediationsdk.metadata
 
     /// <summary>A key or value is valid when it is not empty; the validity checks answer "" when valid, else the
     /// reason. The CCPA key takes a boolean value, "true" or "false".</summary>
-    [Register ("com/lorvodor/mediationsdk/metadata/MetaDataUtils")]
+    [Register ("com/ironsource/mediationsdk/metadata/MetaDataUtils")]
     public class MetaDataUtils
     {
         public static string checkMetaDataKeyValidity (string key) => string.IsNullOrEmpty (key) ? "the key is empty" : "";

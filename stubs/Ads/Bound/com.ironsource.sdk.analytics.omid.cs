@@ -1,4 +1,4 @@
-// Stand-in for the Java side of the OMID manager bound in 002 (package com.lorvodor.sdk.analytics.omid) and
+// Stand-in for the Java side of the OMID manager bound in ComIronsourceMediationsdk (package com.ironsource.sdk.analytics.omid) and
 // of the OMID Owner enum it uses: activation, one measurement session at a time opened from JSON options
 // on a WebView, and its impressions counted. No measurement is sent anywhere.
 using System;
@@ -9,9 +9,9 @@ using Android.Webkit;
 using com.iab.omid.library.renritec.adsession;
 using Org.Json;
 
-namespace com.lorvodor.sdk.analytics.omid
+namespace com.ironsource.sdk.analytics.omid
 {
-    [Register ("com/lorvodor/sdk/analytics/omid/OMIDManager")]
+    [Register ("com/ironsource/sdk/analytics/omid/OMIDManager")]
     public class OMIDManager
     {
         public static bool activated;
@@ -42,7 +42,7 @@ namespace com.lorvodor.sdk.analytics.omid
             sessionWebView = null;
         }
 
-        [Register ("com/lorvodor/sdk/analytics/omid/OMIDManager$OMIDOptions")]
+        [Register ("com/ironsource/sdk/analytics/omid/OMIDManager$OMIDOptions")]
         public class OMIDOptions
         {
             public bool isolateVerificationScripts;

@@ -1,5 +1,5 @@
 // Stand-in for Java.Util.Concurrent.CopyOnWriteArrayList and ConcurrentHashMap of Mono.Android: the
-// collections the mediation binding (002) hands to the auction handler; nothing reads into them.
+// collections the mediation binding (ComIronsourceMediationsdk) hands to the auction handler; nothing reads into them.
 using System;
 using Android.Runtime;
 

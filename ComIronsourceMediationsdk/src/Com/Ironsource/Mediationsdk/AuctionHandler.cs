@@ -4,7 +4,7 @@ using System.Runtime.CompilerServices;
 using Android.Runtime;
 using Java.Interop;
 
-namespace Com.Lorvodor.Mediationsdk {
+namespace Com.Ironsource.Mediationsdk {
 
 	// Metadata.xml XPath class reference: path="/api/package[@name='com.ironsource.mediationsdk']/class[@name='AuctionHandler']"
 	[global::Android.Runtime.Register ("com/ironsource/mediationsdk/AuctionHandler", DoNotGenerateAcw=true)]
@@ -66,7 +66,7 @@ namespace Com.Lorvodor.Mediationsdk {
 		/// </summary>
 		static unsafe void n_ExecuteAuction_Landroid_content_Context_Ljava_util_Map_Ljava_util_List_I (IntPtr jnienv, IntPtr native__this, IntPtr native_context, IntPtr native_bidders, IntPtr native_nonBidders, int sessionDepth)
 		{
-			global::Com.Lorvodor.Mediationsdk.AuctionHandler __this = global::Java.Lang.Object.GetObject<global::Com.Lorvodor.Mediationsdk.AuctionHandler> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Ironsource.Mediationsdk.AuctionHandler __this = global::Java.Lang.Object.GetObject<global::Com.Ironsource.Mediationsdk.AuctionHandler> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			global::Android.Content.Context context = global::Java.Lang.Object.GetObject<global::Android.Content.Context> (native_context, JniHandleOwnership.DoNotTransfer);
 			// Wraps the Java map and list without copying them, so changes on one side are visible
 			// on the other.
@@ -86,7 +86,7 @@ namespace Com.Lorvodor.Mediationsdk {
 				// The order of arguments must match the JNI signature: Context, Map, List, int.
 				JniArgumentValue* __args = stackalloc JniArgumentValue [4];
 				// A null context is passed to Java as a null reference, not rejected.
-				__args [0] = new JniArgumentValue ((context == null) ? IntPtr.Zero : ((global::Java.Lang.Object) context).Handle);
+				__args [0] = new JniArgumentValue ((context == null) ? IntPtr.Zero : context.Handle);
 				__args [1] = new JniArgumentValue (native_bidders);
 				__args [2] = new JniArgumentValue (native_nonBidders);
 				__args [3] = new JniArgumentValue (sessionDepth);
@@ -121,10 +121,10 @@ namespace Com.Lorvodor.Mediationsdk {
 		/// </summary>
 		static void n_ReportAuctionLose_Ljava_util_concurrent_CopyOnWriteArrayList_Ljava_util_concurrent_ConcurrentHashMap_Lcom_ironsource_mediationsdk_AuctionResponseItem_ (IntPtr jnienv, IntPtr native__this, IntPtr native_waterfall, IntPtr native_waterfallServerData, IntPtr native_winnerInstance)
 		{
-			global::Com.Lorvodor.Mediationsdk.AuctionHandler __this = global::Java.Lang.Object.GetObject<global::Com.Lorvodor.Mediationsdk.AuctionHandler> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Ironsource.Mediationsdk.AuctionHandler __this = global::Java.Lang.Object.GetObject<global::Com.Ironsource.Mediationsdk.AuctionHandler> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			global::Java.Util.Concurrent.CopyOnWriteArrayList waterfall = global::Java.Lang.Object.GetObject<global::Java.Util.Concurrent.CopyOnWriteArrayList> (native_waterfall, JniHandleOwnership.DoNotTransfer);
 			global::Java.Util.Concurrent.ConcurrentHashMap waterfallServerData = global::Java.Lang.Object.GetObject<global::Java.Util.Concurrent.ConcurrentHashMap> (native_waterfallServerData, JniHandleOwnership.DoNotTransfer);
-			global::Com.Lorvodor.Mediationsdk.AuctionResponseItem winnerInstance = global::Java.Lang.Object.GetObject<global::Com.Lorvodor.Mediationsdk.AuctionResponseItem> (native_winnerInstance, JniHandleOwnership.DoNotTransfer);
+			global::Com.Ironsource.Mediationsdk.AuctionResponseItem winnerInstance = global::Java.Lang.Object.GetObject<global::Com.Ironsource.Mediationsdk.AuctionResponseItem> (native_winnerInstance, JniHandleOwnership.DoNotTransfer);
 			__this.ReportAuctionLose (waterfall, waterfallServerData, winnerInstance);
 		}
 
@@ -133,13 +133,13 @@ namespace Com.Lorvodor.Mediationsdk {
 		/// so no conversion or local reference cleanup is needed.
 		/// </summary>
 		[global::Android.Runtime.RegisterAttribute ("reportAuctionLose", "(Ljava/util/concurrent/CopyOnWriteArrayList;Ljava/util/concurrent/ConcurrentHashMap;Lcom/ironsource/mediationsdk/AuctionResponseItem;)V", "GetReportAuctionLose_Ljava_util_concurrent_CopyOnWriteArrayList_Ljava_util_concurrent_ConcurrentHashMap_Lcom_ironsource_mediationsdk_AuctionResponseItem_Handler")]
-		public virtual unsafe void ReportAuctionLose (global::Java.Util.Concurrent.CopyOnWriteArrayList waterfall, global::Java.Util.Concurrent.ConcurrentHashMap waterfallServerData, global::Com.Lorvodor.Mediationsdk.AuctionResponseItem winnerInstance)
+		public virtual unsafe void ReportAuctionLose (global::Java.Util.Concurrent.CopyOnWriteArrayList waterfall, global::Java.Util.Concurrent.ConcurrentHashMap waterfallServerData, global::Com.Ironsource.Mediationsdk.AuctionResponseItem winnerInstance)
 		{
 			// Three slots: waterfall, server data, winner, in signature order.
 			JniArgumentValue* __args = stackalloc JniArgumentValue [3];
 			// Each null argument becomes a null Java reference; Java decides how to treat it.
-			__args [0] = new JniArgumentValue ((waterfall == null) ? IntPtr.Zero : ((global::Java.Lang.Object) waterfall).Handle);
-			__args [1] = new JniArgumentValue ((waterfallServerData == null) ? IntPtr.Zero : ((global::Java.Lang.Object) waterfallServerData).Handle);
+			__args [0] = new JniArgumentValue ((waterfall == null) ? IntPtr.Zero : waterfall.Handle);
+			__args [1] = new JniArgumentValue ((waterfallServerData == null) ? IntPtr.Zero : waterfallServerData.Handle);
 			__args [2] = new JniArgumentValue ((winnerInstance == null) ? IntPtr.Zero : winnerInstance.Handle);
 			_members.InstanceMethods.InvokeVirtualVoidMethod ("reportAuctionLose.(Ljava/util/concurrent/CopyOnWriteArrayList;Ljava/util/concurrent/ConcurrentHashMap;Lcom/ironsource/mediationsdk/AuctionResponseItem;)V", this, __args);
 			// Without these, the wrappers could be collected while Java still used their handles.
@@ -163,8 +163,8 @@ namespace Com.Lorvodor.Mediationsdk {
 		/// </summary>
 		static void n_ReportImpression_Lcom_ironsource_mediationsdk_AuctionResponseItem_ (IntPtr jnienv, IntPtr native__this, IntPtr native_responseItem)
 		{
-			global::Com.Lorvodor.Mediationsdk.AuctionHandler __this = global::Java.Lang.Object.GetObject<global::Com.Lorvodor.Mediationsdk.AuctionHandler> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			global::Com.Lorvodor.Mediationsdk.AuctionResponseItem responseItem = global::Java.Lang.Object.GetObject<global::Com.Lorvodor.Mediationsdk.AuctionResponseItem> (native_responseItem, JniHandleOwnership.DoNotTransfer);
+			global::Com.Ironsource.Mediationsdk.AuctionHandler __this = global::Java.Lang.Object.GetObject<global::Com.Ironsource.Mediationsdk.AuctionHandler> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Ironsource.Mediationsdk.AuctionResponseItem responseItem = global::Java.Lang.Object.GetObject<global::Com.Ironsource.Mediationsdk.AuctionResponseItem> (native_responseItem, JniHandleOwnership.DoNotTransfer);
 			__this.ReportImpression (responseItem);
 		}
 
@@ -172,7 +172,7 @@ namespace Com.Lorvodor.Mediationsdk {
 		/// Forwards an impression for one auction response item to the Java implementation.
 		/// </summary>
 		[global::Android.Runtime.RegisterAttribute ("reportImpression", "(Lcom/ironsource/mediationsdk/AuctionResponseItem;)V", "GetReportImpression_Lcom_ironsource_mediationsdk_AuctionResponseItem_Handler")]
-		public virtual unsafe void ReportImpression (global::Com.Lorvodor.Mediationsdk.AuctionResponseItem responseItem)
+		public virtual unsafe void ReportImpression (global::Com.Ironsource.Mediationsdk.AuctionResponseItem responseItem)
 		{
 			JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 			__args [0] = new JniArgumentValue ((responseItem == null) ? IntPtr.Zero : responseItem.Handle);
@@ -196,8 +196,8 @@ namespace Com.Lorvodor.Mediationsdk {
 		/// </summary>
 		static void n_ReportLoadSuccess_Lcom_ironsource_mediationsdk_AuctionResponseItem_ (IntPtr jnienv, IntPtr native__this, IntPtr native_responseItem)
 		{
-			global::Com.Lorvodor.Mediationsdk.AuctionHandler __this = global::Java.Lang.Object.GetObject<global::Com.Lorvodor.Mediationsdk.AuctionHandler> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			global::Com.Lorvodor.Mediationsdk.AuctionResponseItem responseItem = global::Java.Lang.Object.GetObject<global::Com.Lorvodor.Mediationsdk.AuctionResponseItem> (native_responseItem, JniHandleOwnership.DoNotTransfer);
+			global::Com.Ironsource.Mediationsdk.AuctionHandler __this = global::Java.Lang.Object.GetObject<global::Com.Ironsource.Mediationsdk.AuctionHandler> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Ironsource.Mediationsdk.AuctionResponseItem responseItem = global::Java.Lang.Object.GetObject<global::Com.Ironsource.Mediationsdk.AuctionResponseItem> (native_responseItem, JniHandleOwnership.DoNotTransfer);
 			__this.ReportLoadSuccess (responseItem);
 		}
 
@@ -206,7 +206,7 @@ namespace Com.Lorvodor.Mediationsdk {
 		/// null.
 		/// </summary>
 		[global::Android.Runtime.RegisterAttribute ("reportLoadSuccess", "(Lcom/ironsource/mediationsdk/AuctionResponseItem;)V", "GetReportLoadSuccess_Lcom_ironsource_mediationsdk_AuctionResponseItem_Handler")]
-		public virtual unsafe void ReportLoadSuccess (global::Com.Lorvodor.Mediationsdk.AuctionResponseItem responseItem)
+		public virtual unsafe void ReportLoadSuccess (global::Com.Ironsource.Mediationsdk.AuctionResponseItem responseItem)
 		{
 			JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 			__args [0] = new JniArgumentValue ((responseItem == null) ? IntPtr.Zero : responseItem.Handle);

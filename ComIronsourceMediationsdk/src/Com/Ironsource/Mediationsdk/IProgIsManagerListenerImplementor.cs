@@ -3,13 +3,13 @@ using System.Runtime.CompilerServices;
 using Android.Runtime;
 using Java.Interop;
 
-namespace Com.Lorvodor.Mediationsdk {
+namespace Com.Ironsource.Mediationsdk {
     /// <summary>
     /// Java-callable peer for the listener interface; each Java callback is turned into a managed
     /// event raised with the stored sender.
     /// </summary>
     [global::Android.Runtime.RegisterAttribute ("mono/com/ironsource/mediationsdk/ProgIsManagerListenerImplementor")]
-    internal sealed class IProgIsManagerListenerImplementor : global::Java.Lang.Object, global::Com.Lorvodor.Mediationsdk.IProgIsManagerListener {
+    internal sealed class IProgIsManagerListenerImplementor : global::Java.Lang.Object, global::Com.Ironsource.Mediationsdk.IProgIsManagerListener {
 
 
         /// <summary>
@@ -39,11 +39,11 @@ namespace Com.Lorvodor.Mediationsdk {
         {
             // Must run before any callback can arrive, because it finishes linking the Java
             // instance to this managed object.
-            global::Android.Runtime.JNIEnv.FinishCreateInstance (((global::Java.Lang.Object) this).Handle, "()V");
+            global::Android.Runtime.JNIEnv.FinishCreateInstance (this.Handle, "()V");
             this.sender = sender;
         }
 
-        public void OnInterstitialAdClicked (global::Com.Lorvodor.Mediationsdk.ProgIsSmash p0)
+        public void OnInterstitialAdClicked (global::Com.Ironsource.Mediationsdk.ProgIsSmash p0)
         {
             // Copied to a local first so that a subscriber removed on another thread between the
             // null check and the call cannot cause a null invocation.
@@ -52,7 +52,7 @@ namespace Com.Lorvodor.Mediationsdk {
                 __h (sender, new InterstitialAdClickedEventArgs (p0));
         }
 
-        public void OnInterstitialAdClosed (global::Com.Lorvodor.Mediationsdk.ProgIsSmash p0)
+        public void OnInterstitialAdClosed (global::Com.Ironsource.Mediationsdk.ProgIsSmash p0)
         {
             var __h = OnInterstitialAdClosedHandler;
             if (__h != null)
@@ -62,56 +62,56 @@ namespace Com.Lorvodor.Mediationsdk {
         /// <summary>
         /// The long argument is forwarded as it arrives; no unit or range is checked here.
         /// </summary>
-        public void OnInterstitialAdLoadFailed (global::Com.Lorvodor.Mediationsdk.Logger.IronSourceError p0, global::Com.Lorvodor.Mediationsdk.ProgIsSmash p1, long p2)
+        public void OnInterstitialAdLoadFailed (global::Com.Ironsource.Mediationsdk.Logger.IronSourceError p0, global::Com.Ironsource.Mediationsdk.ProgIsSmash p1, long p2)
         {
             var __h = OnInterstitialAdLoadFailedHandler;
             if (__h != null)
                 __h (sender, new InterstitialAdLoadFailedEventArgs (p0, p1, p2));
         }
 
-        public void OnInterstitialAdOpened (global::Com.Lorvodor.Mediationsdk.ProgIsSmash p0)
+        public void OnInterstitialAdOpened (global::Com.Ironsource.Mediationsdk.ProgIsSmash p0)
         {
             var __h = OnInterstitialAdOpenedHandler;
             if (__h != null)
                 __h (sender, new InterstitialAdOpenedEventArgs (p0));
         }
 
-        public void OnInterstitialAdReady (global::Com.Lorvodor.Mediationsdk.ProgIsSmash p0, long p1)
+        public void OnInterstitialAdReady (global::Com.Ironsource.Mediationsdk.ProgIsSmash p0, long p1)
         {
             var __h = OnInterstitialAdReadyHandler;
             if (__h != null)
                 __h (sender, new InterstitialAdReadyEventArgs (p0, p1));
         }
 
-        public void OnInterstitialAdShowFailed (global::Com.Lorvodor.Mediationsdk.Logger.IronSourceError p0, global::Com.Lorvodor.Mediationsdk.ProgIsSmash p1)
+        public void OnInterstitialAdShowFailed (global::Com.Ironsource.Mediationsdk.Logger.IronSourceError p0, global::Com.Ironsource.Mediationsdk.ProgIsSmash p1)
         {
             var __h = OnInterstitialAdShowFailedHandler;
             if (__h != null)
                 __h (sender, new InterstitialAdShowFailedEventArgs (p0, p1));
         }
 
-        public void OnInterstitialAdShowSucceeded (global::Com.Lorvodor.Mediationsdk.ProgIsSmash p0)
+        public void OnInterstitialAdShowSucceeded (global::Com.Ironsource.Mediationsdk.ProgIsSmash p0)
         {
             var __h = OnInterstitialAdShowSucceededHandler;
             if (__h != null)
                 __h (sender, new InterstitialAdShowSucceededEventArgs (p0));
         }
 
-        public void OnInterstitialAdVisible (global::Com.Lorvodor.Mediationsdk.ProgIsSmash p0)
+        public void OnInterstitialAdVisible (global::Com.Ironsource.Mediationsdk.ProgIsSmash p0)
         {
             var __h = OnInterstitialAdVisibleHandler;
             if (__h != null)
                 __h (sender, new InterstitialAdVisibleEventArgs (p0));
         }
 
-        public void OnInterstitialInitFailed (global::Com.Lorvodor.Mediationsdk.Logger.IronSourceError p0, global::Com.Lorvodor.Mediationsdk.ProgIsSmash p1)
+        public void OnInterstitialInitFailed (global::Com.Ironsource.Mediationsdk.Logger.IronSourceError p0, global::Com.Ironsource.Mediationsdk.ProgIsSmash p1)
         {
             var __h = OnInterstitialInitFailedHandler;
             if (__h != null)
                 __h (sender, new InterstitialInitFailedEventArgs (p0, p1));
         }
 
-        public void OnInterstitialInitSuccess (global::Com.Lorvodor.Mediationsdk.ProgIsSmash p0)
+        public void OnInterstitialInitSuccess (global::Com.Ironsource.Mediationsdk.ProgIsSmash p0)
         {
             var __h = OnInterstitialInitSuccessHandler;
             if (__h != null)

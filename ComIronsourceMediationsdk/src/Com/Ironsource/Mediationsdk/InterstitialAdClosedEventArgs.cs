@@ -1,4 +1,4 @@
-namespace Com.Lorvodor.Mediationsdk {
+namespace Com.Ironsource.Mediationsdk {
     /// <summary>
     /// Holds the instance whose ad was closed.
     /// </summary>

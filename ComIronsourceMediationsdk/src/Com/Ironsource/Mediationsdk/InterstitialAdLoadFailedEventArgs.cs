@@ -1,18 +1,18 @@
-namespace Com.Lorvodor.Mediationsdk {
+namespace Com.Ironsource.Mediationsdk {
     /// <summary>
     /// Holds the load error, the instance that failed and the long argument, in Java callback
     /// argument order.
     /// </summary>
     public class InterstitialAdLoadFailedEventArgs : System.EventArgs {
-        private Com.Lorvodor.Mediationsdk.Logger.IronSourceError p0;
+        private Com.Ironsource.Mediationsdk.Logger.IronSourceError p0;
         private ProgIsSmash p1;
         private long p2;
-        public InterstitialAdLoadFailedEventArgs(Com.Lorvodor.Mediationsdk.Logger.IronSourceError p0, ProgIsSmash p1, long p2) {
+        public InterstitialAdLoadFailedEventArgs(Com.Ironsource.Mediationsdk.Logger.IronSourceError p0, ProgIsSmash p1, long p2) {
             this.p0 = p0;
             this.p1 = p1;
             this.p2 = p2;
         }
-        public Com.Lorvodor.Mediationsdk.Logger.IronSourceError P0 {
+        public Com.Ironsource.Mediationsdk.Logger.IronSourceError P0 {
             get {
                 return p0;
             }

@@ -1,4 +1,4 @@
-namespace Com.Lorvodor.Mediationsdk {
+namespace Com.Ironsource.Mediationsdk {
     /// <summary>
     /// Carries the arguments of an ad-ready callback unchanged; P0 and P1 keep the positional names
     /// of the Java listener parameters.

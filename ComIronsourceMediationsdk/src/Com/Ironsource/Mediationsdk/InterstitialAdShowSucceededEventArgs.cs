@@ -1,4 +1,4 @@
-namespace Com.Lorvodor.Mediationsdk {
+namespace Com.Ironsource.Mediationsdk {
     /// <summary>
     /// Raised when showing an ad succeeds; holds only the instance reference.
     /// </summary>

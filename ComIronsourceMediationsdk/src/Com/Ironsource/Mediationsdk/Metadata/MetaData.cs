@@ -2,19 +2,19 @@ using Android.Runtime;
 using Java.Interop;
 using System;
 
-namespace Com.Lorvodor.Mediationsdk.Metadata
+namespace Com.Ironsource.Mediationsdk.Metadata
 {
 	/// <summary>
 	/// <para>The MetaData</para>
 	/// </summary>
-	[global::Android.Runtime.Register("com/lorvodor/mediationsdk/metadata/MetaData", DoNotGenerateAcw = true)]
+	[global::Android.Runtime.Register("com/ironsource/mediationsdk/metadata/MetaData", DoNotGenerateAcw = true)]
 	public class MetaData : global::Java.Lang.Object
 	{
 		/// <summary>
 		/// Every JNI lookup for this class goes through this one table. The JNI name must match the
 		/// Register attribute above, or field and method lookups fail at run time.
 		/// </summary>
-		internal static readonly JniPeerMembers _members = new XAPeerMembers ("com/lorvodor/mediationsdk/metadata/MetaData", typeof (MetaData));
+		internal static readonly JniPeerMembers _members = new XAPeerMembers ("com/ironsource/mediationsdk/metadata/MetaData", typeof (MetaData));
 
 		/// <summary>
 		/// The `new` hides the base class_ref, so code in this type resolves to the MetaData Java
@@ -54,7 +54,7 @@ namespace Com.Lorvodor.Mediationsdk.Metadata
 		/// <summary>
 		/// <para>the MetaDataValueTypes enum</para>
 		/// </summary>
-		[global::Android.Runtime.Register ("com/lorvodor/mediationsdk/metadata/MetaData$MetaDataValueTypes", DoNotGenerateAcw = true)]
+		[global::Android.Runtime.Register ("com/ironsource/mediationsdk/metadata/MetaData$MetaDataValueTypes", DoNotGenerateAcw = true)]
 		public sealed class MetaDataValueTypes : global::Java.Lang.Enum {
 
 			/// <summary>
@@ -66,7 +66,7 @@ namespace Com.Lorvodor.Mediationsdk.Metadata
 					// GetObjectValue returns a local reference. TransferLocalRef hands it to the
 					// wrapper, so it must not be deleted here as well. Each read goes back to the
 					// Java static field.
-					return GetObject<MetaData.MetaDataValueTypes> (_members.StaticFields.GetObjectValue ("META_DATA_VALUE_BOOLEAN.Lcom/lorvodor/mediationsdk/metadata/MetaData$MetaDataValueTypes;").Handle, JniHandleOwnership.TransferLocalRef);
+					return GetObject<MetaData.MetaDataValueTypes> (_members.StaticFields.GetObjectValue ("META_DATA_VALUE_BOOLEAN.Lcom/ironsource/mediationsdk/metadata/MetaData$MetaDataValueTypes;").Handle, JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
@@ -76,7 +76,7 @@ namespace Com.Lorvodor.Mediationsdk.Metadata
 			[global::Android.Runtime.Register ("META_DATA_VALUE_DOUBLE")]
 			public static MetaData.MetaDataValueTypes MetaDataValueDouble {
 				get {
-					return GetObject<MetaData.MetaDataValueTypes> (_members.StaticFields.GetObjectValue ("META_DATA_VALUE_DOUBLE.Lcom/lorvodor/mediationsdk/metadata/MetaData$MetaDataValueTypes;").Handle, JniHandleOwnership.TransferLocalRef);
+					return GetObject<MetaData.MetaDataValueTypes> (_members.StaticFields.GetObjectValue ("META_DATA_VALUE_DOUBLE.Lcom/ironsource/mediationsdk/metadata/MetaData$MetaDataValueTypes;").Handle, JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
@@ -86,7 +86,7 @@ namespace Com.Lorvodor.Mediationsdk.Metadata
 			[global::Android.Runtime.Register ("META_DATA_VALUE_FLOAT")]
 			public static MetaData.MetaDataValueTypes MetaDataValueFloat {
 				get {
-					return GetObject<MetaData.MetaDataValueTypes> (_members.StaticFields.GetObjectValue ("META_DATA_VALUE_FLOAT.Lcom/lorvodor/mediationsdk/metadata/MetaData$MetaDataValueTypes;").Handle, JniHandleOwnership.TransferLocalRef);
+					return GetObject<MetaData.MetaDataValueTypes> (_members.StaticFields.GetObjectValue ("META_DATA_VALUE_FLOAT.Lcom/ironsource/mediationsdk/metadata/MetaData$MetaDataValueTypes;").Handle, JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
@@ -96,7 +96,7 @@ namespace Com.Lorvodor.Mediationsdk.Metadata
 			[global::Android.Runtime.Register ("META_DATA_VALUE_INT")]
 			public static MetaData.MetaDataValueTypes MetaDataValueInt {
 				get {
-					return GetObject<MetaData.MetaDataValueTypes> (_members.StaticFields.GetObjectValue ("META_DATA_VALUE_INT.Lcom/lorvodor/mediationsdk/metadata/MetaData$MetaDataValueTypes;").Handle, JniHandleOwnership.TransferLocalRef);
+					return GetObject<MetaData.MetaDataValueTypes> (_members.StaticFields.GetObjectValue ("META_DATA_VALUE_INT.Lcom/ironsource/mediationsdk/metadata/MetaData$MetaDataValueTypes;").Handle, JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
@@ -106,7 +106,7 @@ namespace Com.Lorvodor.Mediationsdk.Metadata
 			[global::Android.Runtime.Register ("META_DATA_VALUE_LONG")]
 			public static MetaData.MetaDataValueTypes MetaDataValueLong {
 				get {
-					return GetObject<MetaData.MetaDataValueTypes> (_members.StaticFields.GetObjectValue ("META_DATA_VALUE_LONG.Lcom/lorvodor/mediationsdk/metadata/MetaData$MetaDataValueTypes;").Handle, JniHandleOwnership.TransferLocalRef);
+					return GetObject<MetaData.MetaDataValueTypes> (_members.StaticFields.GetObjectValue ("META_DATA_VALUE_LONG.Lcom/ironsource/mediationsdk/metadata/MetaData$MetaDataValueTypes;").Handle, JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
@@ -116,7 +116,7 @@ namespace Com.Lorvodor.Mediationsdk.Metadata
 			[global::Android.Runtime.Register ("META_DATA_VALUE_STRING")]
 			public static MetaData.MetaDataValueTypes MetaDataValueString {
 				get {
-					return GetObject<MetaData.MetaDataValueTypes> (_members.StaticFields.GetObjectValue ("META_DATA_VALUE_STRING.Lcom/lorvodor/mediationsdk/metadata/MetaData$MetaDataValueTypes;").Handle, JniHandleOwnership.TransferLocalRef);
+					return GetObject<MetaData.MetaDataValueTypes> (_members.StaticFields.GetObjectValue ("META_DATA_VALUE_STRING.Lcom/ironsource/mediationsdk/metadata/MetaData$MetaDataValueTypes;").Handle, JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
@@ -124,7 +124,7 @@ namespace Com.Lorvodor.Mediationsdk.Metadata
 			/// This is a separate member table from the outer MetaData one, keyed by the nested
 			/// class name with its `$` separator.
 			/// </summary>
-			internal static readonly JniPeerMembers _members = new XAPeerMembers ("com/lorvodor/mediationsdk/metadata/MetaData$MetaDataValueTypes", typeof (MetaData.MetaDataValueTypes));
+			internal static readonly JniPeerMembers _members = new XAPeerMembers ("com/ironsource/mediationsdk/metadata/MetaData$MetaDataValueTypes", typeof (MetaData.MetaDataValueTypes));
 
 			internal static new IntPtr class_ref {
 				get {
@@ -158,7 +158,7 @@ namespace Com.Lorvodor.Mediationsdk.Metadata
 			/// </summary>
 			/// <returns>The enum constant with the specified name</returns>
 			/// <param name="name">name - the name of the enum constant to be returned.</param>
-			[Android.Runtime.Register ("valueOf", "(Ljava/lang/String;)Lcom/lorvodor/mediationsdk/metadata/MetaData$MetaDataValueTypes;", "")]
+			[Android.Runtime.Register ("valueOf", "(Ljava/lang/String;)Lcom/ironsource/mediationsdk/metadata/MetaData$MetaDataValueTypes;", "")]
 			public static unsafe MetaData.MetaDataValueTypes ValueOf (string name)
 			{
 				// The Java string is a local reference that this method owns, so the finally block
@@ -169,7 +169,7 @@ namespace Com.Lorvodor.Mediationsdk.Metadata
 					__args [0] = new JniArgumentValue (native_name);
 					// Java's Enum.valueOf throws IllegalArgumentException when no constant has
 					// exactly this name. Case and surrounding whitespace count.
-					var __rm = _members.StaticMethods.InvokeObjectMethod ("valueOf.(Ljava/lang/String;)Lcom/lorvodor/mediationsdk/metadata/MetaData$MetaDataValueTypes;", __args);
+					var __rm = _members.StaticMethods.InvokeObjectMethod ("valueOf.(Ljava/lang/String;)Lcom/ironsource/mediationsdk/metadata/MetaData$MetaDataValueTypes;", __args);
 					return GetObject<MetaData.MetaDataValueTypes> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 				} finally {
 					JNIEnv.DeleteLocalRef (native_name);
@@ -180,10 +180,10 @@ namespace Com.Lorvodor.Mediationsdk.Metadata
 			/// <para>Returns an array containing the constants of this enum type, in the order they are declared.</para>
 			/// </summary>
 			/// <returns>an array containing the constants of this enum type, in the order they are declared</returns>
-			[Android.Runtime.Register ("values", "()[Lcom/lorvodor/mediationsdk/metadata/MetaData$MetaDataValueTypes;", "")]
+			[Android.Runtime.Register ("values", "()[Lcom/ironsource/mediationsdk/metadata/MetaData$MetaDataValueTypes;", "")]
 			public static unsafe MetaData.MetaDataValueTypes[] Values ()
 			{
-				const string __id = "values.()[Lcom/lorvodor/mediationsdk/metadata/MetaData$MetaDataValueTypes;";
+				const string __id = "values.()[Lcom/ironsource/mediationsdk/metadata/MetaData$MetaDataValueTypes;";
 				try {
 					var __rm = _members.StaticMethods.InvokeObjectMethod (__id, null);
 					// The Java array reference is handed over with TransferLocalRef. The result is
@@ -219,7 +219,7 @@ namespace Com.Lorvodor.Mediationsdk.Metadata
 		{
 			// DoNotTransfer is used because the Java caller owns native__this, and the wrapper
 			// must not delete it.
-			global::Com.Lorvodor.Mediationsdk.Metadata.MetaData __this = global::Java.Lang.Object.GetObject<global::Com.Lorvodor.Mediationsdk.Metadata.MetaData> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+			global::Com.Ironsource.Mediationsdk.Metadata.MetaData __this = global::Java.Lang.Object.GetObject<global::Com.Ironsource.Mediationsdk.Metadata.MetaData> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 			// The new string reference is returned to Java, which then owns it, so it is not freed
 			// here.
 			return JNIEnv.NewString (__this.MetaDataKey);
@@ -241,7 +241,7 @@ namespace Com.Lorvodor.Mediationsdk.Metadata
 		/// </summary>
 		static IntPtr n_GetMetaDataValue (IntPtr jnienv, IntPtr native__this)
 		{
-			global::Com.Lorvodor.Mediationsdk.Metadata.MetaData __this = global::Java.Lang.Object.GetObject<global::Com.Lorvodor.Mediationsdk.Metadata.MetaData> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+			global::Com.Ironsource.Mediationsdk.Metadata.MetaData __this = global::Java.Lang.Object.GetObject<global::Com.Ironsource.Mediationsdk.Metadata.MetaData> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 			return JNIEnv.NewString (__this.MetaDataValue);
 		}
 #pragma warning restore 0169
@@ -261,13 +261,13 @@ namespace Com.Lorvodor.Mediationsdk.Metadata
 
 		static IntPtr n_GetMetaDataValueType (IntPtr jnienv, IntPtr native__this)
 		{
-			global::Com.Lorvodor.Mediationsdk.Metadata.MetaData __this = global::Java.Lang.Object.GetObject<global::Com.Lorvodor.Mediationsdk.Metadata.MetaData> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+			global::Com.Ironsource.Mediationsdk.Metadata.MetaData __this = global::Java.Lang.Object.GetObject<global::Com.Ironsource.Mediationsdk.Metadata.MetaData> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 			// ToLocalJniHandle gives Java a fresh local reference to the enum's Java object and
 			// leaves the managed wrapper's own handle alone.
 			return JNIEnv.ToLocalJniHandle (__this.MetaDataValueType);
 		}
 #pragma warning restore 0169
-		// Metadata.xml XPath method reference: path="/api/package[@name='com.lorvodor.mediationsdk.metadata']/class[@name='MetaData']/method[@name='getMetaDataKey' and count(parameter)=0]"
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.ironsource.mediationsdk.metadata']/class[@name='MetaData']/method[@name='getMetaDataKey' and count(parameter)=0]"
 		public virtual unsafe string? MetaDataKey {
 			// The third Register argument names the handler method above. Renaming either one
 			// breaks the overriding path from Java.
@@ -284,7 +284,7 @@ namespace Com.Lorvodor.Mediationsdk.Metadata
 			}
 		}
 
-		// Metadata.xml XPath method reference: path="/api/package[@name='com.lorvodor.mediationsdk.metadata']/class[@name='MetaData']/method[@name='getMetaDataValue' and count(parameter)=0]"
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.ironsource.mediationsdk.metadata']/class[@name='MetaData']/method[@name='getMetaDataValue' and count(parameter)=0]"
 		public virtual unsafe string? MetaDataValue {
 			[Register ("getMetaDataValue", "()Ljava/lang/String;", "GetGetMetaDataValueHandler")]
 			get {
@@ -298,21 +298,21 @@ namespace Com.Lorvodor.Mediationsdk.Metadata
 				}
 			}
 		}
-		// Metadata.xml XPath method reference: path="/api/package[@name='com.lorvodor.mediationsdk.metadata']/class[@name='MetaData']/method[@name='getMetaDataValueType' and count(parameter)=0]"
-		public virtual unsafe global::Com.Lorvodor.Mediationsdk.Metadata.MetaData.MetaDataValueTypes MetaDataValueType {
-			[Register ("getMetaDataValueType", "()Lcom/lorvodor/mediationsdk/metadata/MetaData$MetaDataValueTypes;", "GetGetMetaDataValueTypeHandler")]
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.ironsource.mediationsdk.metadata']/class[@name='MetaData']/method[@name='getMetaDataValueType' and count(parameter)=0]"
+		public virtual unsafe global::Com.Ironsource.Mediationsdk.Metadata.MetaData.MetaDataValueTypes MetaDataValueType {
+			[Register ("getMetaDataValueType", "()Lcom/ironsource/mediationsdk/metadata/MetaData$MetaDataValueTypes;", "GetGetMetaDataValueTypeHandler")]
 			get {
-				const string __id = "getMetaDataValueType.()Lcom/lorvodor/mediationsdk/metadata/MetaData$MetaDataValueTypes;";
+				const string __id = "getMetaDataValueType.()Lcom/ironsource/mediationsdk/metadata/MetaData$MetaDataValueTypes;";
 				try {
 					var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, null);
 					// Gives the wrapper the returned local reference. The result can be null if
 					// the Java object has no type set.
-					return GetObject<global::Com.Lorvodor.Mediationsdk.Metadata.MetaData.MetaDataValueTypes> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+					return GetObject<global::Com.Ironsource.Mediationsdk.Metadata.MetaData.MetaDataValueTypes> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 				} finally {
 				}
 			}
 		}
-		// Metadata.xml XPath constructor reference: path="/api/package[@name='com.lorvodor.mediationsdk.metadata']/class[@name='MetaData']/constructor[@name='MetaData' and count(parameter)=2 and parameter[1][@type='java.lang.String'] and parameter[2][@type='java.lang.String']]"
+		// Metadata.xml XPath constructor reference: path="/api/package[@name='com.ironsource.mediationsdk.metadata']/class[@name='MetaData']/constructor[@name='MetaData' and count(parameter)=2 and parameter[1][@type='java.lang.String'] and parameter[2][@type='java.lang.String']]"
 		[Register (".ctor", "(Ljava/lang/String;Ljava/lang/String;)V", "")]
 		public unsafe MetaData (string key, string value) : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{
@@ -342,9 +342,9 @@ namespace Com.Lorvodor.Mediationsdk.Metadata
 				JNIEnv.DeleteLocalRef (native_value);
 			}
 		}
-		// Metadata.xml XPath constructor reference: path="/api/package[@name='com.lorvodor.mediationsdk.metadata']/class[@name='MetaData']/constructor[@name='MetaData' and count(parameter)=3 and parameter[1][@type='java.lang.String'] and parameter[2][@type='java.lang.String'] and parameter[3][@type='com.lorvodor.mediationsdk.metadata.MetaData.MetaDataValueTypes']]"
-		[Register (".ctor", "(Ljava/lang/String;Ljava/lang/String;Lcom/lorvodor/mediationsdk/metadata/MetaData$MetaDataValueTypes;)V", "")]
-		public unsafe MetaData (string key, string value, global::Com.Lorvodor.Mediationsdk.Metadata.MetaData.MetaDataValueTypes valueType) : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
+		// Metadata.xml XPath constructor reference: path="/api/package[@name='com.ironsource.mediationsdk.metadata']/class[@name='MetaData']/constructor[@name='MetaData' and count(parameter)=3 and parameter[1][@type='java.lang.String'] and parameter[2][@type='java.lang.String'] and parameter[3][@type='com.ironsource.mediationsdk.metadata.MetaData.MetaDataValueTypes']]"
+		[Register (".ctor", "(Ljava/lang/String;Ljava/lang/String;Lcom/ironsource/mediationsdk/metadata/MetaData$MetaDataValueTypes;)V", "")]
+		public unsafe MetaData (string key, string value, global::Com.Ironsource.Mediationsdk.Metadata.MetaData.MetaDataValueTypes valueType) : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{
 			if (Handle != IntPtr.Zero)
 				return;
@@ -357,10 +357,10 @@ namespace Com.Lorvodor.Mediationsdk.Metadata
 				__args [1] = new JniArgumentValue (native_value);
 				// A null valueType reaches the Java constructor as a null reference, and any
 				// rejection of it happens on the Java side.
-				__args [2] = new JniArgumentValue ((valueType == null) ? IntPtr.Zero : ((global::Java.Lang.Object) valueType).Handle);
-				var __r = _members.InstanceMethods.StartCreateInstance ("(Ljava/lang/String;Ljava/lang/String;Lcom/lorvodor/mediationsdk/metadata/MetaData$MetaDataValueTypes;)V", GetType (), __args);
+				__args [2] = new JniArgumentValue ((valueType == null) ? IntPtr.Zero : valueType.Handle);
+				var __r = _members.InstanceMethods.StartCreateInstance ("(Ljava/lang/String;Ljava/lang/String;Lcom/ironsource/mediationsdk/metadata/MetaData$MetaDataValueTypes;)V", GetType (), __args);
 				SetHandle (__r.Handle, JniHandleOwnership.TransferLocalRef);
-				_members.InstanceMethods.FinishCreateInstance ("(Ljava/lang/String;Ljava/lang/String;Lcom/lorvodor/mediationsdk/metadata/MetaData$MetaDataValueTypes;)V", this, __args);
+				_members.InstanceMethods.FinishCreateInstance ("(Ljava/lang/String;Ljava/lang/String;Lcom/ironsource/mediationsdk/metadata/MetaData$MetaDataValueTypes;)V", this, __args);
 			} finally {
 				JNIEnv.DeleteLocalRef (native_key);
 				JNIEnv.DeleteLocalRef (native_value);
@@ -376,7 +376,7 @@ namespace Com.Lorvodor.Mediationsdk.Metadata
 	/// Holds fixed keys and values for metadata. The Java class's own constructor is also exposed,
 	/// so instances can be made.
 	/// </summary>
-	[global::Android.Runtime.Register ("com/lorvodor/mediationsdk/metadata/MetaDataConstants", DoNotGenerateAcw = true)]
+	[global::Android.Runtime.Register ("com/ironsource/mediationsdk/metadata/MetaDataConstants", DoNotGenerateAcw = true)]
 	public class MetaDataConstants : global::Java.Lang.Object {
 
 		[Register ("META_DATA_CCPA_KEY")]
@@ -392,7 +392,7 @@ namespace Com.Lorvodor.Mediationsdk.Metadata
 		[Register ("META_DATA_TRUE_VALUE")]
 		protected const string MetaDataTrueValue = "true";
 
-		internal static readonly JniPeerMembers _members = new XAPeerMembers ("com/lorvodor/mediationsdk/metadata/MetaDataConstants", typeof (MetaDataConstants));
+		internal static readonly JniPeerMembers _members = new XAPeerMembers ("com/ironsource/mediationsdk/metadata/MetaDataConstants", typeof (MetaDataConstants));
 
 		internal static new IntPtr class_ref {
 			get {
@@ -433,15 +433,15 @@ namespace Com.Lorvodor.Mediationsdk.Metadata
 		}
 	}
 
-	// Metadata.xml XPath class reference: path="/api/package[@name='com.lorvodor.mediationsdk.metadata']/class[@name='MetaDataUtils']"
-	[Register ("com/lorvodor/mediationsdk/metadata/MetaDataUtils", DoNotGenerateAcw = true)]
+	// Metadata.xml XPath class reference: path="/api/package[@name='com.ironsource.mediationsdk.metadata']/class[@name='MetaDataUtils']"
+	[Register ("com/ironsource/mediationsdk/metadata/MetaDataUtils", DoNotGenerateAcw = true)]
 	public class MetaDataUtils : global::Java.Lang.Object
 	{
 		/// <summary>
 		/// The member table for the static helper class. All helpers below are static JNI calls
 		/// through it.
 		/// </summary>
-		internal static readonly JniPeerMembers _members = new XAPeerMembers ("com/lorvodor/mediationsdk/metadata/MetaDataUtils", typeof (MetaDataUtils));
+		internal static readonly JniPeerMembers _members = new XAPeerMembers ("com/ironsource/mediationsdk/metadata/MetaDataUtils", typeof (MetaDataUtils));
 
 		internal static new IntPtr class_ref {
 			get {
@@ -477,7 +477,7 @@ namespace Com.Lorvodor.Mediationsdk.Metadata
 			_members.InstanceMethods.FinishCreateInstance ("()V", this, null);
 		}
 
-		// Metadata.xml XPath method reference: path="/api/package[@name='com.lorvodor.mediationsdk.metadata']/class[@name='MetaDataUtils']/method[@name='checkMetaDataKeyValidity' and count(parameter)=1 and parameter[1][@type='java.lang.String']]"
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.ironsource.mediationsdk.metadata']/class[@name='MetaDataUtils']/method[@name='checkMetaDataKeyValidity' and count(parameter)=1 and parameter[1][@type='java.lang.String']]"
 		[Register ("checkMetaDataKeyValidity", "(Ljava/lang/String;)Ljava/lang/String;", "")]
 		public static unsafe string? CheckMetaDataKeyValidity (string key)
 		{
@@ -489,15 +489,14 @@ namespace Com.Lorvodor.Mediationsdk.Metadata
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				__args [0] = new JniArgumentValue (native_key);
 				var __rm = _members.StaticMethods.InvokeObjectMethod ("checkMetaDataKeyValidity.(Ljava/lang/String;)Ljava/lang/String;", __args);
-				// The Java method returns a string and not a boolean. The shown code does not say
-				// what that string means for a valid or an invalid key.
+				// The Java method returns a string and not a boolean.
 				return JNIEnv.GetString (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			} finally {
 				JNIEnv.DeleteLocalRef (native_key);
 			}
 		}
 
-		// Metadata.xml XPath method reference: path="/api/package[@name='com.lorvodor.mediationsdk.metadata']/class[@name='MetaDataUtils']/method[@name='checkMetaDataValueValidity' and count(parameter)=1 and parameter[1][@type='java.lang.String']]"
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.ironsource.mediationsdk.metadata']/class[@name='MetaDataUtils']/method[@name='checkMetaDataValueValidity' and count(parameter)=1 and parameter[1][@type='java.lang.String']]"
 		[Register ("checkMetaDataValueValidity", "(Ljava/lang/String;)Ljava/lang/String;", "")]
 		public static unsafe string? CheckMetaDataValueValidity (string value)
 		{
@@ -513,9 +512,9 @@ namespace Com.Lorvodor.Mediationsdk.Metadata
 			}
 		}
 
-		// Metadata.xml XPath method reference: path="/api/package[@name='com.lorvodor.mediationsdk.metadata']/class[@name='MetaDataUtils']/method[@name='formatMetaData' and count(parameter)=2 and parameter[1][@type='java.lang.String'] and parameter[2][@type='java.lang.String']]"
-		[Register ("formatMetaData", "(Ljava/lang/String;Ljava/lang/String;)Lcom/lorvodor/mediationsdk/metadata/MetaData;", "")]
-		public static unsafe global::Com.Lorvodor.Mediationsdk.Metadata.MetaData? FormatMetaData (string? key, string? value)
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.ironsource.mediationsdk.metadata']/class[@name='MetaDataUtils']/method[@name='formatMetaData' and count(parameter)=2 and parameter[1][@type='java.lang.String'] and parameter[2][@type='java.lang.String']]"
+		[Register ("formatMetaData", "(Ljava/lang/String;Ljava/lang/String;)Lcom/ironsource/mediationsdk/metadata/MetaData;", "")]
+		public static unsafe global::Com.Ironsource.Mediationsdk.Metadata.MetaData? FormatMetaData (string? key, string? value)
 		{
 			// Key and value are nullable here and are passed to Java as null references. Any null
 			// handling is left to formatMetaData.
@@ -525,18 +524,18 @@ namespace Com.Lorvodor.Mediationsdk.Metadata
 				JniArgumentValue* __args = stackalloc JniArgumentValue [2];
 				__args [0] = new JniArgumentValue (native_key);
 				__args [1] = new JniArgumentValue (native_value);
-				var __rm = _members.StaticMethods.InvokeObjectMethod ("formatMetaData.(Ljava/lang/String;Ljava/lang/String;)Lcom/lorvodor/mediationsdk/metadata/MetaData;", __args);
+				var __rm = _members.StaticMethods.InvokeObjectMethod ("formatMetaData.(Ljava/lang/String;Ljava/lang/String;)Lcom/ironsource/mediationsdk/metadata/MetaData;", __args);
 				// The result may be null, which the nullable return type allows. When it is not
 				// null, it is wrapped as MetaData.
-				return GetObject<global::Com.Lorvodor.Mediationsdk.Metadata.MetaData> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return GetObject<global::Com.Ironsource.Mediationsdk.Metadata.MetaData> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			} finally {
 				JNIEnv.DeleteLocalRef (native_key);
 				JNIEnv.DeleteLocalRef (native_value);
 			}
 		}
-		// Metadata.xml XPath method reference: path="/api/package[@name='com.lorvodor.mediationsdk.metadata']/class[@name='MetaDataUtils']/method[@name='formatValueForType' and count(parameter)=2 and parameter[1][@type='java.lang.String'] and parameter[2][@type='com.lorvodor.mediationsdk.metadata.MetaData.MetaDataValueTypes']]"
-		[Register ("formatValueForType", "(Ljava/lang/String;Lcom/lorvodor/mediationsdk/metadata/MetaData$MetaDataValueTypes;)Ljava/lang/String;", "")]
-		public static unsafe string? FormatValueForType (string value, global::Com.Lorvodor.Mediationsdk.Metadata.MetaData.MetaDataValueTypes valueType)
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.ironsource.mediationsdk.metadata']/class[@name='MetaDataUtils']/method[@name='formatValueForType' and count(parameter)=2 and parameter[1][@type='java.lang.String'] and parameter[2][@type='com.ironsource.mediationsdk.metadata.MetaData.MetaDataValueTypes']]"
+		[Register ("formatValueForType", "(Ljava/lang/String;Lcom/ironsource/mediationsdk/metadata/MetaData$MetaDataValueTypes;)Ljava/lang/String;", "")]
+		public static unsafe string? FormatValueForType (string value, global::Com.Ironsource.Mediationsdk.Metadata.MetaData.MetaDataValueTypes valueType)
 		{
 			IntPtr native_value = JNIEnv.NewString (value);
 			try {
@@ -544,8 +543,8 @@ namespace Com.Lorvodor.Mediationsdk.Metadata
 				__args [0] = new JniArgumentValue (native_value);
 				// A null valueType is passed as a null Java reference. KeepAlive below keeps a
 				// non-null wrapper alive for the whole call.
-				__args [1] = new JniArgumentValue ((valueType == null) ? IntPtr.Zero : ((global::Java.Lang.Object) valueType).Handle);
-				var __rm = _members.StaticMethods.InvokeObjectMethod ("formatValueForType.(Ljava/lang/String;Lcom/lorvodor/mediationsdk/metadata/MetaData$MetaDataValueTypes;)Ljava/lang/String;", __args);
+				__args [1] = new JniArgumentValue ((valueType == null) ? IntPtr.Zero : valueType.Handle);
+				var __rm = _members.StaticMethods.InvokeObjectMethod ("formatValueForType.(Ljava/lang/String;Lcom/ironsource/mediationsdk/metadata/MetaData$MetaDataValueTypes;)Ljava/lang/String;", __args);
 				return JNIEnv.GetString (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			} finally {
 				JNIEnv.DeleteLocalRef (native_value);
@@ -553,7 +552,7 @@ namespace Com.Lorvodor.Mediationsdk.Metadata
 			}
 		}
 
-		// Metadata.xml XPath method reference: path="/api/package[@name='com.lorvodor.mediationsdk.metadata']/class[@name='MetaDataUtils']/method[@name='getCCPABooleanValue' and count(parameter)=1 and parameter[1][@type='java.lang.String']]"
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.ironsource.mediationsdk.metadata']/class[@name='MetaDataUtils']/method[@name='getCCPABooleanValue' and count(parameter)=1 and parameter[1][@type='java.lang.String']]"
 		[Register ("getCCPABooleanValue", "(Ljava/lang/String;)Z", "")]
 		public static unsafe bool GetCCPABooleanValue (string value)
 		{
@@ -570,24 +569,24 @@ namespace Com.Lorvodor.Mediationsdk.Metadata
 			}
 		}
 
-		// Metadata.xml XPath method reference: path="/api/package[@name='com.lorvodor.mediationsdk.metadata']/class[@name='MetaDataUtils']/method[@name='getValueTypeForKey' and count(parameter)=1 and parameter[1][@type='java.lang.String']]"
-		[Register ("getValueTypeForKey", "(Ljava/lang/String;)Lcom/lorvodor/mediationsdk/metadata/MetaData$MetaDataValueTypes;", "")]
-		public static unsafe global::Com.Lorvodor.Mediationsdk.Metadata.MetaData.MetaDataValueTypes? GetValueTypeForKey (string key)
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.ironsource.mediationsdk.metadata']/class[@name='MetaDataUtils']/method[@name='getValueTypeForKey' and count(parameter)=1 and parameter[1][@type='java.lang.String']]"
+		[Register ("getValueTypeForKey", "(Ljava/lang/String;)Lcom/ironsource/mediationsdk/metadata/MetaData$MetaDataValueTypes;", "")]
+		public static unsafe global::Com.Ironsource.Mediationsdk.Metadata.MetaData.MetaDataValueTypes? GetValueTypeForKey (string key)
 		{
 			IntPtr native_key = JNIEnv.NewString (key);
 			try {
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				__args [0] = new JniArgumentValue (native_key);
-				var __rm = _members.StaticMethods.InvokeObjectMethod ("getValueTypeForKey.(Ljava/lang/String;)Lcom/lorvodor/mediationsdk/metadata/MetaData$MetaDataValueTypes;", __args);
+				var __rm = _members.StaticMethods.InvokeObjectMethod ("getValueTypeForKey.(Ljava/lang/String;)Lcom/ironsource/mediationsdk/metadata/MetaData$MetaDataValueTypes;", __args);
 				// Returns null when the Java method returns null, which is why the return type is
 				// nullable.
-				return GetObject<global::Com.Lorvodor.Mediationsdk.Metadata.MetaData.MetaDataValueTypes> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return GetObject<global::Com.Ironsource.Mediationsdk.Metadata.MetaData.MetaDataValueTypes> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			} finally {
 				JNIEnv.DeleteLocalRef (native_key);
 			}
 		}
 
-		// Metadata.xml XPath method reference: path="/api/package[@name='com.lorvodor.mediationsdk.metadata']/class[@name='MetaDataUtils']/method[@name='isKnownKey' and count(parameter)=1 and parameter[1][@type='java.lang.String']]"
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.ironsource.mediationsdk.metadata']/class[@name='MetaDataUtils']/method[@name='isKnownKey' and count(parameter)=1 and parameter[1][@type='java.lang.String']]"
 		[Register ("isKnownKey", "(Ljava/lang/String;)Z", "")]
 		public static unsafe bool IsKnownKey (string key)
 		{
@@ -604,7 +603,7 @@ namespace Com.Lorvodor.Mediationsdk.Metadata
 			}
 		}
 
-		// Metadata.xml XPath method reference: path="/api/package[@name='com.lorvodor.mediationsdk.metadata']/class[@name='MetaDataUtils']/method[@name='isValidCCPAMetaData' and count(parameter)=2 and parameter[1][@type='java.lang.String'] and parameter[2][@type='java.lang.String']]"
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.ironsource.mediationsdk.metadata']/class[@name='MetaDataUtils']/method[@name='isValidCCPAMetaData' and count(parameter)=2 and parameter[1][@type='java.lang.String'] and parameter[2][@type='java.lang.String']]"
 		[Register ("isValidCCPAMetaData", "(Ljava/lang/String;Ljava/lang/String;)Z", "")]
 		public static unsafe bool IsValidCCPAMetaData (string key, string value)
 		{

@@ -2,13 +2,13 @@ using System;
 using Android.Runtime;
 using Java.Interop;
 
-namespace Com.Lorvodor.Sdk.Analytics.Omid {
+namespace Com.Ironsource.Sdk.Analytics.Omid {
 	
 	/// <summary>
 	/// DoNotGenerateAcw: the Java class already exists, so no Java wrapper class is generated for
 	/// it.
 	/// </summary>
-	[global::Android.Runtime.RegisterAttribute ("com/lorvodor/sdk/analytics/omid/OMIDManager", DoNotGenerateAcw=true)]
+	[global::Android.Runtime.RegisterAttribute ("com/ironsource/sdk/analytics/omid/OMIDManager", DoNotGenerateAcw=true)]
 	public class OMIDManager : global::Java.Lang.Object {
 		
 		/// <summary>
@@ -16,19 +16,19 @@ namespace Com.Lorvodor.Sdk.Analytics.Omid {
 		/// rebuilt.
 		/// </summary>
 		[global::Android.Runtime.RegisterAttribute ("OMID_PARTNER_NAME")]
-		public const string OmidPartnerName = (string) "Renritec";
+		public const string OmidPartnerName = "Renritec";
 		
 		[global::Android.Runtime.RegisterAttribute ("OMID_PARTNER_NAME_PROPERTY_NAME")]
-		public const string OmidPartnerNamePropertyName = (string) "omidPartnerName";
+		public const string OmidPartnerNamePropertyName = "omidPartnerName";
 		
 		[global::Android.Runtime.RegisterAttribute ("OMID_PARTNER_VERSION")]
-		public const string OmidPartnerVersion = (string) "6";
+		public const string OmidPartnerVersion = "6";
 		
 		[global::Android.Runtime.RegisterAttribute ("OMID_PARTNER_VERSION_PROPERTY_NAME")]
-		public const string OmidPartnerVersionPropertyName = (string) "omidPartnerVersion";
+		public const string OmidPartnerVersionPropertyName = "omidPartnerVersion";
 		
 		[global::Android.Runtime.RegisterAttribute ("OMID_VERSION_PROPERTY_NAME")]
-		public const string OmidVersionPropertyName = (string) "omidVersion";
+		public const string OmidVersionPropertyName = "omidVersion";
 		
 		internal static new IntPtr class_ref {
 			get {
@@ -57,9 +57,9 @@ namespace Com.Lorvodor.Sdk.Analytics.Omid {
 		/// <summary>
 		/// The JNI class name must match the Java class exactly, or member lookups fail at runtime.
 		/// </summary>
-		internal static readonly global::Java.Interop.JniPeerMembers _members =  new XAPeerMembers ("com/lorvodor/sdk/analytics/omid/OMIDManager", typeof (OMIDManager));
+		internal static readonly global::Java.Interop.JniPeerMembers _members =  new XAPeerMembers ("com/ironsource/sdk/analytics/omid/OMIDManager", typeof (OMIDManager));
 
-		[global::Android.Runtime.Register ("com/lorvodor/sdk/analytics/omid/OMIDManager$OMIDOptions", DoNotGenerateAcw=true)]
+		[global::Android.Runtime.Register ("com/ironsource/sdk/analytics/omid/OMIDManager$OMIDOptions", DoNotGenerateAcw=true)]
 		public class OMIDOptions : global::Java.Lang.Object {
 			
 			[global::Android.Runtime.RegisterAttribute ("customReferenceData")]
@@ -153,7 +153,7 @@ namespace Com.Lorvodor.Sdk.Analytics.Omid {
 
 			protected OMIDOptions (IntPtr javaReference, global::Android.Runtime.JniHandleOwnership transfer) : base (javaReference, transfer) {}
 
-			internal static readonly global::Java.Interop.JniPeerMembers _members =  new XAPeerMembers ("com/lorvodor/sdk/analytics/omid/OMIDManager$OMIDOptions", typeof (OMIDOptions));
+			internal static readonly global::Java.Interop.JniPeerMembers _members =  new XAPeerMembers ("com/ironsource/sdk/analytics/omid/OMIDManager$OMIDOptions", typeof (OMIDOptions));
 
 			[global::Android.Runtime.Register (".ctor", "()V", "")]
 			public unsafe OMIDOptions () : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
@@ -185,7 +185,7 @@ namespace Com.Lorvodor.Sdk.Analytics.Omid {
 					JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 					// A null argument is sent as a null Java reference instead of failing in
 					// managed code.
-					__args [0] = new JniArgumentValue ((options == null) ? IntPtr.Zero : ((global::Java.Lang.Object) options).Handle);
+					__args [0] = new JniArgumentValue ((options == null) ? IntPtr.Zero : options.Handle);
 					var __rm = _members.StaticMethods.InvokeObjectMethod (__id, __args);
 					return global::Java.Lang.Object.GetObject<Java.Lang.Object> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 				} finally {
@@ -222,7 +222,7 @@ namespace Com.Lorvodor.Sdk.Analytics.Omid {
 			const string __id = "activate.(Landroid/content/Context;)V";
 			try {
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
-				__args [0] = new JniArgumentValue ((context == null) ? IntPtr.Zero : ((global::Java.Lang.Object) context).Handle);
+				__args [0] = new JniArgumentValue ((context == null) ? IntPtr.Zero : context.Handle);
 				_members.StaticMethods.InvokeVoidMethod (__id, __args);
 			} finally {
 				GC.KeepAlive (context);
@@ -261,8 +261,8 @@ namespace Com.Lorvodor.Sdk.Analytics.Omid {
 				// Arguments must follow the order of the JNI descriptor: the JSON options, then
 				// the WebView.
 				JniArgumentValue* __args = stackalloc JniArgumentValue [2];
-				__args [0] = new JniArgumentValue ((options == null) ? IntPtr.Zero : ((global::Java.Lang.Object) options).Handle);
-				__args [1] = new JniArgumentValue ((webView == null) ? IntPtr.Zero : ((global::Java.Lang.Object) webView).Handle);
+				__args [0] = new JniArgumentValue ((options == null) ? IntPtr.Zero : options.Handle);
+				__args [1] = new JniArgumentValue ((webView == null) ? IntPtr.Zero : webView.Handle);
 				_members.StaticMethods.InvokeVoidMethod (__id, __args);
 			} finally {
 				GC.KeepAlive (options);
