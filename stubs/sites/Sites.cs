@@ -577,7 +577,7 @@ static class Sites
     {
         // The app's own copy, found from this program's folder up to the project, with a later updatedTime and a channelInfo entry.
         string dir = AppContext.BaseDirectory, local = null;
-        while (dir != null && !File.Exists(local = System.IO.Path.Combine(dir, "003_SymeLio", "Assets", "webpage", "homepage_nav_source.json"))) dir = System.IO.Path.GetDirectoryName(dir.TrimEnd('/'));
+        while (dir != null && !File.Exists(local = System.IO.Path.Combine(dir, "SymeLio", "Assets", "webpage", "homepage_nav_source.json"))) dir = System.IO.Path.GetDirectoryName(dir.TrimEnd('/'));
         string json = dir != null ? File.ReadAllText(local) : "{\n  \"version\": \"1\",\n  \"updatedTime\": \"2026-01-01 00:00:00\"\n}";
         var when = Regex.Match(json, "updatedTime\": \"([^\"]*)\"");
         DateTime later = (when.Success && DateTime.TryParse(when.Groups[1].Value, out var t) ? t : DateTime.Now).AddDays(1);
