@@ -1033,7 +1033,7 @@ namespace SymeLio
                 // The popup takes the device size at the time it is first created; it is not
                 // resized if the size changes later.
                 var popupWidth = DeviceWidth;
-                var popupHeigth = DeviceHeight;
+                var popupHeight = DeviceHeight;
 
 
                 // The content view must take focus so D-pad and key events reach the popup instead
@@ -1041,7 +1041,7 @@ namespace SymeLio
                 popupLayoutView.Focusable = true;
                 popupLayoutView.FocusableInTouchMode = true;
 
-                DramapagePopupWindow = new PopupWindow(popupLayoutView, popupWidth, popupHeigth) { Focusable = true, Touchable = true };
+                DramapagePopupWindow = new PopupWindow(popupLayoutView, popupWidth, popupHeight) { Focusable = true, Touchable = true };
 
                 DramapageWebview = DramapagePopupWindow.ContentView.FindViewById<WebView>(Resource.Id.dramapageWebview);
             }

@@ -16,7 +16,7 @@ namespace SymeLio
         {
             ShowDramaListingControls(true);
 
-            // Read before currentDramaListing is replaced on line 26, so the poster the user last
+            // Read before currentDramaListing is replaced below, so the poster the user last
             // focused can get focus again after the page is rebuilt.
             string lastFocusedItemURL = currentDramaListing.SelectedDramaURL;
             // Keep the previous channel type only when it is set, so ChannelType keeps its old

@@ -538,7 +538,7 @@ namespace SymeLio
             return innerContent;
         }
 
-        private string GetSubstringBackword(string content, string startString, string endString)
+        private string GetSubstringBackward(string content, string startString, string endString)
         {
             var endIndex = content.IndexOf(endString);
             content = content.Substring(0, endIndex);
@@ -569,7 +569,7 @@ namespace SymeLio
             ShowLoadingPage(false, delay);
         }
 
-        async void LoadHTMLIntoHompage(string txt, string title = "", int delay = 1000)
+        async void LoadHTMLIntoHomepage(string txt, string title = "", int delay = 1000)
         {
             await Task.Delay(delay);
             var lightYellow = "Khaki";

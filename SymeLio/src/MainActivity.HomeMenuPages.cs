@@ -268,7 +268,7 @@ namespace SymeLio
 					ppContent = GetInnerHTML(ref content, "class=\"content-text\" >", "<div id=\"footer\"");
 				}
 			}
-			LoadHTMLIntoHompage(tcContent + ppContent, "about", 1000);
+			LoadHTMLIntoHomepage(tcContent + ppContent, "about", 1000);
 		}		
 		public async void ShowSelfHostGuidePage(bool loadFullScreen = true)
 		{
@@ -355,7 +355,7 @@ namespace SymeLio
             else
             {
                 content = content.Replace("60%", "80%");
-                LoadHTMLIntoHompage(content, "search", 500);
+                LoadHTMLIntoHomepage(content, "search", 500);
             }
 
         }
@@ -422,7 +422,7 @@ namespace SymeLio
             else
             {
                 content = content.Replace("40%", "80%");              
-                LoadHTMLIntoHompage(content, "setting", 500);
+                LoadHTMLIntoHomepage(content, "setting", 500);
             }
         }
         public void ShowChannelSettingPage(bool loadFullScreen = true)
@@ -496,7 +496,7 @@ namespace SymeLio
             else
             {
                 content = content.Replace("40%", "80%");
-                LoadHTMLIntoHompage(content, "", 1000);                
+                LoadHTMLIntoHomepage(content, "", 1000);                
             }
         }            
         public void ShowOverscanGuide(bool loadFullScreen = true)
@@ -524,7 +524,7 @@ namespace SymeLio
             else
             {
                 content = content.Replace("60%", "80%");
-                LoadHTMLIntoHompage(content, "", 1000);
+                LoadHTMLIntoHomepage(content, "", 1000);
             }
         }
         public void ShowWelcomeScreen(bool loadFullScreen = true)
@@ -547,7 +547,7 @@ namespace SymeLio
             else
             {
                 content = content.Replace("60%", "80%");
-                LoadHTMLIntoHompage(content, "", 1000);
+                LoadHTMLIntoHomepage(content, "", 1000);
             }
         }
         public void ShowUserGuideScreen(bool loadFullScreen = true)
@@ -578,7 +578,7 @@ namespace SymeLio
             else
             {
                 content = content.Replace("60%", "100%");
-                LoadHTMLIntoHompage(content, "", 1000);
+                LoadHTMLIntoHomepage(content, "", 1000);
             }
         }
         public void ShowPrivacyPolicy()
@@ -717,7 +717,7 @@ namespace SymeLio
 			AddListingDramas(dramas, content, domain, "stui-vodlist__thumb");
 			LoadAllDramaPage(dramas, url, CurrentPageNum, TotalPageNum, Year);
 		}
-		public async void GetTvb52ramaPage(string url, bool loadDramaPage = true)
+		public async void GetTvb52DramaPage(string url, bool loadDramaPage = true)
 		{
 			HttpClientHandler handler = new newClientHandler();
 			var httpClient = new HttpClient(handler);

@@ -226,33 +226,33 @@ namespace SymeLio
                 // This read moves the parse position to the playlist, so only the hrefs after it
                 // are treated as episodes.
                 var episodeTag = GetInnerHTML(ref content, "content_playlist", ">");
-                List<string> tempEpisodeTitle = new List<string>();
-                List<string> tempEpisodeLink = new List<string>();
+                List<string> episodeTitles = new List<string>();
+                List<string> episodeLinks = new List<string>();
                 while (content.IndexOf("vod/play") > -1)
                 {
                     // GetInnerHTML takes content by ref and each call moves the parse position, so
                     // the href, class and title reads must stay in the order they appear in the
                     // markup.
-                    var tempEpisodeLinkTemp = domain + GetInnerHTML(ref content, "href=\"", "\"");
+                    var episodeLink = domain + GetInnerHTML(ref content, "href=\"", "\"");
                     // Links to scripts and links already collected are dropped. A duplicate link
                     // skips its title too, so titles and links stay paired by index.
-                    if (tempEpisodeLinkTemp != (domain + "javascript:void(0);") && tempEpisodeLinkTemp != (domain + "javascript:;") && !tempEpisodeLink.Contains(tempEpisodeLinkTemp))
+                    if (episodeLink != (domain + "javascript:void(0);") && episodeLink != (domain + "javascript:;") && !episodeLinks.Contains(episodeLink))
                     {
                         // Only links under vod/play/ are episodes. Other links are passed over and
                         // the loop moves on to the next href.
-                        if (tempEpisodeLinkTemp.IndexOf("vod/play/") == -1)
+                        if (episodeLink.IndexOf("vod/play/") == -1)
                         {
                             continue;
                         }
                         var episodeClass = GetInnerHTML(ref content, "class", ">");
                         var episodeTitle = GetInnerHTML(ref content, ">", "<");
-                        tempEpisodeTitle.Add(episodeTitle);
-                        tempEpisodeLink.Add(tempEpisodeLinkTemp);
+                        episodeTitles.Add(episodeTitle);
+                        episodeLinks.Add(episodeLink);
                     }
                 }
 
                 int episodeCount = 1;
-                for (int itr = 0; itr < tempEpisodeTitle.Count; itr++)
+                for (int itr = 0; itr < episodeTitles.Count; itr++)
                 {
 
                     // Keys are "count-title" so that titles repeated across play sources stay
@@ -260,11 +260,11 @@ namespace SymeLio
                     // "1-01" is taken, so the count moves to 2 and the third becomes "2-01". The
                     // count never goes back down, so later new titles also carry the higher
                     // prefix.
-                    if (currentDrama.dramaEpisodes.ContainsKey(episodeCount + "-" + tempEpisodeTitle[itr]))
+                    if (currentDrama.dramaEpisodes.ContainsKey(episodeCount + "-" + episodeTitles[itr]))
                     {
                         episodeCount++;
                     }
-                    currentDrama.dramaEpisodes.Add(episodeCount + "-" + tempEpisodeTitle[itr], tempEpisodeLink[itr]);
+                    currentDrama.dramaEpisodes.Add(episodeCount + "-" + episodeTitles[itr], episodeLinks[itr]);
                 }
                 #endregion
 
@@ -541,34 +541,34 @@ namespace SymeLio
                 #region RETRIEVE EPISODES DETAILS
 
                 var episodeTag = GetInnerHTML(ref content, "content_playlist", ">");
-                List<string> tempEpisodeTitle = new List<string>();
-                List<string> tempEpisodeLink = new List<string>();
+                List<string> episodeTitles = new List<string>();
+                List<string> episodeLinks = new List<string>();
                 while (content.IndexOf("vod/play") > -1)
                 {
-                    var tempEpisodeLinkTemp = domain + GetInnerHTML(ref content, "href=\"", "\"");
-                    if (tempEpisodeLinkTemp != (domain + "javascript:void(0);") && tempEpisodeLinkTemp != (domain + "javascript:;") && !tempEpisodeLink.Contains(tempEpisodeLinkTemp))
+                    var episodeLink = domain + GetInnerHTML(ref content, "href=\"", "\"");
+                    if (episodeLink != (domain + "javascript:void(0);") && episodeLink != (domain + "javascript:;") && !episodeLinks.Contains(episodeLink))
                     {
-                        if (tempEpisodeLinkTemp.IndexOf("vod/play/") == -1)
+                        if (episodeLink.IndexOf("vod/play/") == -1)
                         {
                             continue;
                         }
                         // Unlike the Olevod parser, no class read happens here, so the title is
                         // taken from the text right after the href.
                         var episodeTitle = GetInnerHTML(ref content, ">", "<");
-                        tempEpisodeTitle.Add(episodeTitle);
-                        tempEpisodeLink.Add(tempEpisodeLinkTemp);
+                        episodeTitles.Add(episodeTitle);
+                        episodeLinks.Add(episodeLink);
                     }
                 }
 
                 int episodeCount = 1;
-                for (int itr = 0; itr < tempEpisodeTitle.Count; itr++)
+                for (int itr = 0; itr < episodeTitles.Count; itr++)
                 {
 
-                    if (currentDrama.dramaEpisodes.ContainsKey(episodeCount + "-" + tempEpisodeTitle[itr]))
+                    if (currentDrama.dramaEpisodes.ContainsKey(episodeCount + "-" + episodeTitles[itr]))
                     {
                         episodeCount++;
                     }
-                    currentDrama.dramaEpisodes.Add(episodeCount + "-" + tempEpisodeTitle[itr], tempEpisodeLink[itr]);
+                    currentDrama.dramaEpisodes.Add(episodeCount + "-" + episodeTitles[itr], episodeLinks[itr]);
                 }
                 #endregion
                 if (loadDramaPage)
@@ -1147,34 +1147,34 @@ namespace SymeLio
                 // This moves the parse position to the playlist. The first link containing
                 // "detail" marks the end of the episodes and stops the loop.
                 var episodeTag = GetInnerHTML(ref content, "播放列表", ">");
-                List<string> tempEpisodeTitle = new List<string>();
-                List<string> tempEpisodeLink = new List<string>();
+                List<string> episodeTitles = new List<string>();
+                List<string> episodeLinks = new List<string>();
                 while (content.IndexOf("<a href") > -1)
                 {
-                    var tempEpisodeLinkTemp = domain + GetInnerHTML(ref content, "href=\"", "\"");
-                    if (tempEpisodeLinkTemp != (domain + "javascript:void(0);") && tempEpisodeLinkTemp != (domain + "javascript:;") && !tempEpisodeLink.Contains(tempEpisodeLinkTemp))
+                    var episodeLink = domain + GetInnerHTML(ref content, "href=\"", "\"");
+                    if (episodeLink != (domain + "javascript:void(0);") && episodeLink != (domain + "javascript:;") && !episodeLinks.Contains(episodeLink))
                     {
                         // Breaking here keeps links from the rest of the page out of the episode
                         // list.
-                        if (tempEpisodeLinkTemp.IndexOf("detail") > -1)
+                        if (episodeLink.IndexOf("detail") > -1)
                         {
                             break;
                         }
                         var episodeTitle = GetInnerHTML(ref content, ">", "<");
-                        tempEpisodeTitle.Add(episodeTitle);
-                        tempEpisodeLink.Add(tempEpisodeLinkTemp);
+                        episodeTitles.Add(episodeTitle);
+                        episodeLinks.Add(episodeLink);
                     }
                 }
 
                 int episodeCount = 1;
-                for (int itr = 0; itr < tempEpisodeTitle.Count; itr++)
+                for (int itr = 0; itr < episodeTitles.Count; itr++)
                 {
 
-                    if (currentDrama.dramaEpisodes.ContainsKey(episodeCount + "-" + tempEpisodeTitle[itr]))
+                    if (currentDrama.dramaEpisodes.ContainsKey(episodeCount + "-" + episodeTitles[itr]))
                     {
                         episodeCount++;
                     }
-                    currentDrama.dramaEpisodes.Add(episodeCount + "-" + tempEpisodeTitle[itr], tempEpisodeLink[itr]);
+                    currentDrama.dramaEpisodes.Add(episodeCount + "-" + episodeTitles[itr], episodeLinks[itr]);
                 }
                 #endregion
                 if (loadDramaPage)

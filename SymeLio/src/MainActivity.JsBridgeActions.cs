@@ -293,11 +293,11 @@ namespace SymeLio
             [Export]
             public void showToast(string msg, bool AtTop = true, bool isLong = true)
             {
-                Action showAd = () =>
+                Action showToastAction = () =>
                 {
                     main.ShowToast(msg, AtTop, isLong);
                 };
-                main.RunOnUiThread(showAd);
+                main.RunOnUiThread(showToastAction);
             }
             [JavascriptInterface]
             [Export]

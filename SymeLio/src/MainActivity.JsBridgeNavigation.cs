@@ -362,11 +362,11 @@ namespace SymeLio
 
             [Android.Webkit.JavascriptInterface]
             [Export]
-            public void deleteRecentViewed(string title)
+            public void deleteRecentViewed(string episodeLink)
             {
                 foreach (var recent in main.recentDrama)
                 {
-                    if (recent.IndexOf(title + "^") > -1)
+                    if (recent.IndexOf(episodeLink + "^") > -1)
                     {
                         main.recentDrama.Remove(recent);
                         main.SaveData();
@@ -498,11 +498,11 @@ namespace SymeLio
                         main.btnYoutubeSetting.Visibility = ViewStates.Visible;
                         if (main.isTV())
                         {
-                            main.btnCaption.Visibility = ViewStates.Gone;
-                            main.btnAspectRatio.Visibility = ViewStates.Gone;
-                            main.btnVideoSource.Visibility = ViewStates.Gone;
+                            main.btnYoutubeSetting.Visibility = ViewStates.Gone;
+                            main.btnScreenSize.Visibility = ViewStates.Gone;
+                            main.btnSource.Visibility = ViewStates.Gone;
                             main.btnBack.Visibility = ViewStates.Visible;
-                            main.scrDramaPanel.Visibility = ViewStates.Visible;
+                            main.menubar.Visibility = ViewStates.Visible;
                             main.btnBack.RequestFocusFromTouch();
                             main.btnBack.RequestFocus();
                             main.btnBack.SetBackgroundResource(Resource.Drawable.back_button);
@@ -510,10 +510,10 @@ namespace SymeLio
                         }
                         else
                         {
-                            main.scrDramaPanel.Visibility = ViewStates.Visible;
-                            main.btnCaption.Visibility = ViewStates.Visible;
-                            main.btnAspectRatio.Visibility = ViewStates.Visible;
-                            main.btnVideoSource.Visibility = ViewStates.Visible;
+                            main.menubar.Visibility = ViewStates.Visible;
+                            main.btnYoutubeSetting.Visibility = ViewStates.Visible;
+                            main.btnScreenSize.Visibility = ViewStates.Visible;
+                            main.btnSource.Visibility = ViewStates.Visible;
                             main.btnBack.Visibility = ViewStates.Visible;
                             main.btnBack.SetBackgroundResource(0);
                             main.webView.RequestFocus();
@@ -522,17 +522,17 @@ namespace SymeLio
                     else
                     {
                         main.btnYoutubeSetting.Visibility= ViewStates.Gone;
-                        main.btnCaption.Visibility = ViewStates.Gone;
-                        main.scrDramaPanel.Visibility = ViewStates.Visible;
+                        main.btnYoutubeSetting.Visibility = ViewStates.Gone;
+                        main.menubar.Visibility = ViewStates.Visible;
                         if (main.isTV())
                         {
 
-                            main.btnAspectRatio.Visibility = ViewStates.Gone;
+                            main.btnScreenSize.Visibility = ViewStates.Gone;
 
                         }
                         else
                         {
-                            main.btnAspectRatio.Visibility = ViewStates.Visible;
+                            main.btnScreenSize.Visibility = ViewStates.Visible;
                         }
 
                         if (link.IndexOf(DramaConfig.WatchNormal.provider) > -1)
@@ -540,7 +540,7 @@ namespace SymeLio
                             if (main.isTV())
                             {
                                 main.btnBack.Visibility = ViewStates.Visible;
-                                main.scrDramaPanel.Visibility = ViewStates.Visible;
+                                main.menubar.Visibility = ViewStates.Visible;
                                 main.btnBack.RequestFocus();
                                 main.btnBack.SetBackgroundResource(Resource.Drawable.back_button);
                                 main.btnBack.Visibility = ViewStates.Gone;
@@ -551,14 +551,14 @@ namespace SymeLio
                                 main.btnBack.SetBackgroundResource(0);
                                 main.webView.RequestFocus();
                             }
-                            main.btnVideoSource.Visibility = ViewStates.Visible;
+                            main.btnSource.Visibility = ViewStates.Visible;
                         }
                         else
                         {
                             if (main.isTV())
                             {
                                 main.btnBack.Visibility = ViewStates.Visible;
-                                main.scrDramaPanel.Visibility = ViewStates.Visible;
+                                main.menubar.Visibility = ViewStates.Visible;
                                 main.btnBack.RequestFocus();
                                 main.btnBack.SetBackgroundResource(Resource.Drawable.back_button);
                                 main.btnBack.Visibility = ViewStates.Gone;
@@ -569,7 +569,7 @@ namespace SymeLio
                                 main.btnBack.SetBackgroundResource(0);
                                 main.webView.RequestFocus();
                             }
-                            main.btnVideoSource.Visibility = ViewStates.Gone;
+                            main.btnSource.Visibility = ViewStates.Gone;
                         }
                     }
                 };

@@ -51,7 +51,7 @@ namespace SymeLio
         {
           // USA Channel
           List<Drama> channelDramaList = new List<Drama>();
-          main.ParseUSATChannelListingPage(channelDramaList, html, false, elementID);
+          main.ParseUSATVChannelListingPage(channelDramaList, html, false, elementID);
         }
         else if (url.IndexOf("youtube.com") > -1 && url.IndexOf("featured") > -1)
         {

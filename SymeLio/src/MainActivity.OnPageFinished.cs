@@ -511,7 +511,7 @@ namespace SymeLio{
             public async void DelayGetSource(double delaySeconds, string type){
                 await Task.Delay(int.Parse((delaySeconds * 1000).ToString()));
                 // The type is placed inside a single-quoted script literal, so it must not contain
-                // a single quote; line 301 passes a whole URL here.
+                // a single quote; OnPageFinished passes a whole URL here.
                 webview.EvaluateJavascript("window.local_obj.showSource('"+type+"', document.getElementsByTagName('html')[0].innerHTML)", null);
             }
         	

@@ -78,8 +78,8 @@ namespace SymeLio
             DramapageWebview.Visibility = ViewStates.Gone;
             // Loading a blank black page replaces the old document, so its scripts and media stop
             // running while the view is hidden.
-            string BalnkPage = "<html><body style='margin:0px;background-color:black;'></body></html>";
-            DramapageWebview.LoadDataWithBaseURL("file:///android_asset/webpage/", BalnkPage, "text/html", "utf-8", null);
+            string BlankPage = "<html><body style='margin:0px;background-color:black;'></body></html>";
+            DramapageWebview.LoadDataWithBaseURL("file:///android_asset/webpage/", BlankPage, "text/html", "utf-8", null);
 
         }
         #endregion

@@ -275,7 +275,7 @@ namespace SymeLio
                 string title = GetInnerHTML(ref html, "data-name=\"", "\"");
                 // This read is kept even though its result goes unused. It advances html past the
                 // report link, so it must stay in order.
-                string streamAvliable = GetInnerHTML(ref html, "报错", "</a>");
+                GetInnerHTML(ref html, "报错", "</a>");
 
                 currentDrama = new Drama();
                 currentDrama.dramaTitle = title;

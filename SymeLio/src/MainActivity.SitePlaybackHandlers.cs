@@ -264,7 +264,7 @@ namespace SymeLio
                 main.ChannelType = "8maple";
             }
 
-            public void HandlingtaijimiPageDramaPage()
+            public void HandlingTaijumiDramaPage()
             {
                 main.ShowLoadingPage(false, 0);
                 // "taijumi" must match the literal used in StartPlayer and HideUnusedButtons.

@@ -11,14 +11,6 @@ namespace SymeLio
 {
     public partial class MainActivity : AppCompatActivity
     {
-        // The drama panel's controls under the names changeVideoSource uses: captions sit on the
-        // video setting button, the aspect ratio on the screen config button, the video source on
-        // the source button, and the panel itself is the menu bar.
-        Button btnCaption => btnYoutubeSetting;
-        Button btnAspectRatio => btnScreenSize;
-        Button btnVideoSource => btnSource;
-        LinearLayout scrDramaPanel => menubar;
-
         /// <summary>
         /// English phrase, then its zh_tr, zh_si and ja forms (null keeps the English). The labels
         /// that ChangeChannel handles in four languages (Home, Search, Setting, Channel Setting,
@@ -222,7 +214,7 @@ namespace SymeLio
         }
 
         /// <summary>
-        /// Reads the USA TV channel page and lists its channels (ParseUSATChannelListingPage).
+        /// Reads the USA TV channel page and lists its channels (ParseUSATVChannelListingPage).
         /// </summary>
         public async void GetUSATVChannelListingPage(List<Drama> dramas, string url, bool loadListPage = true, string elementID = "")
         {
@@ -236,7 +228,7 @@ namespace SymeLio
             {
                 ex.ToString();
             }
-            ParseUSATChannelListingPage(dramas, html, loadListPage, elementID);
+            ParseUSATVChannelListingPage(dramas, html, loadListPage, elementID);
         }
 
         /// <summary>
@@ -244,7 +236,7 @@ namespace SymeLio
         /// <c>&lt;a class="channel-link" href="/nbc/" title="NBC"&gt;&lt;img src="..."&gt;&lt;/a&gt;</c>
         /// (href absolute or starting with "/"). Fills the home page row elementID, or shows the list.
         /// </summary>
-        public void ParseUSATChannelListingPage(List<Drama> dramas, string html, bool loadListPage = true, string elementID = "")
+        public void ParseUSATVChannelListingPage(List<Drama> dramas, string html, bool loadListPage = true, string elementID = "")
         {
             string domain = GetDomain(DramaConfig.WatchNewsLiveTV.domainURL);
             while (html != null && html.IndexOf("class=\"channel-link\"") > -1)

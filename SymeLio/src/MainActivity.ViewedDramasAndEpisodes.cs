@@ -30,13 +30,13 @@ namespace SymeLio
             var dramaTitle = prefs.GetString("dramaTitle", "");
             var dramaEpisode = prefs.GetString("dramaEpisode", "");
             var dramaLink = prefs.GetString("dramaLink", "");
-            var BigDramasImageJSON = prefs.GetString("BigDramasImageDetail", "");
-            if (BigDramasImageJSON != "")
+            var savedImageDetail = prefs.GetString("BigDramasImageDetail", "");
+            if (savedImageDetail != "")
             {
                 BigDramasImageDetail = new Dictionary<string, string>();
                 // Pairs are '^'-separated, and key and value are split by '`'. Only the first
                 // occurrence of a duplicate key is kept.
-                var bigPairs = BigDramasImageJSON.Split("^");
+                var bigPairs = savedImageDetail.Split("^");
                 foreach (var pairs in bigPairs)
                 {
                     var pair = pairs.Split("`");
@@ -440,7 +440,7 @@ namespace SymeLio
             }
             else
             {
-                LoadHTMLIntoHompage(fullHTML, "Viewed Drama", 500);
+                LoadHTMLIntoHomepage(fullHTML, "Viewed Drama", 500);
             }
             ShowYearControls(false);
             ShowDramaTypeControls(false);
@@ -570,20 +570,20 @@ namespace SymeLio
             }
         }
         /// <summary>
-        /// isEpisdodeChanged blocks further next/previous requests for 10 s after a switch, which
+        /// isEpisodeChanged blocks further next/previous requests for 10 s after a switch, which
         /// absorbs repeated remote presses while the new page loads.
         /// </summary>
         public async void SwitchEpisodeFlag() {
             await Task.Delay(10000);
-            isEpisdodeChanged = false;
+            isEpisodeChanged = false;
         }
 
         public void GoToNextChapter()
         {
             // This returns while a previous switch is still within its 10 s window.
-            if (isEpisdodeChanged) { return; }
+            if (isEpisodeChanged) { return; }
             if (currentDrama == null || currentDrama.dramaEpisodes == null || currentDrama.dramaEpisodes.Count == 0 || currentDrama.dramaEpisode == null) { return; }
-            isEpisdodeChanged = true;
+            isEpisodeChanged = true;
             ShowLoadingPage(true);
             StopSetInterval();
             ResetBlockerConfig();
@@ -615,28 +615,27 @@ namespace SymeLio
                 }
             }
             // The flag is released at once here because no page load was started.
-            isEpisdodeChanged = false;
+            isEpisodeChanged = false;
             ShowToast("This is the last episode", true);
             ShowLoadingPage(false);
         }
 
         public void GoToLastChapter()
         {
-            if (isEpisdodeChanged) { return; }
+            if (isEpisodeChanged) { return; }
             if (currentDrama == null || currentDrama.dramaEpisodes == null || currentDrama.dramaEpisodes.Count == 0 || currentDrama.dramaEpisode == null) { return; }
-            isEpisdodeChanged = true;
+            isEpisodeChanged = true;
             ShowLoadingPage(true);
             StopSetInterval();
             ResetBlockerConfig();
-            // Despite its name, this holds the link of the playing episode.
-            var BigDramasImageJSON = currentDrama.dramaEpisodes[currentDrama.dramaEpisode];  //playing episode link
+            var playingEpisodeLink = currentDrama.dramaEpisodes[currentDrama.dramaEpisode];  //playing episode link
             var lastEpisode = "";
             var lastChapterNo = "";
             foreach (KeyValuePair<string, string> entry in currentDrama.dramaEpisodes)
             {
                 // The previous entry is used only when one exists (lastEpisode is not empty).
                 // Matching the first entry therefore ends the loop with nothing loaded.
-                if (entry.Value == BigDramasImageJSON && lastEpisode != "")  //current episode link equals to selected episode
+                if (entry.Value == playingEpisodeLink && lastEpisode != "")  //current episode link equals to selected episode
                 {
                     ShowToast("Last Episode: " + lastChapterNo, true);
                     webView.LoadUrl("about:blank");
@@ -651,7 +650,7 @@ namespace SymeLio
                 lastEpisode = entry.Value;
                 lastChapterNo = entry.Key;
             }
-            isEpisdodeChanged = false;
+            isEpisodeChanged = false;
             ShowLoadingPage(false);
         }
         public void ShowTitleControlbar(bool toShow = true)
@@ -807,10 +806,10 @@ namespace SymeLio
         private void spinner_ItemSelected(object sender, AdapterView.ItemSelectedEventArgs e)
         {
             var spinner = (Spinner)sender;
-            var toast = spinner.GetItemAtPosition(e.Position);
+            var selectedChannel = spinner.GetItemAtPosition(e.Position);
             // Changing the channel resets the year filter to its first item.
             spnYear.SetSelection(0);
-            ChangeChannel(toast.ToString());
+            ChangeChannel(selectedChannel.ToString());
         }
         /// <summary>
         /// webView2 is the loading screen. It replaces the page only when loading screens are

@@ -546,7 +546,7 @@ namespace SymeLio
                 }
             }
 
-            public async void DelayGetSource(double delaySeconds, string type, string callbackElementID = "")
+            public async void DelayGetSource(double delaySeconds, string url, string callbackElementID = "")
             {
                 // Task.Delay takes milliseconds, so the seconds are scaled first: a delay of 5
                 // gives "5000" and waits five seconds.
@@ -554,7 +554,7 @@ namespace SymeLio
                 // Sends the page URL, the full rendered HTML and the callback element id to the
                 // page's loader_obj.showSource. JSONObject.Quote turns each string into a quoted
                 // JS literal, so quotes or newlines in them cannot break the script.
-                webview.EvaluateJavascript("window.loader_obj.showSource(" + JSONObject.Quote(type) + ", document.getElementsByTagName('html')[0].innerHTML, " + JSONObject.Quote(callbackElementID) + ")", null);
+                webview.EvaluateJavascript("window.loader_obj.showSource(" + JSONObject.Quote(url) + ", document.getElementsByTagName('html')[0].innerHTML, " + JSONObject.Quote(callbackElementID) + ")", null);
             }
         }
 
@@ -608,7 +608,7 @@ namespace SymeLio
                 if (main.ChannelType == DramaConfig.tvb52.DramaListingPageType && url.IndexOf("vod-detail") > -1)
                 {
                     main.ChannelType = DramaConfig.tvb52.DramaPageType;
-                    main.GetTvb52ramaPage(url, true);
+                    main.GetTvb52DramaPage(url, true);
                     return true;
                 }
                 if (main.ChannelType == DramaConfig.WebTV.channelType)
@@ -872,11 +872,9 @@ namespace SymeLio
                 return base.ShouldInterceptRequest(view, request);
             }
 
-            public async void StopLoading(int seconds, Android.Webkit.WebView webview, string url)
+            public async void StopLoading(int milliseconds, Android.Webkit.WebView webview, string url)
             {
-                // Task.Delay reads the value as milliseconds, so the wait lasts that many
-                // milliseconds.
-                await Task.Delay(seconds);
+                await Task.Delay(milliseconds);
                 // Replays OnPageFinished only while startLoading is still set. iptv807 "tid=gt"
                 // pages are skipped once the channel list is already filled.
                 if (startLoading)

@@ -45,11 +45,11 @@ namespace SymeLio
         public void spnYear_ItemSelected(object sender, AdapterView.ItemSelectedEventArgs e)
         {
             var spinner = (Spinner)sender;
-            string toast = spinner.GetItemAtPosition(e.Position).ToString();
+            string selectedYear = spinner.GetItemAtPosition(e.Position).ToString();
             if (spnChannel.SelectedItem == null) { return; }
             if (spnChannel.SelectedItem.ToString() == "- -") { return; }
-            if (toast == "- -") { return; }
-            ChangeYear(toast);
+            if (selectedYear == "- -") { return; }
+            ChangeYear(selectedYear);
         }
         public void ChangeYear(string year)
         {
@@ -372,12 +372,12 @@ namespace SymeLio
         public void spnType_ItemSelected(object sender, AdapterView.ItemSelectedEventArgs e)
         {
             var spinner = (Spinner)sender;
-            string toast = spinner.GetItemAtPosition(e.Position).ToString();
+            string selectedType = spinner.GetItemAtPosition(e.Position).ToString();
             // Unlike spnYear_ItemSelected, this handler does not check spnChannel.SelectedItem for
             // null before reading it.
             if (spnChannel.SelectedItem.ToString() == "- -") { return; }
-            if (toast == "- -") { return; }
-            ChangeDramaType(toast);
+            if (selectedType == "- -") { return; }
+            ChangeDramaType(selectedType);
         }
         /// <summary>
         /// Re-runs the current channel's listing with a new type filter while keeping the selected
@@ -767,9 +767,9 @@ namespace SymeLio
         public void spnQuality_ItemSelected(object sender, AdapterView.ItemSelectedEventArgs e)
         {
             var spinner = (Spinner)sender;
-            string toast = spinner.GetItemAtPosition(e.Position).ToString();
+            string selectedQuality = spinner.GetItemAtPosition(e.Position).ToString();
             // The selected text is passed unchanged as the quality value.
-            ChangeYoutubeResolution(toast);
+            ChangeYoutubeResolution(selectedQuality);
         }
     }
 }

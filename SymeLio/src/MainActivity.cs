@@ -230,7 +230,7 @@ namespace SymeLio
 
         public bool isTimerStart;
         public bool userPaused;
-        public bool isEpisdodeChanged;
+        public bool isEpisodeChanged;
 
         public Dictionary<string, string> BigDramasImageDetail;
 

@@ -96,7 +96,7 @@ namespace SymeLio.Tests
             Click(a, Resource.Id.btnNextChapter);
             Click(a, Resource.Id.btnNextChapter);
             Assert.Equal("第02集", a.currentDrama.dramaEpisode);
-            Assert.True(App.WaitFor(() => !a.isEpisdodeChanged));
+            Assert.True(App.WaitFor(() => !a.isEpisodeChanged));
             Key(a, Keycode.Menu);
             Click(a, Resource.Id.btnLastChapter);
             Assert.Equal("第01集", a.currentDrama.dramaEpisode);
@@ -252,7 +252,7 @@ namespace SymeLio.Tests
             Assert.Equal("1", a.currentDrama.dramaEpisode);
             ActivityThread.Looper.Send(() => { a.GoToNextChapter(); a.GoToLastChapter(); }); // the second waits out the lock
             Assert.Equal("2", a.currentDrama.dramaEpisode);
-            ActivityThread.Looper.Send(() => { a.isEpisdodeChanged = false; a.GoToNextChapter(); }); // the last has none after it
+            ActivityThread.Looper.Send(() => { a.isEpisodeChanged = false; a.GoToNextChapter(); }); // the last has none after it
             Assert.Equal("2", a.currentDrama.dramaEpisode);
             ActivityThread.Looper.Send(() => {
                 a.currentDrama.dramaEpisodeSources = new System.Collections.Generic.Dictionary<string, string> { ["A"] = "http://x.example/2?a", ["B"] = "http://x.example/2?b" };
