@@ -20,35 +20,33 @@ namespace SymeLio
         /// </summary>
         public async void PrepareToBuffer()
         {
-            string fileName = VideoURL;
             using HttpClient http = new HttpClient();
 
-            String m_s = "";
+            String playlist = "";
             try
             {
-                m_s = await http.GetStringAsync(fileName);
+                playlist = await http.GetStringAsync(VideoURL);
             }
-            catch (Exception We)
+            catch (Exception)
             {
-                String s = We.ToString();
             }
 
             // An empty string means the download threw or returned nothing, so parsing is skipped.
-            if (m_s != "")
+            if (playlist != "")
             {
                 // the third line (or second or whatever) is the link. First line: #EXTM3U; #EXT-X-KEY:METHOD=AES-128; #EXT-X-TARGETDURATION td
-                string temp;
-                while (m_s.IndexOf("\n") > -1)
+                string line;
+                while (playlist.IndexOf("\n") > -1)
                 {
                     // Each call returns the text after the current leading newline and leaves the
                     // next newline at the front. For "a\nb\nc" it yields "b", then "c", and the
                     // loop ends once no newline remains.
-                    temp = GetInnerHTML(ref m_s, "\n", "\n");
+                    line = GetInnerHTML(ref playlist, "\n", "\n");
 
-                    int lineHTTP = temp.IndexOf("#");
+                    int lineHTTP = line.IndexOf("#");
                     if (lineHTTP <= -1)
                     {
-                        lineHTTP = temp.IndexOf("http");
+                        lineHTTP = line.IndexOf("http");
                     }
                 }
             }

@@ -31,50 +31,50 @@ namespace SymeLio
         /// Maps a channel code to its display name. Unknown codes, and "default", return an empty
         /// string rather than null.
         /// </summary>
-        public static string GetChannelName(string Name)
+        public static string GetChannelName(string channelCode)
         {
-            string strChannelName = "";
-            switch (Name)
+            string channelName = "";
+            switch (channelCode)
             {
                 case "TWTV":
-                    strChannelName = "台灣電視";
+                    channelName = "台灣電視";
                     break;
                 case "HKTV":
-                    strChannelName = "香港電視";
+                    channelName = "香港電視";
                     break;
                 case "CNTV":
-                    strChannelName = "中国直播";
+                    channelName = "中国直播";
                     break;
                 case "USATV":
-                    strChannelName = "USA TV";
+                    channelName = "USA TV";
                     break;
                 case "DuonaoTV":
-                    strChannelName = "多瑙绿色影院";
+                    channelName = "多瑙绿色影院";
                     break;
                 case "Have8TV":
-                    strChannelName = "有吧！";
+                    channelName = "有吧！";
                     break;
                 case "TaijumiTV":
-                    strChannelName = "泰劇迷/日剧啦";
+                    channelName = "泰劇迷/日剧啦";
                     break;
                 case "Riju97TV":
-                    strChannelName = "97日劇";
+                    channelName = "97日劇";
                     break;
                 case "TokensiteTV":
-                    strChannelName = "小鴨影音";
+                    channelName = "小鴨影音";
                     break;
                 case "DramaCoolTV":
-                    strChannelName = "DramaCool";
+                    channelName = "DramaCool";
                     break;
                 case "DubbedAnimeTV":
-                    strChannelName = "Dubbed Anime";
+                    channelName = "Dubbed Anime";
                     break;
                 case "AnimeDaoTV":
-                    strChannelName = "Anime Dao";
+                    channelName = "Anime Dao";
                     break;
             }
 
-            return strChannelName;
+            return channelName;
 
         }
 
@@ -124,8 +124,7 @@ namespace SymeLio
         public int playButtonY;
 
         /// <summary>
-        /// UpdateConfig does not assign this field, because its parameter of the same name hides
-        /// it.
+        /// UpdateConfig does not assign this field; it reads the channel type from its parameter.
         /// </summary>
         public string ChannelType;
 
@@ -136,13 +135,13 @@ namespace SymeLio
         /// another branch. Every branch sets all six fields, so nothing from an earlier call
         /// survives.
         /// </summary>
-        public void UpdateConfig(string screenType, string ChannelType = "")
+        public void UpdateConfig(string screenType, string channelType = "")
         {
             // TV layout: most sites use a 99% frame moved 5px right and 1px up, with the play
             // button at (35, 1010).
             if (screenType == "TV")
             {
-                if (ChannelType == "youtube")
+                if (channelType == "youtube")
                 {
                     width = "99%";
                     height = "99%";
@@ -151,7 +150,7 @@ namespace SymeLio
                     playButtonX = 35;
                     playButtonY = 1010;
                 }
-                else if (ChannelType == "taijumi")
+                else if (channelType == "taijumi")
                 {
                     width = "99%";
                     height = "99%";
@@ -160,7 +159,7 @@ namespace SymeLio
                     playButtonX = 35;
                     playButtonY = 1010;
                 }
-                else if (ChannelType == DramaConfig.Maple8.channelType)
+                else if (channelType == DramaConfig.Maple8.channelType)
                 {
                     width = "97%";
                     height = "100%";
@@ -169,7 +168,7 @@ namespace SymeLio
                     playButtonX = 925;
                     playButtonY = 500;
                 }
-                else if (ChannelType == DramaConfig.ChinaqTV.channelType)
+                else if (channelType == DramaConfig.ChinaqTV.channelType)
                 {
                     width = "99%";
                     height = "99%";
@@ -178,7 +177,7 @@ namespace SymeLio
                     playButtonX = 35;
                     playButtonY = 1010;
                 }
-                else if (ChannelType == DramaConfig.have8tv.channelType)
+                else if (channelType == DramaConfig.have8tv.channelType)
                 {
                     width = "98%";
                     height = "98%";
@@ -187,7 +186,7 @@ namespace SymeLio
                     playButtonX = 35;
                     playButtonY = 1010;
                 }
-                else if (ChannelType == DramaConfig.DramaCool.channelType)
+                else if (channelType == DramaConfig.DramaCool.channelType)
                 {
                     width = "98%";
                     height = "98%";
@@ -196,7 +195,7 @@ namespace SymeLio
                     playButtonX = 35;
                     playButtonY = 1010;
                 }
-                else if (ChannelType == DramaConfig.duonaolive.channelType)
+                else if (channelType == DramaConfig.duonaolive.channelType)
                 {
                     width = "98%";
                     height = "98%";
@@ -205,7 +204,7 @@ namespace SymeLio
                     playButtonX = 35;
                     playButtonY = 1010;
                 }
-                else if (ChannelType == DramaConfig.tokensite.channelType)
+                else if (channelType == DramaConfig.tokensite.channelType)
                 {
                     width = "99%";
                     height = "99%";
@@ -214,7 +213,7 @@ namespace SymeLio
                     playButtonX = 925;
                     playButtonY = 500;
                 }
-                else if (ChannelType == DramaConfig.BigDramas.channelType)
+                else if (channelType == DramaConfig.BigDramas.channelType)
                 {
                     width = "99%";
                     height = "99%";
@@ -238,22 +237,22 @@ namespace SymeLio
                 left = "0px";
                 // taijumi, 8maple and tokensite use (925, 500). Every other site, ChinaqTV
                 // included, uses (35, 1010).
-                if (ChannelType == "taijumi")
+                if (channelType == "taijumi")
                 {
                     playButtonX = 925;
                     playButtonY = 500;
                 }
-                else if (ChannelType == DramaConfig.Maple8.channelType)
+                else if (channelType == DramaConfig.Maple8.channelType)
                 {
                     playButtonX = 925;
                     playButtonY = 500;
                 }
-                else if (ChannelType == DramaConfig.tokensite.channelType)
+                else if (channelType == DramaConfig.tokensite.channelType)
                 {
                     playButtonX = 925;
                     playButtonY = 500;
                 }
-                else if (ChannelType == DramaConfig.ChinaqTV.channelType)
+                else if (channelType == DramaConfig.ChinaqTV.channelType)
                 {
                     playButtonX = 35;
                     playButtonY = 1010;

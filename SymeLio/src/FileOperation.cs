@@ -16,7 +16,6 @@ namespace SymeLio
             {
                 // A non-empty path permanently replaces the shared BackupPath with path plus
                 // "backup", so every later read and existence check uses the new folder.
-                BackupPath = path;
                 BackupPath = System.IO.Path.Combine(path, "backup");
             }
             // To ensure there is no runntime failure, on first time setup create the directory or if the described directory is removed.
@@ -67,10 +66,10 @@ namespace SymeLio
         {
             // Read file as described in these steps:
             // https://docs.microsoft.com/en-us/xamarin/code-sharing/file-system/
-            string saveContent = "";
-            using (StreamReader sr = new StreamReader(fileName)) { saveContent = sr.ReadToEnd(); }
+            string fileContent = "";
+            using (StreamReader sr = new StreamReader(fileName)) { fileContent = sr.ReadToEnd(); }
 
-            return saveContent;
+            return fileContent;
         }
 
         public static DateTime GetFileLastUpdatedTime(string file)

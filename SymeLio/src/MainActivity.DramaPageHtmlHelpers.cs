@@ -125,12 +125,12 @@ namespace SymeLio
                 {
                     GetInnerHTML(ref content, "<a class=\"clip-link\"", "data-id");
 
-                    var episode = new Drama();
-                    episode.dramaTitle = GetInnerHTML(ref content, "title=\"", "\"");
-                    episode.dramaLink = GetInnerHTML(ref content, "href=\"", "\"");
-                    episode.dramaImg = GetInnerHTML(ref content, "src=\"", "\"");
+                    var drama = new Drama();
+                    drama.dramaTitle = GetInnerHTML(ref content, "title=\"", "\"");
+                    drama.dramaLink = GetInnerHTML(ref content, "href=\"", "\"");
+                    drama.dramaImg = GetInnerHTML(ref content, "src=\"", "\"");
 
-                    dramas.Add(episode);
+                    dramas.Add(drama);
                 }
             }
             CurrentPageNum += 1;

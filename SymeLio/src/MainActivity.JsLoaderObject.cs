@@ -124,13 +124,13 @@ namespace SymeLio
 
       protected override IHostnameVerifier GetSSLHostnameVerifier(HttpsURLConnection connection)
       {
-        return new BypassHostnameVerifier();
+        return new PlatformHostnameVerifier();
       }
     }
 
     // Passes each check straight to the platform default verifier, so its result always matches
     // the default's.
-    internal class BypassHostnameVerifier : Java.Lang.Object, IHostnameVerifier
+    internal class PlatformHostnameVerifier : Java.Lang.Object, IHostnameVerifier
     {
       public bool Verify(string hostname, ISSLSession session)
       {

@@ -423,11 +423,11 @@ namespace SymeLio
             {
                 await Task.Delay(int.Parse((delaySeconds * 1000).ToString()));
 
-                var cManager = CookieManager.Instance;
+                var cookieManager = CookieManager.Instance;
                 // Returns quietly when there is no cookie manager or the domain has no cookies.
-                if (cManager == null) return;
+                if (cookieManager == null) return;
 
-                var cookies = cManager.GetCookie(domain);
+                var cookies = cookieManager.GetCookie(domain);
                 if (cookies == null) return;
 
                 // The cookie header is "name=value; name2=value2"; every name found is rewritten
@@ -439,7 +439,7 @@ namespace SymeLio
                 {
                     var splitCookie = cookie.Split("=");
                     if (splitCookie[0] != null)
-                        cManager.SetCookie(domain, (splitCookie[0].Trim() + "=; Expires=Wed, 31 Dec 1900 23:59:59 GMT"));
+                        cookieManager.SetCookie(domain, (splitCookie[0].Trim() + "=; Expires=Wed, 31 Dec 1900 23:59:59 GMT"));
                 }
 
             }

@@ -155,18 +155,18 @@ namespace SymeLio
 
         private class AdListener : Android.Gms.Ads.AdListener
         {
-            MainActivity that;
+            MainActivity main;
 
-            public AdListener(MainActivity t)
+            public AdListener(MainActivity main)
             {
-                this.that = t;
+                this.main = main;
             }
 
             public override void OnAdClosed()
             {
-                that.isAdPlaying = false;
-                that.PlayVideo();
-                that.RequestAd();
+                main.isAdPlaying = false;
+                main.PlayVideo();
+                main.RequestAd();
                 base.OnAdClosed();
             }
 
@@ -351,15 +351,15 @@ namespace SymeLio
         public void ShowTwoChoicesAlert(string title, string message, string buttonMsg1, string buttonMsg2
                                                             , EventHandler<DialogClickEventArgs> handler1, EventHandler<DialogClickEventArgs> handler2)
         {
-            var d = new Android.App.AlertDialog.Builder(this).Create();
+            var dialog = new Android.App.AlertDialog.Builder(this).Create();
             // Cancelling the dialog (Back or a tap outside) hides the navigation bar again. Button
             // handlers must do this themselves.
-            d.CancelEvent += Alert_CancelEvent;
-            d.SetMessage(message);
-            d.SetButton(buttonMsg1, handler1);
-            d.SetButton2(buttonMsg2, handler2);
-            d.SetTitle(title);
-            d.Show();
+            dialog.CancelEvent += Alert_CancelEvent;
+            dialog.SetMessage(message);
+            dialog.SetButton(buttonMsg1, handler1);
+            dialog.SetButton2(buttonMsg2, handler2);
+            dialog.SetTitle(title);
+            dialog.Show();
         }
 
         private void Alert_CancelEvent(object sender, EventArgs e)
@@ -370,14 +370,14 @@ namespace SymeLio
         public void ShowThreeChoicesAlert(string title, string message, string buttonMsg1, string buttonMsg2, string buttonMsg3
                                                             , EventHandler<DialogClickEventArgs> handler1, EventHandler<DialogClickEventArgs> handler2, EventHandler<DialogClickEventArgs> handler3)
         {
-            var d = new Android.App.AlertDialog.Builder(this).Create();
-            d.CancelEvent += Alert_CancelEvent;
-            d.SetButton(buttonMsg1, handler1);
-            d.SetButton2(buttonMsg2, handler2);
-            d.SetButton3(buttonMsg3, handler3);
-            d.SetTitle(title);
-            d.SetMessage(message);
-            d.Show();
+            var dialog = new Android.App.AlertDialog.Builder(this).Create();
+            dialog.CancelEvent += Alert_CancelEvent;
+            dialog.SetButton(buttonMsg1, handler1);
+            dialog.SetButton2(buttonMsg2, handler2);
+            dialog.SetButton3(buttonMsg3, handler3);
+            dialog.SetTitle(title);
+            dialog.SetMessage(message);
+            dialog.Show();
         }
 
         // A comma-separated list that starts with "default"; each later entry has the form
@@ -576,8 +576,8 @@ namespace SymeLio
 
             public override bool ShouldOverrideUrlLoading(Android.Webkit.WebView view, IWebResourceRequest request)
             {
-                string d = request.Url.ToString();
-                return CheckUrlShouldBeOverrided(view.OriginalUrl, d);
+                string url = request.Url.ToString();
+                return CheckUrlShouldBeOverrided(view.OriginalUrl, url);
             }
 
             [Obsolete]
