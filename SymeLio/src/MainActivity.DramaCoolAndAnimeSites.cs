@@ -33,7 +33,7 @@ namespace SymeLio
 				string dramaPageURL = url + CurrentPageNum.ToString() + "/?country=" + Country + "&release-year=" + Year;
 				content = await httpClient.GetStringAsync(dramaPageURL);
 			}
-			catch (System.Exception ex) { string aa = ex.ToString(); }
+			catch (System.Exception) { }
 
 			if (content != "")
 			{
@@ -91,7 +91,7 @@ namespace SymeLio
 			string domain = GetDomain(url);
 
             try { content = await httpClient.GetStringAsync(url); }
-			catch (System.Exception ex) { string aa = ex.ToString(); }
+			catch (System.Exception) { }
 
 			if (content != "")
 
@@ -182,7 +182,7 @@ namespace SymeLio
 			string content = "";
 			string domain = GetDomain(url);
 			try { content = await httpClient.GetStringAsync(url); }
-			catch (System.Exception ex) { string aa = ex.ToString(); }
+			catch (System.Exception) { }
 			if (content != "")
 			{
 
@@ -255,8 +255,7 @@ namespace SymeLio
 				dramaPageURL = "p1" + ListType + "p2" + Country + "p3" + DramaType + "p5" + Year + "p6" + Sorting + "p7" + CurrentPageNum.ToString();
 				content = await httpClient.GetStringAsync(url);
 			}
-			catch (System.Exception ex) {
-				string a = ex.ToString();
+			catch (System.Exception) {
 			}
 			if (content != "")
 			{
@@ -336,8 +335,7 @@ namespace SymeLio
 			
 			string domain = url.Substring(0, url.Replace(domainLink + "://", "").IndexOf("/") + (domainLink + "://").Length);
 			try { content = await httpClient.GetStringAsync(url); }
-			catch (System.Exception ex) {
-				string aa = ex.ToString();
+			catch (System.Exception) {
 				return;
 			}
 			if (content != "")
@@ -635,7 +633,7 @@ namespace SymeLio
 			string content = "";
 			string domain = GetDomain(url);
 			try { content = await httpClient.GetStringAsync(url); }
-			catch (System.Exception ex) { string aa = ex.ToString(); return; }
+			catch (System.Exception) { return; }
 			if (content != "")
 			{
 				string description = GetInnerHTML(ref content, "meta name=\"description\" content=\"", "\"");
@@ -753,7 +751,7 @@ namespace SymeLio
 				}
 				content = await httpClient.GetStringAsync(newURL);
 			}
-			catch (System.Exception ex) { string aa = ex.ToString(); }
+			catch (System.Exception) { }
 
 			if (content != "")
 			{
@@ -822,7 +820,7 @@ namespace SymeLio
 			string content = "";
 			string domain = GetDomain(url);
 			try { content = await httpClient.GetStringAsync(url); }
-			catch (System.Exception ex) { string aa = ex.ToString(); return; }
+			catch (System.Exception) { return; }
 
 			if (content != "")
 
@@ -925,7 +923,7 @@ namespace SymeLio
 				}
 				content = await httpClient.GetStringAsync(newURL);
 			}
-			catch (System.Exception ex) { string aa = ex.ToString(); }
+			catch (System.Exception) { }
 
 			if (content != "")
 			{

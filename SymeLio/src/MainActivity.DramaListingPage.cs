@@ -236,10 +236,9 @@ namespace SymeLio
             {
                 content = await http.GetStringAsync(url);
             }
-            catch (Exception excp)
+            catch (Exception)
             {
                 // A failed download leaves content empty, and nothing further happens.
-                excp.ToString();
             }
 
             if (content != "")
@@ -299,9 +298,8 @@ namespace SymeLio
             {
                 content = await http.GetStringAsync(url);
             }
-            catch (Exception excp)
+            catch (Exception)
             {
-                excp.ToString();
             }
 
             if (content != "")
@@ -380,9 +378,8 @@ namespace SymeLio
             {
                 content = await http.GetStringAsync(url);
             }
-            catch (Exception excp)
+            catch (Exception)
             {
-                excp.ToString();
             }
 
             if (content != "" && currentDrama != null)
@@ -422,9 +419,8 @@ namespace SymeLio
             {
                 content = await http.GetStringAsync(url);
             }
-            catch (Exception excp)
+            catch (Exception)
             {
-                excp.ToString();
             }
 
             if (content != "" && currentDrama != null)
@@ -471,9 +467,8 @@ namespace SymeLio
             {
                 content = await http.GetStringAsync(url);
             }
-            catch (Exception excp)
+            catch (Exception)
             {
-                excp.ToString();
             }
 
             if (content != "")
@@ -585,9 +580,8 @@ namespace SymeLio
             {
                 content = await http.GetStringAsync(url);
             }
-            catch (Exception excp)
+            catch (Exception)
             {
-                excp.ToString();
             }
             if (content != "")
             {
@@ -657,9 +651,8 @@ namespace SymeLio
                 nextURL = url.Replace("{page}", CurrentPageNum.ToString()).Replace("{year}", Year).Replace("{type}", ListType).Replace("{country}", Country);
                 content = await http.GetStringAsync(nextURL);
             }
-            catch (Exception excp)
+            catch (Exception)
             {
-                excp.ToString();
             }
 
             if (content != "")
@@ -743,9 +736,8 @@ namespace SymeLio
             {
                 content = await http.GetStringAsync(url);
             }
-            catch (Exception excp)
+            catch (Exception)
             {
-                excp.ToString();
             }
 
             if (content != "")
@@ -811,9 +803,8 @@ namespace SymeLio
                 nextURL = url.Replace("{keyword}", keyword).Replace("{page}", currentPage.ToString());
                 content = await http.GetStringAsync(nextURL);
             }
-            catch (Exception excp)
+            catch (Exception)
             {
-                excp.ToString();
             }
 
             if (content != "")
@@ -896,9 +887,8 @@ namespace SymeLio
             {
                 content = await http.GetStringAsync(urls[0]);
             }
-            catch (Exception excp)
+            catch (Exception)
             {
-                excp.ToString();
             }
 
             if (content != "")

@@ -114,9 +114,8 @@ namespace SymeLio
 
                 content = await client.GetStringAsync(pageUrl + "page/" + CurrentPageNum);
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                e.ToString();
             }
 
             if (content != "")
@@ -155,10 +154,9 @@ namespace SymeLio
             {
                 content = await client.GetStringAsync(url);
             }
-            catch (Exception e)
+            catch (Exception)
             {                
                 content = "";
-                e.ToString();
             }
 
             if (content != "")

@@ -242,9 +242,8 @@ namespace SymeLio
 				{
 					content = await httpClient.GetStringAsync(tcURL);
 				}
-				catch (Exception e)
+				catch (Exception)
 				{
-					var error = e.ToString();
 					return;
 				}
 				if (content != "")
@@ -258,9 +257,8 @@ namespace SymeLio
 				{
 					content = await httpClient.GetStringAsync(ppURL);
 				}
-				catch (Exception e)
+				catch (Exception)
 				{
-					var error = e.ToString();
 					return;
 				}
 				if (content != "")
@@ -296,9 +294,8 @@ namespace SymeLio
 			{
 				content = await httpClient.GetStringAsync(shURL);
 			}
-			catch (Exception e)
+			catch (Exception)
 			{
-				var error = e.ToString();
 				return;
 			}
 			if (content != "")
@@ -621,9 +618,8 @@ namespace SymeLio
                 content = await httpClient.GetStringAsync(url);
 
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var error = e.ToString();
             }
             if (content != "")
             {
@@ -710,9 +706,8 @@ namespace SymeLio
 			{
 				content = await httpClient.GetStringAsync(url);
 			}
-			catch (Exception e)
+			catch (Exception)
 			{
-				var error = e.ToString();
 			}
 			AddListingDramas(dramas, content, domain, "stui-vodlist__thumb");
 			LoadAllDramaPage(dramas, url, CurrentPageNum, TotalPageNum, Year);
@@ -729,9 +724,8 @@ namespace SymeLio
 			{
 				content = await httpClient.GetStringAsync(url);
 			}
-			catch (Exception e)
+			catch (Exception)
 			{
-				var error = e.ToString();
 				content = "";
 			}
 			ShowDramaPage(url, content, DramaConfig.tvb52.ChannelType, "stui-content__playlist", loadDramaPage);

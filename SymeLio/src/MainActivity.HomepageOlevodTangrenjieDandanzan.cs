@@ -189,9 +189,8 @@ namespace SymeLio
                 content = await client.GetStringAsync(url);
 
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var error = e.ToString();
             }
 
             if (content != "")
@@ -304,9 +303,8 @@ namespace SymeLio
                 var formattedURL = url.Replace("{keyword}", keyword).Replace("{page}", currentPage.ToString());
                 content = await client.GetStringAsync(formattedURL);
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var error = e.ToString();
             }
 
             if (content != "")
@@ -394,9 +392,8 @@ namespace SymeLio
                 var refinedURL = url.Replace("{area}", Country).Replace("{page}", CurrentPageNum.ToString()).Replace("{year}", Year).Replace("{type}", ListType);
                 content = await client.GetStringAsync(refinedURL);
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var error = e.ToString();
             }
 
             if (content != "")
@@ -498,9 +495,8 @@ namespace SymeLio
                 content = await client.GetStringAsync(url);
 
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var error = e.ToString();
             }
 
             if (content != "")
@@ -605,9 +601,8 @@ namespace SymeLio
                 var formattedURL = url.Replace("{keyword}", keyword).Replace("{page}", currentPage.ToString());
                 content = await client.GetStringAsync(formattedURL);
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var error = e.ToString();
             }
 
             if (content != "")
@@ -696,9 +691,8 @@ namespace SymeLio
                 var refinedURL = url.Replace("{country}", Country).Replace("{page}", (CurrentPageNum - 1).ToString()).Replace("{year}", Year).Replace("{dramatype}", DramaType).Replace("{type}", ListType);
                 content = await client.GetStringAsync(refinedURL);
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var error = e.ToString();
             }
 
             if (content != "")
@@ -828,9 +822,8 @@ namespace SymeLio
                 content = await client.GetStringAsync(url);
 
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var error = e.ToString();
             }
 
             if (content != null)
@@ -859,9 +852,8 @@ namespace SymeLio
                 var formattedURL = url.Replace("{keyword}", keyword).Replace("{page}", currentPage.ToString());
                 content = await client.GetStringAsync(formattedURL);
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var error = e.ToString();
             }
 
             if (content != "")
@@ -931,9 +923,8 @@ namespace SymeLio
             {
                 content = await client.GetStringAsync(url);
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var error = e.ToString();
             }
 
             if (content != "")
@@ -1017,9 +1008,8 @@ namespace SymeLio
                 content = await client.GetStringAsync(url);
 
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var error = e.ToString();
             }
 
             if (content != "")
@@ -1116,9 +1106,8 @@ namespace SymeLio
                 content = await client.GetStringAsync(url);
 
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var error = e.ToString();
             }
 
             if (content != "")

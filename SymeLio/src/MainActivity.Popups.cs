@@ -135,13 +135,13 @@ namespace SymeLio
                     String[] values = line.Split('^');
                     if (values.Length >= 6)
                     {
-                        string lblTxt = values[0] != null ? values[0] : "";
-                        string lblChn = values[1] != null ? values[1] : "";
-                        string lblLink = values[2] != null ? values[2] : "";
-                        string lblNum = values[3] != null ? values[3] : "";
-                        string lblYear = values[4] != null ? values[4] : "";
-                        string lblHit = values[5] != null ? values[5] : "";
-                        if (lblLink.IndexOf("http") != -1)
+                        string title = values[0] != null ? values[0] : "";
+                        string episode = values[1] != null ? values[1] : "";
+                        string episodeLink = values[2] != null ? values[2] : "";
+                        string channelType = values[3] != null ? values[3] : "";
+                        string dramaLink = values[4] != null ? values[4] : "";
+                        string img = values[5] != null ? values[5] : "";
+                        if (episodeLink.IndexOf("http") != -1)
                         {
                         }
                     }

@@ -57,9 +57,8 @@ namespace SymeLio
                 if (html == "")
                     html = await client.GetStringAsync(url);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ex.ToString();
                 return;
             }
 
@@ -189,9 +188,8 @@ namespace SymeLio
                 else if (Year == "" && DramaType == "")
                     html = await client.GetStringAsync(url.Replace("-----------", "--------" + CurrentPageNum + "---"));
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ex.ToString();
             }
 
             if (html != "")
@@ -262,9 +260,8 @@ namespace SymeLio
             {
                 html = await client.GetStringAsync(url);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ex.ToString();
                 return;
             }
 
@@ -471,9 +468,8 @@ namespace SymeLio
                 
                 html = await client.GetStringAsync(url);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ex.ToString();
                 // Unlike the other listings, a fetch failure ends the crawl here without calling
                 // any page loader.
                 return;
@@ -552,9 +548,8 @@ namespace SymeLio
             {
                 html = await client.GetStringAsync(url);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ex.ToString();
             }
 
             if (html != "")
@@ -688,9 +683,8 @@ namespace SymeLio
                 else if (Year == "" && DramaType == "")
                     html = await client.GetStringAsync(url.Replace(placeHolder, replacement + CurrentPageNum + "---"));
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ex.ToString();
             }
 
             // The site's "no results" message stops parsing, so its page contributes nothing and
@@ -766,9 +760,8 @@ namespace SymeLio
             {
                 html = await client.GetStringAsync(url);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ex.ToString();
             }
 
             if (html != "")
@@ -924,9 +917,8 @@ namespace SymeLio
 
                 html = await client.GetStringAsync(url + year + page);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ex.ToString();
             }
 
             if (html != "")
@@ -998,9 +990,8 @@ namespace SymeLio
             {
                 html = await client.GetStringAsync(url);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ex.ToString();
             }
 
             if (html != "")
@@ -1081,9 +1072,8 @@ namespace SymeLio
             {
                 html = await client.GetStringAsync(url);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ex.ToString();
             }
 
             if (html != ""&& currentDrama!=null)

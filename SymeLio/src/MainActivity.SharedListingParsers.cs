@@ -102,9 +102,8 @@ namespace SymeLio
                     html = await client.GetStringAsync(url);
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ex.ToString();
             }
 
             if (html != "")
@@ -133,9 +132,8 @@ namespace SymeLio
             {
                 html = await client.GetStringAsync(url.Replace("-----------/", "---" + DramaType + "-----" + CurrentPageNum + "---" + Year + "/"));
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ex.ToString();
             }
 
             AddListingDramas(dramas, html, domain, "stui-vodlist__thumb", loadPage);
@@ -176,9 +174,8 @@ namespace SymeLio
             {
                 html = await client.GetStringAsync(url.Replace("keyword", keyword).Replace("page", page.ToString()));
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ex.ToString();
             }
 
             AddListingDramas(dramas, html, GetDomain(url), "stui-vodlist__thumb");
@@ -214,9 +211,8 @@ namespace SymeLio
             {
                 html = await client.GetStringAsync(domain + "/list-" + ListType + "-area-" + Country + "-class-" + DramaType + "-year-" + Year + "-order-" + Sorting + "-p-" + CurrentPageNum + ".html");
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ex.ToString();
                 return;
             }
 
@@ -271,9 +267,8 @@ namespace SymeLio
             {
                 html = await client.GetStringAsync(url.Replace("id--", "id-" + ListType + "-").Replace("pg--", "pg-" + CurrentPageNum + "-").Replace("class-0", "class-" + (DramaType == "" ? "0" : DramaType)));
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ex.ToString();
             }
 
             AddListingDramas(dramas, html, domain, "link-hover", loadPage);
@@ -315,9 +310,8 @@ namespace SymeLio
             {
                 html = await client.GetStringAsync(url + keyword + "&page=" + page);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ex.ToString();
             }
 
             while (html.IndexOf("/drama-detail") > -1)
@@ -377,9 +371,8 @@ namespace SymeLio
             {
                 html = await client.GetStringAsync(url);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ex.ToString();
             }
             GetYoutubeChannelHomepageVideos(url, html, loadListPage, caption, videoName, "");
         }
@@ -438,9 +431,8 @@ namespace SymeLio
             {
                 html = await client.GetStringAsync(url);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ex.ToString();
             }
             if (html != "")
             {

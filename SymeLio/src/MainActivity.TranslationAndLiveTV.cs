@@ -200,9 +200,8 @@ namespace SymeLio
             {
                 content = await client.GetStringAsync(url);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ex.ToString();
             }
 
             if (content == "")
@@ -224,9 +223,8 @@ namespace SymeLio
             {
                 html = await client.GetStringAsync(url);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ex.ToString();
             }
             ParseUSATVChannelListingPage(dramas, html, loadListPage, elementID);
         }

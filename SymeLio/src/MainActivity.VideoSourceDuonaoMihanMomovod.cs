@@ -167,7 +167,7 @@ namespace SymeLio
                 url = url + P_ListType + "&" + P_Country + "&" + P_DramaType + "&" + P_CurrentPageNum + "&" + P_Year;
                 content = await Client.GetStringAsync(url);
             }
-            catch (Exception e) { e.ToString(); }
+            catch (Exception) { }
 
             if (content != "")
             {
@@ -220,7 +220,7 @@ namespace SymeLio
             {
                 content = await Client.GetStringAsync(url);
             }
-            catch (Exception e) { e.ToString(); }
+            catch (Exception) { }
 
             if (content != "")
             {
@@ -290,7 +290,7 @@ namespace SymeLio
                 string newUrl = url.Replace("country", Country).Replace("page", CurrentPageNum.ToString()).Replace("year", Year);
                 content = await Client.GetStringAsync(newUrl);
             }
-            catch (Exception e) { e.ToString(); }
+            catch (Exception) { }
             if (content != "")
             {
                 string UpdateStatus = GetInnerHTML(ref content, "最新", "<");
@@ -349,7 +349,7 @@ namespace SymeLio
             {
                 content = await Client.GetStringAsync(url);
             }
-            catch (Exception e) { e.ToString(); }
+            catch (Exception) { }
 
             if (content != "")
             {
@@ -426,7 +426,7 @@ namespace SymeLio
                 }
                 content = await Client.GetStringAsync(newUrl);
             }
-            catch (Exception e) { e.ToString(); }
+            catch (Exception) { }
             if (content != "")
             {
 
@@ -487,7 +487,7 @@ namespace SymeLio
             {
                 content = await Client.GetStringAsync(url);
             }
-            catch (Exception e) { e.ToString(); }
+            catch (Exception) { }
 
             if (content != "")
             {
@@ -577,7 +577,7 @@ namespace SymeLio
                 }
                 content = await Client.GetStringAsync(newUrl);
             }
-            catch (Exception e) { e.ToString(); }
+            catch (Exception) { }
             if (content != "")
             {
 
@@ -646,7 +646,7 @@ namespace SymeLio
                 string searchUrl = url.Replace("{keyword}", keyword).Replace("{page}", currentPage.ToString());
                 content = await Client.GetStringAsync(searchUrl);
             }
-            catch (Exception e) { e.ToString(); }
+            catch (Exception) { }
 
             if (content != "")
             {
@@ -701,7 +701,7 @@ namespace SymeLio
             {
                 content = await Client.GetStringAsync(url);
             }
-            catch (Exception e) { e.ToString(); }
+            catch (Exception) { }
 
             if (content != "")
             {
@@ -770,7 +770,7 @@ namespace SymeLio
                 string searchUrl = url.Replace("{keyword}", keyword).Replace("{page}", currentPage.ToString());
                 content = await Client.GetStringAsync(searchUrl);
             }
-            catch (Exception e) { e.ToString(); }
+            catch (Exception) { }
 
             if (content != "")
             {
@@ -839,7 +839,7 @@ namespace SymeLio
                 string searchUrl = url.Replace("{area}",Country).Replace("{page}", CurrentPageNum.ToString()).Replace("{year}", Year).Replace("{type}",ListType);
                 content = await Client.GetStringAsync(searchUrl);
             }
-            catch (Exception e) { e.ToString(); }
+            catch (Exception) { }
 
             if (content != "")
             {

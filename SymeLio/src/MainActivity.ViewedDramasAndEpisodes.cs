@@ -701,7 +701,7 @@ namespace SymeLio
 
         public override bool OnKeyDown([GeneratedEnum] Keycode keyCode, KeyEvent e)
         {
-            bool OnKeyDownKeyPressed = false;
+            bool handled = false;
             if (e.Action == KeyEventActions.Down)
             {
                 switch (keyCode)
@@ -721,21 +721,21 @@ namespace SymeLio
                         }
                         ShowTitleControlbar();
                         btnChannel.RequestFocusFromTouch();
-                        OnKeyDownKeyPressed = true;
+                        handled = true;
                         break;
                     case Keycode.MediaFastForward:
                         FastForward(videoJumpTime);
-                        OnKeyDownKeyPressed = true;
+                        handled = true;
                         break;
                     case Keycode.MediaRewind:
                         Rewind(videoJumpTime);
-                        OnKeyDownKeyPressed = true;
+                        handled = true;
                         break;
                 }
             }
             // Keys not handled here fall through to the base class, so Back and other keys keep
             // their default handling.
-            return OnKeyDownKeyPressed || base.OnKeyDown(keyCode, e);
+            return handled || base.OnKeyDown(keyCode, e);
         }
 
         public void FocusHomeMenu()

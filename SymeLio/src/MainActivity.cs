@@ -507,9 +507,8 @@ namespace SymeLio
             {
                 adMediationSetting = await httpClient.GetStringAsync(mediationSettingURL);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string err = ex.ToString();
                 return;
             }
 
@@ -536,9 +535,8 @@ namespace SymeLio
             {
                 navSourceFromServer = await httpClient.GetStringAsync(navSourceURL);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string err = ex.ToString();
             }
 
             string navSourceOnDevice = GetLocalNavSourceJson();
