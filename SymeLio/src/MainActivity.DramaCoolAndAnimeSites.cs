@@ -192,28 +192,28 @@ namespace SymeLio
 					int number = 1;
 					while (content.IndexOf("data-video=") > -1)
 					{
-						string temp = GetInnerHTML(ref content, "data-video=\"", "\"");
-						if (temp == "")
+						string videoUrl = GetInnerHTML(ref content, "data-video=\"", "\"");
+						if (videoUrl == "")
 						{
 							// An empty data-video attribute falls back to the episode page URL
 							// itself.
-							temp = url;
+							videoUrl = url;
 						}
-						string quality_temp = GetInnerHTML(ref content, ">", "<");
-						if (temp.IndexOf("http") != 0)
+						string quality = GetInnerHTML(ref content, ">", "<");
+						if (videoUrl.IndexOf("http") != 0)
 						{
-							temp = temp.Replace("//", "http://");
+							videoUrl = videoUrl.Replace("//", "http://");
 						}
-						string newquality_temp = quality_temp;
+						string uniqueQuality = quality;
 						// Repeated quality labels get a suffix starting at -2, so three "HD"
 						// entries become "HD", "HD-2" and "HD-3". number resets after each entry.
-						while (currentDrama.dramaEpisodeSources.ContainsKey(newquality_temp))
+						while (currentDrama.dramaEpisodeSources.ContainsKey(uniqueQuality))
 						{
 							number++;
-							newquality_temp = quality_temp + "-" + number.ToString();
+							uniqueQuality = quality + "-" + number.ToString();
 
 						}
-						currentDrama.dramaEpisodeSources.Add(newquality_temp, temp);
+						currentDrama.dramaEpisodeSources.Add(uniqueQuality, videoUrl);
 						number = 1;
 					}
 				}
@@ -244,15 +244,11 @@ namespace SymeLio
 			var httpClient = new HttpClient(new newClientHandler());
 			string content = "";
 			int currentDramaNum = dramas.Count;
-			string domainLink = "https";
 		
 			string domain = GetDomain(url);
 			try { 
-				string dramaPageURL;
 				// url is extended with Country before the fetch.
 				url = url + Country;
-				// dramaPageURL is built but not used for the request.
-				dramaPageURL = "p1" + ListType + "p2" + Country + "p3" + DramaType + "p5" + Year + "p6" + Sorting + "p7" + CurrentPageNum.ToString();
 				content = await httpClient.GetStringAsync(url);
 			}
 			catch (System.Exception) {
@@ -331,9 +327,9 @@ namespace SymeLio
 		{
 			var httpClient = new HttpClient(new newClientHandler());
 			string content = "";
-			string domainLink = "https";
+			string scheme = "https";
 			
-			string domain = url.Substring(0, url.Replace(domainLink + "://", "").IndexOf("/") + (domainLink + "://").Length);
+			string domain = url.Substring(0, url.Replace(scheme + "://", "").IndexOf("/") + (scheme + "://").Length);
 			try { content = await httpClient.GetStringAsync(url); }
 			catch (System.Exception) {
 				return;

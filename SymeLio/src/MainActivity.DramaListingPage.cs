@@ -146,9 +146,9 @@ namespace SymeLio
                     webView.EvaluateJavascript("document.getElementById('dramasContainer').appendChild(drama.firstElementChild);", null);
                     // Moves focus to the first new poster, resets every tabIndex 1 to -1 so only
                     // one element holds it, then centers that poster on screen.
-                    webView.EvaluateJavascript("document.getElementById('drama_" + CurrentPageNum.ToString() + "_" + (1).ToString() + "').focus(); [...document.querySelectorAll('div[tabindex=\"1\"]')].map(e=>e.tabIndex=-1);" +
-                        "document.getElementById('drama_" + CurrentPageNum.ToString() + "_" + (1).ToString() + "').tabIndex=1;" +
-                        "document.getElementById('drama_" + CurrentPageNum.ToString() + "_" + (1).ToString() + "').scrollIntoView({ block: 'center', behavior: 'auto' });", null);
+                    webView.EvaluateJavascript("document.getElementById('drama_" + CurrentPageNum.ToString() + "_" + "1" + "').focus(); [...document.querySelectorAll('div[tabindex=\"1\"]')].map(e=>e.tabIndex=-1);" +
+                        "document.getElementById('drama_" + CurrentPageNum.ToString() + "_" + "1" + "').tabIndex=1;" +
+                        "document.getElementById('drama_" + CurrentPageNum.ToString() + "_" + "1" + "').scrollIntoView({ block: 'center', behavior: 'auto' });", null);
                 }
             }
             else

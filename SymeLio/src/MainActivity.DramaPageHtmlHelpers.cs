@@ -99,9 +99,6 @@ namespace SymeLio
             string content = "";
             var currentDramaNum = dramas.Count;
 
-            var httpStr = "https";
-            url = url.Replace("https", httpStr);
-            var home_url = url.Substring(0, url.Replace(httpStr + "://", "").IndexOf("/") + (httpStr + "://").Length);
 
             // ... Use HttpClient.
             try

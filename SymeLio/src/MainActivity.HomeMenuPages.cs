@@ -603,8 +603,6 @@ namespace SymeLio
             var httpClient = new HttpClient(handler);
             string content = "";
             int currentDramaNum = dramas.Count;
-            string protocol = "https";
-            url = url.Replace("https", protocol);
             string domain = GetDomain(url);
             url += "/search?";
             string q = "q=" + System.Net.WebUtility.UrlEncode(topic);
@@ -699,8 +697,6 @@ namespace SymeLio
         {
 			var httpClient = new HttpClient();
 			string content = "";
-			string protocol = "https";
-			url = url.Replace("https", protocol);
 			string domain = url.Substring(0, url.IndexOf("/", url.IndexOf("//") + 2));
 			try
 			{
@@ -717,8 +713,6 @@ namespace SymeLio
 			HttpClientHandler handler = new newClientHandler();
 			var httpClient = new HttpClient(handler);
 			string content = "";
-			string protocol = "https";
-			url = url.Replace("https", protocol);
 			string domain = url.Substring(0, url.IndexOf("/", url.IndexOf("//") + 2));
 			try
 			{

@@ -312,8 +312,8 @@ namespace SymeLio
 			{
 				webview.Post(async () =>
 				{
-					int x1 = (int)(main.DeviceWidth / 2);
-					int centerY = (int)(main.DeviceHeight / 2);
+					int x1 = main.DeviceWidth / 2;
+					int centerY = main.DeviceHeight / 2;
 					int y1 = centerY - 100;
 
 					if (dialogLength == 3)
@@ -324,10 +324,10 @@ namespace SymeLio
 					}
 					
 					main.ClickScreenADB(x1, y1, 0);
-					main.ClickScreenADB(x1, y1, (int)(2));
+					main.ClickScreenADB(x1, y1, 2);
 
 					await Task.Delay(2000);
-					main.ClickWebview(100, 100, (int)(6));
+					main.ClickWebview(100, 100, 6);
 				});
 			}
 		}

@@ -374,8 +374,6 @@ namespace SymeLio
             HttpClient client = new HttpClient(new newClientHandler());
             string html = "";
             int currentDramaNum = dramas.Count;
-            string protocol = "https";
-            url = url.Replace("https", protocol);
             string domain = GetDomain(url);
 
             try
@@ -447,8 +445,6 @@ namespace SymeLio
             HttpClient client = new HttpClient(new newClientHandler());
             string html = "";
             int currentDramaNum = dramas.Count;
-            string protocol = "https";
-            url = url.Replace("https", protocol);
             string domain = GetDomain(url);
 
             try
@@ -847,8 +843,6 @@ namespace SymeLio
             HttpClient client = new HttpClient(new newClientHandler());
             string html = "";
             int currentDramaNum = dramas.Count;
-            string protocol = "https";
-            url = url.Replace("https", protocol);
             string domain = GetDomain(url);
 
             try
@@ -997,7 +991,7 @@ namespace SymeLio
             if (html != "")
             {
                 // If the page has no h1, the title falls back to the 【剧名】 field.
-                string title = title = GetInnerHTML(ref html, "<h1>", "</h1>");
+                string title = GetInnerHTML(ref html, "<h1>", "</h1>");
                 if (title == "")
                 {
                     title = GetInnerHTML(ref html, "【剧名】", "<");

@@ -317,7 +317,7 @@ namespace SymeLio
             CurrentPageNum = CurrentPageNum + 1;
             if (firstTime && dramas.Count == 0 && Year == GetCurrentYear())
             {
-                Year = ((int)(DateTime.Now.Year - 1)).ToString();
+                Year = (DateTime.Now.Year - 1).ToString();
                 CurrentPageNum = CurrentPageNum - 1;
                 GetMihanDramaListingPage(dramas, url, CurrentPageNum, TotalPageNum, Year, DramaType, Country, ListType, Sorting, loadPage,false);
             }
@@ -455,7 +455,7 @@ namespace SymeLio
             CurrentPageNum = CurrentPageNum + 1;
             if (firstTime && dramas.Count == 0 && Year == GetCurrentYear())
             {
-                Year = ((int)(DateTime.Now.Year - 1)).ToString();
+                Year = (DateTime.Now.Year - 1).ToString();
                 CurrentPageNum = CurrentPageNum - 1;
                 GetDonaoTvDramaListingPage(dramas, url, CurrentPageNum, TotalPageNum, Year, DramaType, Country, ListType, Sorting, loadPage, false);
             }
@@ -610,7 +610,7 @@ namespace SymeLio
             CurrentPageNum = CurrentPageNum + 1;
             if (firstTime && dramas.Count == 0 && Year == GetCurrentYear())
             {
-                Year = ((int)(DateTime.Now.Year - 1)).ToString();
+                Year = (DateTime.Now.Year - 1).ToString();
                 CurrentPageNum = CurrentPageNum - 1;
                 GetMomoVodTvDramaListingPage(dramas, url, CurrentPageNum, TotalPageNum, Year, DramaType, Country, ListType, Sorting, loadPage,false);
             }
@@ -880,7 +880,7 @@ namespace SymeLio
             CurrentPageNum = CurrentPageNum + 1;
             if (firstTime && dramas.Count == 0 && Year == GetCurrentYear())
             {
-                Year = ((int)(DateTime.Now.Year - 1)).ToString();
+                Year = (DateTime.Now.Year - 1).ToString();
                 CurrentPageNum = CurrentPageNum - 1;
                 GetOlevodDramaListingPage(dramas, url, CurrentPageNum, TotalPageNum, Year, DramaType, Country, ListType, Sorting, loadPage,false);
             }
