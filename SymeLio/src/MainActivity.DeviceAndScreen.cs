@@ -862,9 +862,9 @@ namespace SymeLio
         public void UpdateScreensize(int width = 0, int height = 0, int topMargin = 0, int rightMargin = 0, int bottomMargin = 0, int leftMargin = 0)
         {
             ViewGroup.LayoutParams parms = webView.LayoutParameters;
-            // -1 is MatchParent. A relative size cannot take an offset, so the captured viewer
-            // size is used as the starting point instead.
-            if(parms.Width == -1)
+            // A relative size cannot take an offset, so the captured viewer size is used as the
+            // starting point instead.
+            if(parms.Width == ViewGroup.LayoutParams.MatchParent)
             {
                 parms.Width = viewerWidth + width;
                 parms.Height = viewerHeight + height;

@@ -647,8 +647,7 @@ namespace SymeLio
 
             try
             {
-                string nextURL = "";
-                nextURL = url.Replace("{page}", CurrentPageNum.ToString()).Replace("{year}", Year).Replace("{type}", ListType).Replace("{country}", Country);
+                string nextURL = url.Replace("{page}", CurrentPageNum.ToString()).Replace("{year}", Year).Replace("{type}", ListType).Replace("{country}", Country);
                 content = await http.GetStringAsync(nextURL);
             }
             catch (Exception)
@@ -799,8 +798,7 @@ namespace SymeLio
             string domain = GetDomain(url);
             try
             {
-                string nextURL = "";
-                nextURL = url.Replace("{keyword}", keyword).Replace("{page}", currentPage.ToString());
+                string nextURL = url.Replace("{keyword}", keyword).Replace("{page}", currentPage.ToString());
                 content = await http.GetStringAsync(nextURL);
             }
             catch (Exception)

@@ -434,10 +434,7 @@ namespace SymeLio
             if (firstTime && dramas.Count == 0 && Year == GetCurrentYear())
             {
                 //if there is no data level previous year, let user select previous year instead of current year
-                CurrentPageNum++;
-
                 Year = (System.DateTime.Now.Year - 1).ToString();
-                CurrentPageNum -= 1;
                 GetTangrenjieDramaListingPage(dramas, url, CurrentPageNum, TotalPageNum, Year, DramaType, Country, ListType, Sorting, loadPage, false);
 
             }

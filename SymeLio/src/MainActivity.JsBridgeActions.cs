@@ -305,8 +305,7 @@ namespace SymeLio
             {
                 Action action = () =>
                 {
-                    String current = "";
-                    current = main.VideoTimeToMinSec(currentTime) + " / " + main.VideoTimeToMinSec(totalTime);
+                    String current = main.VideoTimeToMinSec(currentTime) + " / " + main.VideoTimeToMinSec(totalTime);
                     main.ShowToast(current, AtTop, isLong);
                 };
                 main.RunOnUiThread(action);

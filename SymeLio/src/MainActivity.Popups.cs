@@ -333,11 +333,11 @@ namespace SymeLio
         #region Blocker Config Popup
         public void ShowBlockerConfigPopup()
         {
-            // Width and height of -1 mean MATCH_PARENT, so the popup covers the whole window.
+            // Width and height of MatchParent, so the popup covers the whole window.
             LayoutInflater inflater = LayoutInflater.From(this);
             View vPopupView = inflater.Inflate(Resource.Layout.blockerconfigcontrols, null);
-            int width = -1;
-            int height = -1;
+            int width = ViewGroup.LayoutParams.MatchParent;
+            int height = ViewGroup.LayoutParams.MatchParent;
             
             // The popup and its button handlers are built only once. Later calls reuse them, so
             // handlers are not attached twice.

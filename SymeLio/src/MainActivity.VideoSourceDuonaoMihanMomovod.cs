@@ -235,20 +235,19 @@ namespace SymeLio
                 currentDrama.dramaLink = url;
                 currentDrama.channelType = DramaConfig.duonaolive.channelType;
 
-                int Count = 0;
-                Count = Count + 1;
+                int episodeNumber = 1;
                 List<string> EpisodeNames = new List<string>();
                 List<string> EpisodeLinks = new List<string>();
 
                 while (content.IndexOf("/play?") > -1)
                 {
-                    string LinkContent = domain + "/play?" + GetInnerHTML(ref content, "/play?", "\"");
-                    string Num = GetInnerHTML(ref content, ">\n", "\n");
-                    string EpisodeName = Count.ToString() + " - " + Num;
-                    Count = Count + 1;
+                    string episodeLink = domain + "/play?" + GetInnerHTML(ref content, "/play?", "\"");
+                    string episodeLabel = GetInnerHTML(ref content, ">\n", "\n");
+                    string EpisodeName = episodeNumber.ToString() + " - " + episodeLabel;
+                    episodeNumber = episodeNumber + 1;
 
                     EpisodeNames.Add(EpisodeName);
-                    EpisodeLinks.Add(LinkContent);
+                    EpisodeLinks.Add(episodeLink);
 
                 }
                 for (int i = 0; i < EpisodeNames.Count; i++)

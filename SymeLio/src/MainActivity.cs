@@ -587,10 +587,8 @@ namespace SymeLio
             if (json.IndexOf(propertyName) == -1)
                 return "";
 
-            string result;
             string block = GetInnerHTML(ref json, propertyName + "\":", "\"");
-            result = GetInnerHTML(ref json, "\"", "\"").Trim();
-            return result;
+            return GetInnerHTML(ref json, "\"", "\"").Trim();
         }
 
 
