@@ -148,10 +148,10 @@ namespace SymeLio
         public void  SetLastWatchedTimeFromRecent(string episode,  string channelType, string dramaPage)
         {
             LastWatchedTime = "";
-            foreach (string j in recentDrama)
+            foreach (string entry in recentDrama)
             {
-                if (j.Contains(episode) && j.Contains(dramaPage)&& j.Split("^").Length > 6)  {
-                    LastWatchedTime =  j.Split("^")[6];
+                if (entry.Contains(episode) && entry.Contains(dramaPage)&& entry.Split("^").Length > 6)  {
+                    LastWatchedTime =  entry.Split("^")[6];
                     // The loop breaks only once the time is copied to the current drama. Otherwise
                     // it keeps scanning, and LastWatchedTime ends up as the last match.
                     if(currentDrama != null && currentDrama.dramaLink == dramaPage)
@@ -164,11 +164,11 @@ namespace SymeLio
         }
         public void SetLastWatchedVideoSourceFromRecent(string episode, string channelType, string dramaPage)
         {
-            foreach (string j in recentDrama)
+            foreach (string entry in recentDrama)
             {
-                if (j.Contains(episode) && j.Contains(dramaPage) && j.Split("^").Length > 7)
+                if (entry.Contains(episode) && entry.Contains(dramaPage) && entry.Split("^").Length > 7)
                 {
-                    string videoSource = j.Split("^")[7];
+                    string videoSource = entry.Split("^")[7];
                     // An empty stored source is ignored, so an older entry can never clear the
                     // episode source.
                     if (currentDrama != null && videoSource !="" && currentDrama.dramaLink == dramaPage)
@@ -522,24 +522,24 @@ namespace SymeLio
             Language = prefs.GetString("Language", Language);
             Channels = prefs.GetString("Channels", Channels);
             DramaConfig.SelfHost.SelfHostURL = prefs.GetString("SelfHostURL", DramaConfig.SelfHost.SelfHostURL);
-            foreach(string i in DramaConfig.AllChannels.Split(","))
+            foreach(string channelName in DramaConfig.AllChannels.Split(","))
             {
-                if(Channels.IndexOf(i) == -1)
+                if(Channels.IndexOf(channelName) == -1)
                 {
                     // Appending always puts a comma in front. If Channels starts empty, the result
                     // begins with an empty item, which the filter below then drops.
-                    Channels = Channels + "," + i + "^1";
+                    Channels = Channels + "," + channelName + "^1";
                 }
             }
-            List<string> Channels2 = new List<string>();
+            List<string> keptChannels = new List<string>();
             foreach(string channel in Channels.Split(","))
             {
                 if(channel == "default" ||  DramaConfig.AllChannels.IndexOf(channel.Split("^")[0]) != -1)
                 {
-                    Channels2.Add(channel);
+                    keptChannels.Add(channel);
                 }                
             }
-            Channels = String.Join(",", Channels2);
+            Channels = String.Join(",", keptChannels);
             // If the stored value does not parse, TryParse sets ScreenSize to 0.
             int.TryParse(prefs.GetString("ScreenSize", ScreenSize.ToString()), out ScreenSize);
         }
@@ -559,12 +559,12 @@ namespace SymeLio
             if (BigDramasImageDetail != null)
             {
                 string BigDramaImageToSave = "";
-                foreach (var i in BigDramasImageDetail)
+                foreach (var pair in BigDramasImageDetail)
                 {
                     // Stored as "key`value" pairs joined with "^". The leading "^" is removed
                     // below. Keys or values that contain either character will not split back
                     // correctly.
-                    BigDramaImageToSave = BigDramaImageToSave + "^" + i.Key + "`" + i.Value;
+                    BigDramaImageToSave = BigDramaImageToSave + "^" + pair.Key + "`" + pair.Value;
                 }
                 if (BigDramaImageToSave.Length > 0)
                 {
@@ -596,10 +596,10 @@ namespace SymeLio
                 string DramaToSave = "";
                 for (int i = 0; i < recentDrama.Count; i++)
                 {
-                    string j = recentDrama[i];                    
+                    string entry = recentDrama[i];                    
                     // Entries are joined with "@" and a trailing "@" is left on, so the entries
                     // must never contain "@".
-                    DramaToSave = DramaToSave + j + "@";
+                    DramaToSave = DramaToSave + entry + "@";
                 }
                 
                 if (DramaToSave != "") { editor.PutString("recentDrama", DramaToSave); }

@@ -37,9 +37,9 @@ namespace SymeLio
                 // Pairs are '^'-separated, and key and value are split by '`'. Only the first
                 // occurrence of a duplicate key is kept.
                 var bigPairs = savedImageDetail.Split("^");
-                foreach (var pairs in bigPairs)
+                foreach (var pairText in bigPairs)
                 {
-                    var pair = pairs.Split("`");
+                    var pair = pairText.Split("`");
                     if (!BigDramasImageDetail.ContainsKey(pair[0]))
                     {
                         BigDramasImageDetail.Add(pair[0], pair[1]);
@@ -56,15 +56,15 @@ namespace SymeLio
             ParseViewedDrama(recentDramaText);
             if (recentDrama != null && recentDrama.Count > 0)
             {
-                var recentarr = recentDrama[recentDrama.Count - 1].Split("^");
+                var lastEntry = recentDrama[recentDrama.Count - 1].Split("^");
                 // The newest history entry is the last one in the list. Its third field is the
                 // episode link, and the last-watched time is restored only when that link matches
                 // the restored CurrentURL. Field 7 is the seventh '^'-separated field, which an
                 // entry does not always have.
-                if (recentarr.Length > 0 && recentarr[2] == CurrentURL && recentarr.Length > 6)
+                if (lastEntry.Length > 0 && lastEntry[2] == CurrentURL && lastEntry.Length > 6)
                 {
-                    currentDrama.lastWatchedTime = recentarr[6];
-                    LastWatchedTime = recentarr[6];
+                    currentDrama.lastWatchedTime = lastEntry[6];
+                    LastWatchedTime = lastEntry[6];
                 }
             }
 
@@ -177,11 +177,11 @@ namespace SymeLio
             if (recentDramaFullString != "" && recentDramaArr != null)
             {
                 recentDrama = new List<string>();
-                foreach (var recentDrama1 in recentDramaArr)
+                foreach (var entry in recentDramaArr)
                 {
-                    if (recentDrama1 != "")
+                    if (entry != "")
                     {
-                        recentDrama.Add(recentDrama1);
+                        recentDrama.Add(entry);
                     }
                 }
             }
@@ -344,10 +344,10 @@ namespace SymeLio
 
             EventHandler<DialogClickEventArgs> yesClickedHandler = delegate
             {
-                var jsonstr = FileOperation.GetBackupViewedDrama();
+                var backupText = FileOperation.GetBackupViewedDrama();
                 // ParseViewedDrama replaces the in-memory list, and SaveData then persists it. An
                 // empty backup string leaves the current history untouched.
-                ParseViewedDrama(jsonstr);
+                ParseViewedDrama(backupText);
                 SaveData();
                 ShowToast("Viewed Drama Restored", true);
                 webView.EvaluateJavascript("document.getElementById('btn-backup').disabled=false;document.getElementById('btn-backup').style.border='1px solid white';document.getElementById('btn-backup').style.color='white';", null);
@@ -371,7 +371,7 @@ namespace SymeLio
             string strRecent = "";
             string tablePageDiv = "";
             var recentCounter = 0;
-            var home = "<html><head><title>"+Translate("Viewed Drama")+"</title>";
+            var pageHead = "<html><head><title>"+Translate("Viewed Drama")+"</title>";
             var style = "<style> html{ background-color:black;height:100%;overflow-y:hidden;margin:0px;} body{height:100%;overflow-y:hidden;position:relative;margin:0px;} .header{color:white;font-size: 25px;" + (isTV() ? "margin-top:35px;" : "") + "text-align:center; }.flexContainer{display:flex;flex-direction:row; margin-top: 8%;align-items:start; height:" + (isTV() ? "85%" : "100%") + "}.recently_viewed{width:" + GetScreenImageSize() + ";padding:20px; text-shadow: 0px 0px 10px black;}.recently_viewed_parent{min-width:" + GetScreenImageSize() + ";color:white;font-size: " + GetScreenFontSize() + "; text-align:center;  margin-left:35px;margin-right:35px;}.recently_viewed:focus{outline:none;border:1px solid white; border-radius:5px;}a{text-decoration:none;color:white;} img{width:" + GetScreenImageSize() + ";}.deleteThisView{min-width:" + GetScreenImageSize() + ";color:white;display:none;text-align:center;margin:5px;margin-left:20px;margin-right:20px;padding:1px 5px;}.deleteThisView:focus{outline:none;color:orange;border:2px solid orange;border-radius:5px;}img{border-radius:10px;}";
             var script = "</style><script>var timeCounter = 0;</script></head><body>";
             var fullheader = "";
@@ -383,30 +383,30 @@ namespace SymeLio
             else
             {
                 fullheader += "<div id='recentDramasContainer' class='flexContainer' >";
-                foreach (string ep in recentDrama)
+                foreach (string entry in recentDrama)
                 {
                     // Entries without a '^' are skipped without advancing recentCounter. Entries
                     // with fewer than 6 fields, or whose link has no "http", still advance the
                     // counter, so card ids can have gaps.
-                    if (ep.IndexOf("^") != -1)
+                    if (entry.IndexOf("^") != -1)
                     {
 
                         recentCounter++;
-                        var epArr = ep.Split('^');
-                        if (epArr.Length >= 6)
+                        var fields = entry.Split('^');
+                        if (fields.Length >= 6)
                         {
-                            var title = epArr[0] != null ? epArr[0] : "";
-                            var ep2 = epArr[1] != null ? epArr[1] : "";
-                            var link = epArr[2] != null ? epArr[2] : "";
+                            var title = fields[0] != null ? fields[0] : "";
+                            var episode = fields[1] != null ? fields[1] : "";
+                            var link = fields[2] != null ? fields[2] : "";
                             if (link.IndexOf("http") != -1)
                             {
-                                var channelType = epArr[3] != null ? epArr[3] : "";
-                                var dramaSourceLink = epArr[4] != null ? epArr[4] : "";
-                                var img = epArr[5] != null ? epArr[5] : "";
+                                var channelType = fields[3] != null ? fields[3] : "";
+                                var dramaSourceLink = fields[4] != null ? fields[4] : "";
+                                var img = fields[5] != null ? fields[5] : "";
                                 var lastWatched = "";
-                                if (epArr.Length > 6)
+                                if (fields.Length > 6)
                                 {
-                                    lastWatched = epArr[6] != null ? epArr[6] : "";
+                                    lastWatched = fields[6] != null ? fields[6] : "";
                                 }
                                 // An entry without a seventh field passes an empty string here.
                                 lastWatched = VideoTimeToMinSec(lastWatched);
@@ -414,11 +414,11 @@ namespace SymeLio
                                 // appears first. Its tabindex is Count-counter+1, which gives the
                                 // oldest of 3 entries tabindex 3 and the newest tabindex 1.
                                 strRecent = "<div class='recently_viewed_parent' ><div id='drama_" + recentCounter.ToString() + "' class='recently_viewed' tabindex='" + (recentDrama.Count - recentCounter + 1).ToString() + "' " +
-                                "onclick=\"" + (isTV() ? "this.nextElementSibling.style.display='block';this.nextElementSibling.focus();this.nextElementSibling.nextElementSibling.style.display='block';  this.nextElementSibling.nextElementSibling.nextElementSibling.style.display = 'block';   " : "window.local_obj.showViewedDramaDialog(" + recentCounter.ToString() + ", '" + JsAttributeArg(title) + "','" + JsAttributeArg(link) + "','" + JsAttributeArg(ep2) + "','" + JsAttributeArg(channelType) + "','" + JsAttributeArg(dramaSourceLink) + "');") + "\"" +
+                                "onclick=\"" + (isTV() ? "this.nextElementSibling.style.display='block';this.nextElementSibling.focus();this.nextElementSibling.nextElementSibling.style.display='block';  this.nextElementSibling.nextElementSibling.nextElementSibling.style.display = 'block';   " : "window.local_obj.showViewedDramaDialog(" + recentCounter.ToString() + ", '" + JsAttributeArg(title) + "','" + JsAttributeArg(link) + "','" + JsAttributeArg(episode) + "','" + JsAttributeArg(channelType) + "','" + JsAttributeArg(dramaSourceLink) + "');") + "\"" +
                                 "onfocus=\"if(this.nextElementSibling!=null)this.nextElementSibling.style.display='none';if(this.nextElementSibling.nextElementSibling!=null)this.nextElementSibling.nextElementSibling.style.display='none';if(this.nextElementSibling.nextElementSibling.nextElementSibling!=null)this.nextElementSibling.nextElementSibling.nextElementSibling.style.display='none';if(this.parentElement.nextElementSibling!=null)this.parentElement.nextElementSibling.children[1].style.display='none';if(this.parentElement.nextElementSibling!=null)this.parentElement.nextElementSibling.children[2].style.display='none';if(this.parentElement.nextElementSibling!=null)this.parentElement.nextElementSibling.children[3].style.display='none';if(this.parentElement.previousElementSibling!=null)this.parentElement.previousElementSibling.children[3].style.display='none';if(this.parentElement.previousElementSibling!=null)this.parentElement.previousElementSibling.children[1].style.display='none';if(this.parentElement.previousElementSibling!=null)this.parentElement.previousElementSibling.children[2].style.display='none';\" " +
                                 "return;window.location.href='" + HtmlText(link) + "?Type=" + HtmlText(channelType) + "&DramaPage=" + HtmlText(dramaSourceLink) + "'\"> " +
                                 "<img src='" + HtmlText(img) + "'  onerror=\"this.src='no_preview.png'\"/>" +
-                                "<div style='word-break: break-word;'>" + HtmlText(title) + " - " + HtmlText(ep2) + "</div>" + (lastWatched != "" ? "<div>(" + HtmlText(lastWatched) + ")</div>" : "") + "" +
+                                "<div style='word-break: break-word;'>" + HtmlText(title) + " - " + HtmlText(episode) + "</div>" + (lastWatched != "" ? "<div>(" + HtmlText(lastWatched) + ")</div>" : "") + "" +
                                 "</div>" +
                                 "<div tabIndex=0 style='font-size:" + GetScreenFontSize() + ";'  class='deleteThisView' onclick=\"window.local_obj.showAd();window.local_obj.showLoading();window.local_obj.loadDramaDetail('" + JsAttributeArg(link) + "','" + JsAttributeArg(channelType) + "','" + JsAttributeArg(dramaSourceLink) + "');window.local_obj.gotoURL('" + JsAttributeArg(link) + "');\">" + Translate("Watch") + "</div>" +
                                     "<div tabIndex=0 style='font-size:" + GetScreenFontSize() + ";'  class='deleteThisView' onclick=\"window.local_obj.showDrama('" + JsAttributeArg(dramaSourceLink) + "', '" + JsAttributeArg(channelType) + "');\">" + Translate("Drama Detail") + "</div>" +
@@ -433,7 +433,7 @@ namespace SymeLio
                 strRecent += "</div>";
             }
             var end = "</body></html>";
-            var fullHTML = home + style + script + fullheader + strRecent + tablePageDiv + end;
+            var fullHTML = pageHead + style + script + fullheader + strRecent + tablePageDiv + end;
             if (loadFullScreen)
             {
                 LoadHTML(fullHTML, 2);
