@@ -321,16 +321,16 @@ namespace SymeLio
         }
 
         /// <summary>
-        /// Text that does not parse, and an entered 0, both leave tValue at 0, and nothing happens.
+        /// Text that does not parse, and an entered 0, both leave minutes at 0, and nothing happens.
         /// The value is read as minutes, e.g. "15" seeks to 900 s.
         /// </summary>
         public void JumpToMinSec()
         {
-            int tValue = 0;
-            int.TryParse(txTime.Text, out tValue);
-            if (tValue != 0)
+            int minutes = 0;
+            int.TryParse(txTime.Text, out minutes);
+            if (minutes != 0)
             {
-                JumpTo(tValue);
+                JumpTo(minutes);
             }
         }
         public void ResetCurMinSec()
@@ -566,61 +566,61 @@ namespace SymeLio
         /// stay between 0.1 and 1.0. At either end the method returns early, with no toast and no
         /// change.
         /// </summary>
-        public void AdjustBrightness(bool plusOrMinus)
+        public void AdjustBrightness(bool increase)
         {
-            var d = Window;
-            var p = new WindowManagerLayoutParams();         
+            var window = Window;
+            var attributes = new WindowManagerLayoutParams();         
 
             // The settings are changed on a copy and assigned back at the end, because the change
             // only applies once Attributes is assigned.
-            p.CopyFrom(d.Attributes);
+            attributes.CopyFrom(window.Attributes);
 
-            if (plusOrMinus == true)
+            if (increase == true)
             {
-                if (p.ScreenBrightness == -1)
+                if (attributes.ScreenBrightness == -1)
                 {
-                    p.ScreenBrightness = 0.0f;
+                    attributes.ScreenBrightness = 0.0f;
                 }
                 else
                 {
-                    if (p.ScreenBrightness >= 0.9f)
+                    if (attributes.ScreenBrightness >= 0.9f)
                         return;
                 }
 
-                p.ScreenBrightness += 0.1f;
+                attributes.ScreenBrightness += 0.1f;
                 ShowToast("+ Brightness");
 
             }
             else
             {
-                if (p.ScreenBrightness == -1)
+                if (attributes.ScreenBrightness == -1)
                 {
-                    p.ScreenBrightness = 0.1f;
+                    attributes.ScreenBrightness = 0.1f;
                 }
                 else
                 {
-                    if (p.ScreenBrightness <= 0.1f)
+                    if (attributes.ScreenBrightness <= 0.1f)
                         return;
-                    p.ScreenBrightness -= 0.1f;
+                    attributes.ScreenBrightness -= 0.1f;
                 }
 
                 ShowToast("- Brightness");
             }
 
-            d.Attributes = p;
+            window.Attributes = attributes;
         }
         /// <summary>
         /// The system music volume is tried first. If a step up leaves it unchanged, the video
         /// element's own volume is raised by 0.05, rounded to hundredths first.
         /// </summary>
-        public void AdjustVolume(bool plusOrMinus)
+        public void AdjustVolume(bool increase)
         {
             AudioManager audioManager = (AudioManager)GetSystemService(Context.AudioService);
 
             int oldVol = 0;
             int newVol=0;
 
-            if (plusOrMinus == true)
+            if (increase == true)
             {
                 oldVol = audioManager.GetStreamVolume(Stream.Music);
                 audioManager.AdjustVolume(Adjust.Raise, VolumeNotificationFlags.ShowUi);

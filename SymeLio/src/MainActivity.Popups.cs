@@ -176,8 +176,8 @@ namespace SymeLio
                     vPopupView.Background.Alpha = 210;
                 }
 
-                ChannelSelectionKeyListener ChannelSelectionKeyListener = new ChannelSelectionKeyListener();
-                ChannelSelectionKeyListener.main = this;
+                ChannelSelectionKeyListener keyListener = new ChannelSelectionKeyListener();
+                keyListener.main = this;
                 ChannelSelectionPopup = new PopupWindow(vPopupView, popupWidth, popupHeight - yOffset);
                 ChannelSelectionPopup.Focusable = true;
                 ChannelSelectionPopup.Touchable = true;
@@ -191,8 +191,8 @@ namespace SymeLio
                 SetupChannelList();
                 UpdateChannelSelectionList();
 
-                btnCloseChannelSelectionPopup.SetOnKeyListener(ChannelSelectionKeyListener);
-                ChannelList.SetOnKeyListener(ChannelSelectionKeyListener);
+                btnCloseChannelSelectionPopup.SetOnKeyListener(keyListener);
+                ChannelList.SetOnKeyListener(keyListener);
                 
             }
 

@@ -603,11 +603,11 @@ namespace SymeLio
         /// </summary>
         public void UpdateChannelList(string channels)
         {
-            string[] channelTypes = channels.Split(',');
+            string[] channelSettings = channels.Split(',');
             List<string> channelList = new List<string>();
 
             string[] tempList;
-            foreach (var channel in channelTypes)
+            foreach (var channel in channelSettings)
             {
                 // Entries are matched by substring, so any entry containing "default" takes this
                 // branch, whatever else it contains.

@@ -162,7 +162,7 @@ namespace SymeLio
         //Ads 
         public List<string> adNetworks;
 
-        MyIronSourceInterstitialListener newListener;
+        MyIronSourceInterstitialListener ironSourceListener;
 
         const string ADCOLONY_APP_ID = "YOUR_ADCOLONY_APP_ID";
         const string ADCOLONY_ZONE_ID = "YOUR_ADCOLONY_ZONE_ID";
@@ -624,8 +624,8 @@ namespace SymeLio
         #region  IronSource
         public void SetupIronSource()
         {
-            newListener = new MyIronSourceInterstitialListener(this);
-            IronSource.SetInterstitialListener(newListener);
+            ironSourceListener = new MyIronSourceInterstitialListener(this);
+            IronSource.SetInterstitialListener(ironSourceListener);
 
             ConfigFile.GetConfigFile().SetPluginData("Xamarin", IronSourceUtils.SDKVersion, "28.0.0.3");
 
