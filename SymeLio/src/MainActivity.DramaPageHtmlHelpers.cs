@@ -31,7 +31,7 @@ namespace SymeLio
 
         public void LoadVideoIntoChannelsRowBlock(List<Drama> dramas, string elementID, string channelType)
         {
-            int counter = 20;
+            int tabIndex = 20;
             Action action = () =>
             {
                 if (dramas.Count == 0 || elementID == "")
@@ -51,7 +51,7 @@ namespace SymeLio
                     var channelBlock = document.createElement('div');
                     channelBlock.className = 'channel-block';
                     channelBlock.innerHTML = '" + JsEscape(System.Net.WebUtility.HtmlEncode(System.Net.WebUtility.HtmlDecode(drama.dramaTitle))) + @"';
-                    channelBlock.setAttribute('tabindex', " + counter + @");
+                    channelBlock.setAttribute('tabindex', " + tabIndex + @");
 
                     channelBlock.onclick = function(){
                         window.location.href = '" + JsEscape(drama.dramaLink) + @"';
@@ -82,7 +82,7 @@ namespace SymeLio
 
 
 
-                    counter++;
+                    tabIndex++;
                 }
 
                 FallbackStyle();
@@ -239,7 +239,7 @@ namespace SymeLio
             }
 
             var innerContent = "";
-            var colHighlight = "rgba(50, 50, 100, 0.5)";
+            var highlightColor = "rgba(50, 50, 100, 0.5)";
 
             innerContent += "<div class='episodes'>";
             if (isTV())
@@ -249,7 +249,7 @@ namespace SymeLio
                                         "if(document.getElementById('watchingNow')!=null){document.getElementById('watchingNow').focus();}else{ document.getElementById('episodePopup').firstElementChild.firstElementChild.nextElementSibling.focus(); } \"" +
                             " onfocus=\"this.style.border='1px solid orange';this.style.color='orange';\"" +
                             " onblur=\"this.style.border='1px solid white';this.style.color='white';\"" +
-                            " style='outline:none;padding:10px;border:none;background-color:" + colHighlight + ";font-size:25px;color:white;border:1px solid white; border-radius:10px;'" +
+                            " style='outline:none;padding:10px;border:none;background-color:" + highlightColor + ";font-size:25px;color:white;border:1px solid white; border-radius:10px;'" +
                             " autofocus>" + Translate("Select Episode") + "</button>";
                 innerContent += "</div>";
 
@@ -279,7 +279,7 @@ namespace SymeLio
 
 
             innerContent += "<select id='drama_episodes' " +
-                        "autofocus style='" + (isTV() ? "display:none;" : "") + "border:none;background-color: " + colHighlight + ";font-size: 25px; max-width:100%;color: white; padding:20px 10px;outline:none;border-radius:10px;border:1px solid white;' " +
+                        "autofocus style='" + (isTV() ? "display:none;" : "") + "border:none;background-color: " + highlightColor + ";font-size: 25px; max-width:100%;color: white; padding:20px 10px;outline:none;border-radius:10px;border:1px solid white;' " +
                           "onfocus=\"this.style.border='1px solid orange';this.style.color='orange';\" onblur=\"this.style.border='1px solid white';this.style.color='white';\" " +
                           "onchange=\"if(this.value!='about:blank'){window.local_obj.showEpisode(this.options[this.selectedIndex].text, this.value);}\"  > ";
 
@@ -301,19 +301,19 @@ namespace SymeLio
                                 "onclick=\"window.local_obj.markRecent(document.getElementById('drama_episodes').options[1].text, document.getElementById('drama_episodes').options[1].value);\"" +
                                 "onfocus=\"this.style.border='1px solid orange';this.style.color='orange';\" "
                               + "onblur=\"this.style.border='1px solid white';this.style.color='white';\" "
-                              + "style='outline:none;padding:10px;border:none;background-color:" + colHighlight + ";font-size:25px;color:white;border:1px solid white; border-radius:10px;margin-right:20px;'>" + Translate("Add to Viewed Drama") + "</button>"
+                              + "style='outline:none;padding:10px;border:none;background-color:" + highlightColor + ";font-size:25px;color:white;border:1px solid white; border-radius:10px;margin-right:20px;'>" + Translate("Add to Viewed Drama") + "</button>"
                               + "<button id='btnWatchDrama' onclick=\"if(document.getElementById('drama_episodes').value=='about:blank'){document.getElementById('drama_episodes').selectedIndex=1;} window.local_obj.showEpisode(document.getElementById('drama_episodes').options[document.getElementById('drama_episodes').selectedIndex].text, document.getElementById('drama_episodes').value);  \" "
                               + "onfocus=\"this.style.border='1px solid orange';this.style.color='orange';\" "
                               + "onblur=\"this.style.border='1px solid white';this.style.color='white';\" "
-                              + "style='margin-top:10px; outline:none;padding:10px;border:none;background-color:" + colHighlight + ";font-size:25px;color:white;border:1px solid white; border-radius:10px;'>"
+                              + "style='margin-top:10px; outline:none;padding:10px;border:none;background-color:" + highlightColor + ";font-size:25px;color:white;border:1px solid white; border-radius:10px;'>"
                               + Translate("Watch") + "<script>if(document.getElementById('drama_episodes').selectedIndex!=0){document.write(' - ' + document.getElementById('drama_episodes').options[document.getElementById('drama_episodes').selectedIndex].text.replace(/&/g,'&amp;').replace(/</g,'&lt;')); }</script> </button>";
             }
             content = content.Replace("#content#", innerContent);
-            colHighlight = "rgba(50, 50, 150, 0.5)";
+            highlightColor = "rgba(50, 50, 150, 0.5)";
 
             var postModScript = @"
 
-            var advBGColor = '" + colHighlight + @"';
+            var advBGColor = '" + highlightColor + @"';
  
             for (let button of document.getElementsByTagName('button'))
             {
@@ -568,7 +568,7 @@ namespace SymeLio
         {
             await Task.Delay(delay);
             var lightYellow = "Khaki";
-            var rMidnightBlue = "MidnightBlue";
+            var midnightBlue = "MidnightBlue";
             var advBGColor = "rgba(50, 50, 100, 0.5)";
             webView.EvaluateJavascript("for(let contentBlock of document.getElementsByClassName('content-block-show')){contentBlock.className='content-block-hidden';}", null);
 
@@ -712,9 +712,9 @@ namespace SymeLio
 
                     webView.EvaluateJavascript("document.getElementById('content-block-" + title + "').getElementsByClassName('input-area')[0].firstElementChild.remove();", null);
                     webView.EvaluateJavascript("document.getElementById('content-block-" + title + "').getElementsByClassName('input-area')[0].style.textShadow=' 0px 0px 20px black;'", null);
-                    webView.EvaluateJavascript("for(let selectbox of document.getElementsByClassName('selectbox')){selectbox.style.backgroundColor='" + advBGColor + "';if(selectbox.style.backgroundColor!='" + advBGColor + "'){selectbox.style.opacity = 0.8; selectbox.style.backgroundColor='" + rMidnightBlue + "';}}", null);
-                    webView.EvaluateJavascript("for(let button of document.getElementsByClassName('button')){button.style.backgroundColor='" + advBGColor + "';if(button.style.backgroundColor!='" + advBGColor + "'){button.style.opacity = 0.8; button.style.backgroundColor='" + rMidnightBlue + "';}}", null);
-                    webView.EvaluateJavascript("for(let textbox of document.getElementsByClassName('textbox')){textbox.style.backgroundColor='" + advBGColor + "';if(textbox.style.backgroundColor!='" + advBGColor + "'){textbox.style.opacity = 0.8; textbox.style.backgroundColor='" + rMidnightBlue + "';}}", null);
+                    webView.EvaluateJavascript("for(let selectbox of document.getElementsByClassName('selectbox')){selectbox.style.backgroundColor='" + advBGColor + "';if(selectbox.style.backgroundColor!='" + advBGColor + "'){selectbox.style.opacity = 0.8; selectbox.style.backgroundColor='" + midnightBlue + "';}}", null);
+                    webView.EvaluateJavascript("for(let button of document.getElementsByClassName('button')){button.style.backgroundColor='" + advBGColor + "';if(button.style.backgroundColor!='" + advBGColor + "'){button.style.opacity = 0.8; button.style.backgroundColor='" + midnightBlue + "';}}", null);
+                    webView.EvaluateJavascript("for(let textbox of document.getElementsByClassName('textbox')){textbox.style.backgroundColor='" + advBGColor + "';if(textbox.style.backgroundColor!='" + advBGColor + "'){textbox.style.opacity = 0.8; textbox.style.backgroundColor='" + midnightBlue + "';}}", null);
                     if (isMobile())
                     {
                         webView.EvaluateJavascript("for(let centerArea of document.getElementsByClassName('input-area')){centerArea.style.padding='0px';"

@@ -799,8 +799,6 @@ namespace SymeLio
             menubar.Visibility = ViewStates.Visible;
             txtHeaderText.Visibility = ViewStates.Visible;
             SetMenuBarInvisible(invisibleTime);
-            int x = (int)e.Event.GetX();
-            int y = (int)e.Event.GetY();
             e.Handled = false;
         }
     }
